@@ -1,0 +1,240 @@
+using System;
+using System.Xml;
+using System.Collections.Generic;
+
+/// <summary>
+/// Parse data from object plist to XMLDocument
+/// </summary>
+public class StageModel
+{
+    //------------------------------------------
+    // Properties
+    //------------------------------------------
+
+    private const String dictionaryDirectory = "dict/dict/key";
+
+    // Tag INFOR
+    private const String STAGE_TAG = "stages";
+    /// <summary>
+    /// Tag names must match the plist keys exactly, including case; the lookups are plain string
+    /// equality on InnerText.
+    /// </summary>
+    private const String OBSTACLE_TAG = "Obstacles";
+    private const String OBSTACLE_SET_TAG = "set";
+    private const String OBSTACLE_TIME_TAG = "time";
+    private const String SLOWMOTIONRATE_TAG = "slowMotionRate";
+    private const String SLOWMOTIONRATE_IPAD_TAG = "slowMotionRate-ipad";
+    private const String DELAY_BETWEEN_SET_TAG = "delayBetweenSets";
+    private const String COUNT_DOWN_TAG = "countdownTime";
+    private const String STARS_TAG = "stars";
+    private const String STARS_1_TAG = "1";
+    private const String STARS_2_TAG = "2";
+    private const String STARS_3_TAG = "3";
+    private const String CANDY_SET_TAG = "CandySetsInStage";
+
+    /// <summary>
+    /// Unlike dictionaryDirectory, this path reaches only the top-level keys of the root dict,
+    /// which is where the "stages" key is expected.
+    /// </summary>
+    private const String mDirectory = "dict/key";
+    private XmlDocument xmlDoc;
+    //------------------------------------------
+    // DataType
+
+    // Public Property
+
+    public float slowMotionRate;
+    /// <summary>
+    /// Kept as raw text, unlike slowMotionRate, so it is never parsed and a bad value cannot throw
+    /// here.
+    /// </summary>
+    public String slowMotionRateIpad;
+    public float delayBetweenSets;
+    public String countdownTime;
+    /// <summary>
+    /// These lists are filled by appending, so they grow on every match; CloneToV2 hands out these
+    /// same list references.
+    /// </summary>
+    public List<ObstaclesTimeAttackMode> mObstacle = new List<ObstaclesTimeAttackMode>();
+    public List<int> mStar = new List<int>();
+    public List<String> mCandySet = new List<String>();
+
+    //------------------------------------------
+	// Functions
+    //------------------------------------------
+    /// <summary>
+    /// Load stage model from xml
+    /// </summary>
+    /// <param name="pStage">Stage.</param>
+    /// <param name="pXmlDoc">P XML document.</param>
+	public StageModel(String pStage, XmlDocument pXmlDoc)
+	{
+        // The document must already be loaded; a null document or one with no root element throws
+        // in loadStage.
+        xmlDoc = pXmlDoc;
+		this.loadStage(pStage);
+	}
+
+    /// <summary>
+    /// Loads the stage.
+    /// </summary>
+    /// <param name="pStage">P stage.</param>
+    private void loadStage(String pStage)
+    {
+        // Any root other than "plist" leaves every field at its default: empty lists, zero floats
+        // and null strings.
+        if (xmlDoc.DocumentElement.Name == "plist")
+        {
+            XmlNodeList _nl = (xmlDoc.DocumentElement).SelectNodes(mDirectory);
+
+            foreach (XmlNode l in _nl)
+            {
+                // In a plist a value follows its key as the next sibling, so each match reads
+                // NextSibling for the data.
+                if (l.InnerText == STAGE_TAG)
+                {
+                    XmlNode _stageNode = l.NextSibling;
+                    XmlNodeList _sNL = _stageNode.ChildNodes;
+
+                    foreach (XmlNode eng in _sNL)
+                    {
+                        // Keys and values are both children of the stage dict, so a value whose
+                        // text equals pStage would also match; a matching key must be followed by
+                        // a sibling or this throws.
+                        if (eng.InnerText == pStage)
+                        {
+                            XmlNode _infoNode = eng.NextSibling;
+                            XmlNodeList _infoNL = _infoNode.ChildNodes;
+
+                            foreach (XmlNode atag in _infoNL)
+                            {
+                                if (atag.InnerText == OBSTACLE_TAG)
+                                {
+                                    XmlNode _teamArray = atag.NextSibling;
+                                    XmlNodeList _tArray = _teamArray.ChildNodes;
+
+                                    foreach (XmlNode pON in _tArray)
+                                    {
+                                        // A set entry missing "set" or "time" is still added, with
+                                        // that field left at its default.
+                                        ObstaclesTimeAttackMode tmp = new ObstaclesTimeAttackMode();
+
+                                        XmlNodeList _tDetail = pON.ChildNodes;
+
+                                        foreach (XmlNode detail in _tDetail)
+                                        {
+                                            if (detail.InnerText == OBSTACLE_SET_TAG)
+                                            {
+                                                XmlNode _t = detail.NextSibling;
+                                                tmp.setMode = _t.InnerText;
+                                            }
+
+                                            if (detail.InnerText == OBSTACLE_TIME_TAG)
+                                            {
+                                                XmlNode _t = detail.NextSibling;
+                                                // float.Parse uses the current culture, so a decimal
+                                                // like "2.5" may fail on a culture that uses a comma
+                                                // separator.
+                                                tmp.timeDelay = float.Parse(_t.InnerText);
+                                            }
+                                        }
+
+                                        mObstacle.Add(tmp);
+                                    }
+                                }
+
+                                else if (atag.InnerText == SLOWMOTIONRATE_TAG)
+                                {
+                                    XmlNode _t = atag.NextSibling;
+                                    slowMotionRate = float.Parse(_t.InnerText);
+                                }
+
+                                else if (atag.InnerText == SLOWMOTIONRATE_IPAD_TAG)
+                                {
+                                    XmlNode _t = atag.NextSibling;
+                                    slowMotionRateIpad = _t.InnerText;
+                                }
+
+                                else if (atag.InnerText == DELAY_BETWEEN_SET_TAG)
+                                {
+                                    XmlNode _t = atag.NextSibling;
+                                    delayBetweenSets = float.Parse(_t.InnerText);
+                                }
+
+                                else if (atag.InnerText == COUNT_DOWN_TAG)
+                                {
+                                    XmlNode _t = atag.NextSibling;
+                                    countdownTime = _t.InnerText;
+                                }
+
+                                else if (atag.InnerText == STARS_TAG)
+                                {
+                                    XmlNode _teamArray = atag.NextSibling;
+                                    XmlNodeList _tArray = _teamArray.ChildNodes;
+
+                                    foreach (XmlNode pON in _tArray)
+                                    {
+                                        // Stars are appended in document order, not by key, so
+                                        // mStar[0] is star 1 only if the plist lists "1" first; a
+                                        // missing key makes the list shorter.
+                                        if (pON.InnerText == STARS_1_TAG)
+                                        {
+                                            XmlNode _t = pON.NextSibling;
+                                            mStar.Add(int.Parse(_t.InnerText));
+                                        }
+
+                                        else if (pON.InnerText == STARS_2_TAG)
+                                        {
+                                            XmlNode _t = pON.NextSibling;
+                                            mStar.Add(int.Parse(_t.InnerText));
+                                        }
+
+                                        else if (pON.InnerText == STARS_3_TAG)
+                                        {
+                                            XmlNode _t = pON.NextSibling;
+                                            mStar.Add(int.Parse(_t.InnerText));
+                                        }
+                                    }
+                                }
+
+                                else if (atag.InnerText == CANDY_SET_TAG)
+                                {
+                                    XmlNode _teamArray = atag.NextSibling;
+                                    XmlNodeList _tArray = _teamArray.ChildNodes;
+
+                                    foreach (XmlNode pON in _tArray)
+                                    {
+                                        // Each child is taken whole, so nested entries are added
+                                        // as their concatenated inner text.
+                                        mCandySet.Add(pON.InnerText);
+                                    }
+                                }
+                            }//End for loop                        
+                        }
+                    }
+                }
+            }//End for loop
+        }
+    }
+
+    /// <summary>
+    /// Clones to v2.
+    /// </summary>
+    /// <returns>The to v2.</returns>
+    public StageItem CloneToV2()
+    {
+        // The lists are shared, not copied, so later changes to this model's lists show up in the
+        // returned item.
+        StageItem tmp = new StageItem
+            { 
+                CandySetsInStage = mCandySet,
+                Obstacles = mObstacle,
+                Stars = mStar,
+                countdownTime = countdownTime,
+                delayBetweenSets = delayBetweenSets,
+                slowMotionRate = slowMotionRate
+            };
+
+        return tmp;
+    }
+}
