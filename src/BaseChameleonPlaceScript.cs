@@ -1,7 +1,5 @@
-using GameBase;
 using System;
 using UnityEngine;
-using GameDataEditor;
 
 /// <summary>
 /// Shop item priced through unlock fields while locked and through GetCurrency/GetPrice once

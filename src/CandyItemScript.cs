@@ -322,8 +322,8 @@ public class CandyItemScript
 
 	protected override PlayerInfo.InfoType GetCurrencyType()
 	{
-		// Any next currency other than "coin" is charged in jewels.
-		return (mSavedData.ItemInfo.GetNextCurrency() == "coin" ? PlayerInfo.InfoType.SEED : PlayerInfo.InfoType.JEWEL);
+		// Any next currency other than "coin" is charged in diamonds.
+		return (mSavedData.ItemInfo.GetNextCurrency() == "coin" ? PlayerInfo.InfoType.COIN : PlayerInfo.InfoType.DIAMOND);
 	}
 	
 	protected override int GetPrice()

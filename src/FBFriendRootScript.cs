@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Kii;
 using Prime31;
 using System;
 
@@ -118,7 +117,7 @@ public class FBFriendRootScript : BaseRootScriptV1<FBUserInfo>
 		this.LoadingFriendTextObj.SetActive (isLoadingFriendsGUIEnabled);
 	}
 	public void AnimationInvite(){
-		this.GetGlobalInfoHolderScript().MakeFlyingEffectAndChangeInfoForItemOfListView(FlyingAnimationType.DIAMOND,FlyingDirection.FORWARD,2,this.BtnInviteFriend.gameObject);
+		this.GetGlobalInfoHolderScript().MakeFlyingEffectAndChangeInfoForItemOfListView(FlyingAnimationType.DIAMOND,FlyingDirection.FORWARD,2,this.BtnInviteFriend.gameObject,null);
 		}
 	private void OnInviteFriends ()
 	{
@@ -147,7 +146,7 @@ public class FBFriendRootScript : BaseRootScriptV1<FBUserInfo>
 			Debug.Log ("OnSendTweet >> onSucessCallback");
 			EnableSendTweetFeature (false);
 			if(count == 1){
-				this.GetGlobalInfoHolderScript().MakeFlyingEffectAndChangeInfoForItemOfListView(FlyingAnimationType.COIN,FlyingDirection.FORWARD,100,this.BtnSendTweet.gameObject);
+				this.GetGlobalInfoHolderScript().MakeFlyingEffectAndChangeInfoForItemOfListView(FlyingAnimationType.COIN,FlyingDirection.FORWARD,100,this.BtnSendTweet.gameObject,null);
 			}
 		};
 	}

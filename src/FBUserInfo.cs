@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kii;
 
 /// <summary>
 /// One friend entry. Avatar holds the downloaded texture and may stay null while only UrlAvatar is

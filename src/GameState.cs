@@ -52,7 +52,7 @@ public class GameState : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if (GameManager.modeGame != 0) {
+		if (GameManager.modeGame == 0) {
 			// isTimeUp makes this fire once. Without it a new showTimeUp coroutine would start
 			// every frame while the timer stays at or below zero.
 			if(GameManager.timeAttack <= 0 && !isTimeUp) {

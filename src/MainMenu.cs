@@ -1,5 +1,4 @@
 using Facebook;
-using Facebook.MiniJSON;
 using Prime31;
 using System;
 using System.Collections.Generic;

@@ -8,6 +8,8 @@ using System.Collections.Generic;
 /// </summary>
 public class PlayerInfo  {
 	public enum InfoType { LEVEL, DIAMOND, COIN, HEART, UNLIMITED_HEART, NO_ADS, SOUND_STATE, MUSIC_STATE, SENSOR_CONTROL_MODE, TWITTER_STATE, INVITE_FRIEND_STATE };
+	public enum SoundState { SOUND_STATE_ON = 1 };
+	public enum OptionState { MUSIC_ON = 1 };
 	
 	/// <summary>
 	/// PlayerPrefs returns this when a key is absent, so a stored value of -1 reads as "never

@@ -1,11 +1,11 @@
 using System;
 
 /// <summary>
-/// Serialized by Unity; defaults describe "candy count less than 0".
+/// Serialized by Unity; defaults describe a candy count with no range set.
 /// </summary>
 [Serializable]
 public class STCountItem {
-	public STCountType countType = STCountType.CANDY;
-	public STRangeType rangeType = STRangeType.LESS_THAN;
+	public STCountType countType = STCountType.COUNT_CANDIES;
+	public STRangeType rangeType = STRangeType.RANGE_NONE;
 	public float amount = 0;
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kii;
 
 public class SpecialItemScript : BaseItemScriptV2 <SpecialRootScript, ProductSpriteName, SpecialShopInfo, BaseItemSavedDataV2 <ProductSpriteName, SpecialShopInfo>>
 {

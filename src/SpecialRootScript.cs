@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Kii;
 
 public class SpecialRootScript : BaseNormalRootV2 <ProductSpriteName, SpecialShopInfo>
 {

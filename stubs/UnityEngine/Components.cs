@@ -50,7 +50,7 @@ namespace UnityEngine
 
 	[Flags]
 	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotation = 112, FreezePosition = 14, FreezeAll = 126 }
-	public enum ForceMode { Force = 0, Impulse = 1 }
+	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2 }
 
 	public class Rigidbody : Component
 	{

@@ -1,0 +1,6 @@
+/// <summary>
+/// An entry of EndGameTouramentScript.listGift.
+/// </summary>
+public class Gift
+{
+}
