@@ -138,6 +138,18 @@ namespace UnityEngine
 			return c;
 		}
 
+		/// <summary>Adds T to an object the way a scene holds it: placeholders filled before Awake.</summary>
+		public static T Add<T>(GameObject go) where T : Component
+		{
+			bool active = go.activeSelfValue;
+			go.activeSelfValue = false;
+			T c = go.AddComponent<T>();
+			FillPlaceholders(c);
+			go.activeSelfValue = active;
+			if (c is Behaviour b && go.activeInHierarchy) Activate(b);
+			return c;
+		}
+
 		/// <summary>Makes a prefab (an asset: no lifecycle) with T and registers it for Resources.Load.</summary>
 		public static T CreatePrefab<T>(string name) where T : Component
 		{
