@@ -19,7 +19,9 @@ public static partial class GameScenes
 		Host.Scenes["EndGameTouramentScence"] = BuildEndGameTournament;
 		Host.Scenes["EndGameDialogWithUnlockedChameleons"] = () => BuildEndGameDialog(true);
 		Host.Scenes["EndGameDialogNoUnlockedChameleons"] = () => BuildEndGameDialog(false);
-		RegisterPrefabs();
+		RegisterMenuPrefabs();
+		RegisterGamePrefabs();
+		RegisterSocialPrefabs();
 	}
 
 	/// <summary>The first scene: RootSceneScript and the objects that outlive the scene loads.</summary>

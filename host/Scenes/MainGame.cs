@@ -42,6 +42,11 @@ public static partial class GameScenes
 		Make<ScenceManager>("ScenceManager");
 	}
 
+	static void RegisterGamePrefabs()
+	{
+		Prefab<Piranha>("MainGame/Piranha");
+	}
+
 	/// <summary>A heart of the play scene: held in its slot (no gravity) until a life is lost.</summary>
 	static GameObject Heart(string name)
 	{

@@ -16,7 +16,7 @@ public static partial class GameScenes
 		Make<DailyMission>("DailyMission");
 	}
 
-	static void RegisterPrefabs()
+	static void RegisterMenuPrefabs()
 	{
 		DailyMission daily = Prefab<DailyMission>("DailyRoot");
 		for (int day = 0; day < 7; day++)
@@ -24,6 +24,5 @@ public static partial class GameScenes
 			daily.profiles.Add(Child(daily.gameObject, "profile" + day));
 			daily.backGround.Add(Child<UITexture>(daily.gameObject, "background" + day).gameObject);
 		}
-		Prefab<Piranha>("MainGame/Piranha");
 	}
 }

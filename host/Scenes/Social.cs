@@ -7,4 +7,8 @@ public static partial class GameScenes
 	{
 		Make<SocialContainerScript>("SocialContainer");
 	}
+
+	static void RegisterSocialPrefabs()
+	{
+	}
 }
