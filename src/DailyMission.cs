@@ -82,9 +82,9 @@ public class DailyMission : MonoBehaviour
 								return false;
 						} else {
 								print ("Greater than 1");
-								PlayerPrefs.SetString ("ABRANDNEWDAY", System.DateTime.Now.ToString ());
 								// Gap of two or more days, or a different month: the streak drops
-								// to 0, and DailyLogin's +1 brings it back to day 1.
+								// to 0, and DailyLogin's +1 brings it back to day 1 (DailyLogin
+								// restamps the key).
 								Instance.curReward = 0;
 								PlayerPrefs.SetInt ("CURRENTREWARD", Instance.curReward);
 								return true;	
@@ -107,8 +107,8 @@ public class DailyMission : MonoBehaviour
 
 		/// <summary>
 		/// Separate day check on the "DATE" key, used to reset daily missions. Returns true for a
-		/// next day or a same-month gap above one. Only the gap case restamps the key, so a plain
-		/// next-day return leaves the old date in place.
+		/// next day or a same-month gap above one, and restamps the key then, so only the first
+		/// check of a new day reports it.
 		/// </summary>
 		public bool AnotherDay ()
 		{
@@ -122,6 +122,7 @@ public class DailyMission : MonoBehaviour
 						print ("today.Day - lastTime.Day: " + (today.Day - lastTime.Day));
 
 						if (lastTime.Month == today.Month && today.Day - lastTime.Day == 1) {
+								PlayerPrefs.SetString ("DATE", System.DateTime.Now.ToString ());
 								return true;
 						} else if (lastTime.Month == today.Month && today.Day - lastTime.Day == 0) {
 								return false;
@@ -146,9 +147,8 @@ public class DailyMission : MonoBehaviour
 		public void DailyLogin ()
 		{
 				
-				// IsNewDay runs twice here. On a reset, the first call already sets curReward to 0
-				// and restamps the date, so the second call sees a same-day stamp and returns
-				// false.
+				// IsNewDay runs twice here; the second call gives the first one's answer, except on a
+				// first launch, where it returns false and isFirstTimeToPlay pays day 1.
 				print ("DailyMission.IsNewDay " + Instance.IsNewDay ());
 				if (Instance.IsNewDay ()) {
 						canReward = true;

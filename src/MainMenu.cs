@@ -145,9 +145,13 @@ public class MainMenu : MonoBehaviour
                                                                   
                                               }
                     ;
+                    if (FB.IsInitialized) FacebookAPI.Instance.LoginEnter(); else FacebookAPI.Instance.DoInit();
+                    action();
                 }
                 else if (loginLogoutFbBtn.text.Equals(Localization.Localize("Logout")))
                 {
+                    FB.Logout();
+                    obj.SetFaceBookLoginOrLogout();
                 }
                 break;
             case "TutorialBtn":

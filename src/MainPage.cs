@@ -427,6 +427,8 @@ public class MainPage : MonoBehaviour {
 		UILabel lb = facebookButton.gameObject.GetComponentInChildren<UILabel>();
 		UILocalize lotSControl = facebookButton.gameObject.GetComponentInChildren<UILocalize>();
 		if (lotSControl != null) {				
+			lotSControl.key = FB.IsLoggedIn ? "Logout" : "Login";
+			lb.text = Localization.Localize(lotSControl.key);
 		}
 	}
 	

@@ -65,6 +65,11 @@ public static class FB
 		Answer(callback, "{}", null);
 	}
 
+	public static void Logout()
+	{
+		IsLoggedIn = false;
+	}
+
 	public static void API(string query, HttpMethod method, FacebookDelegate callback = null, Dictionary<string, string> formData = null)
 	{
 		ApiCalls.Add(method + " " + query);

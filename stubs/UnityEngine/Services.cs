@@ -60,8 +60,9 @@ namespace UnityEngine
 		internal static void EndFrame()
 		{
 			buttonsDown.Clear();
-			keysDown.Clear();
 			keysUp.Clear();
+			keysUp.UnionWith(keysDown);
+			keysDown.Clear();
 		}
 		internal static void Clear()
 		{
