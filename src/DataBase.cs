@@ -154,8 +154,8 @@ public  class DataBase : MonoBehaviour
 				TextAsset passWordText = Resources.Load ("Password",typeof(TextAsset)) as TextAsset;
 				TextAsset UniquePasswornText = Resources.Load ("Unique",typeof(TextAsset)) as TextAsset;
 				TextAsset UniqueDPasswornText = Resources.Load ("UniqueDiamond",typeof(TextAsset)) as TextAsset;
-				string[] tempText1 = UniquePasswornText.text.Split ('\n');
-				string[] tempText2 = UniqueDPasswornText.text.Split ('\n');          
+				string[] tempText1 = UniquePasswornText.text.Split (new char[] {'\n'}, StringSplitOptions.RemoveEmptyEntries);
+				string[] tempText2 = UniqueDPasswornText.text.Split (new char[] {'\n'}, StringSplitOptions.RemoveEmptyEntries);          
 				//clean up blank line/space
 				foreach (string str in tempText1) {
 						str.Trim ();

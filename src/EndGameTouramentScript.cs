@@ -192,7 +192,8 @@ public class EndGameTouramentScript : BaseEndGameScript
 		
 		if (FB.IsInitialized) {
 			FacebookAPI.Instance.LoginEnter ();
-		}
+		} else
+			FacebookAPI.Instance.DoInit ();
 	}
 
 	private void SetEndGameTextScale()

@@ -7,6 +7,7 @@ public class RootSceneScript : MonoBehaviour
 	void Awake()
 	{
 		print("RootSceneScript: "+PlayerPrefs.GetInt("LanguageID"));
+		TaskLoader.Instance.IncreaseGameSession();
 
 		int beginGame = PlayerPrefs.GetInt("begin game");
 
