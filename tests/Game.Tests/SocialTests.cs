@@ -84,15 +84,19 @@ public class SocialTests : GameTest
 	}
 
 	[Fact]
-	public void InvitingWhileLoggedOutOnlyLogsIn()
+	public void InvitingWhileLoggedOutOnlyLogsInAndACancelledInvitePaysNothing()
 	{
 		Open("TouramentScene");
 		FB.InvitePicks.Add("11");
 		Social().SendMessage("OnInviteFriends");
-
 		Assert.True(FB.IsLoggedIn);
 		Assert.Empty(FB.AppRequests);
+
+		FB.InvitePicks.Clear();
+		Social().SendMessage("OnInviteFriends");
+
 		Assert.Equal("30", Bar().StatusBarDiamondLabel.text);
+		Assert.False(PlayerPrefs.HasKey("INVITEDFRIENDLIST"));
 	}
 
 	// ---- 4. Post the score -----------------------------------------------------------------
