@@ -290,10 +290,6 @@ public class EndGameTouramentScript : BaseEndGameScript
 					if(missionInfo.status)
 					{
 						piranhaSpriteActive.gameObject.SetActive(true);
-						// These coins are granted here and also summed into totalCoins in
-						// CalculateLevelAndExperience, so a completed mission's coins are added on
-						// both paths.
-						PlayerInfo.INSTANCE.IncInfo(PlayerInfo.InfoType.COIN, missionInfo.coins, true);
 					}
 					else
 					{
@@ -311,7 +307,6 @@ public class EndGameTouramentScript : BaseEndGameScript
 					if(missionInfo.status)
 					{
 						mettersSpriteActive.gameObject.SetActive(true);
-						PlayerInfo.INSTANCE.IncInfo(PlayerInfo.InfoType.COIN, missionInfo.coins, true);
 					}
 					else
 					{
@@ -329,7 +324,6 @@ public class EndGameTouramentScript : BaseEndGameScript
 					if(missionInfo.status)
 					{
 						avoidSpiderSpriteActive.gameObject.SetActive(true);
-						PlayerInfo.INSTANCE.IncInfo(PlayerInfo.InfoType.COIN, missionInfo.coins, true);
 					}
 					else
 					{
@@ -364,7 +358,7 @@ public class EndGameTouramentScript : BaseEndGameScript
 		}
 
 		// Displayed total: base, skin bonus and the "Xp_and_Coins" fraction, e.g. 130 + 25 +
-		// 130*0.5 = 220. Only bonusXp is passed to FinishGameWithEndlessLevel.
+		// 130*0.5 = 220. Only bonusXp and the missions' XP are passed to FinishGameWithEndlessLevel.
 		totalXpWithBonus = xpInLevel + bonusXp + (int)(xpInLevel * PlayerPrefs.GetFloat("Xp_and_Coins"));
 
 		int bonusXpFromMissions = 0;
@@ -390,9 +384,10 @@ public class EndGameTouramentScript : BaseEndGameScript
 			tourementCoinsIconLabel.text = Localization.Localize("COINS!");
 		}
 
+		CoinModel.INSTANCE.SetCoinsInLevel (EatCandy.mCoin + (int)(EatCandy.mCoin * PlayerPrefs.GetFloat ("Xp_and_Coins")));
 		int bonusCoins = (int)Mathf.FloorToInt(CoinModel.INSTANCE.GetCoinsInLevel() * coinSkinBonusPercent);
 
-		int totalCoins = bonusCoins + bonusCoinsFromMissions;
+		int totalCoins = CoinModel.INSTANCE.GetCoinsInLevel () + bonusCoins + bonusCoinsFromMissions;
 		if (totalCoins != 0) {
 			PlayerInfo.INSTANCE.IncInfo (PlayerInfo.InfoType.COIN, totalCoins, true);
 		}
@@ -404,7 +399,7 @@ public class EndGameTouramentScript : BaseEndGameScript
 
 		// Must run before Start reads LEVEL, since the level-up and unlock checks rely on the
 		// updated level.
-		LevelExpCalculator.INSTANCE.FinishGameWithEndlessLevel (GameManager.currenLevel, bonusXp);
+		LevelExpCalculator.INSTANCE.FinishGameWithEndlessLevel (GameManager.currenLevel, bonusXp + bonusXpFromMissions);
 	}
 
 	IEnumerator PlaySoundScore()
