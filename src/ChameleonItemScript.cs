@@ -165,6 +165,7 @@ public class ChameleonItemScript
 				GetRootScript().GetItemObject(GamePlayConfigs.INSTANCE.CurrChameleonIndex).GetComponent<ChameleonItemScript>().MarkItemSelectState();
 			}
 			GamePlayConfigs.INSTANCE.CurrChameleonIndex = mItemIndex;
+			LevelExpCalculator.INSTANCE.SetSelectedSkin(mSavedData.SprName.RunAnimationName.Replace("Run_", ""));
 			
 			PlayHeroAnimation();
 

@@ -39,7 +39,7 @@ public class LevelExpCalculator
     void AddCharacterExperience(int moreExp)
     {
         int totalExp;
-        if (PlayerPrefs.GetString("XPBonusTime") == "true")
+        if (!DataBase.Instance.BonusMaturity())
         {
             // With the bonus active the gain is scaled twice and summed: 100 exp with Xp_and_Coins
             // 0.5 adds 130 + 50 = 180.

@@ -335,8 +335,12 @@ namespace UnityEngine
 					if (g.activeInHierarchy)
 						foreach (Behaviour b in g.components.OfType<Behaviour>().ToList())
 							if (b.awoken && b.enabled) Call(b, "OnDisable");
+				// OnDestroy runs on the whole hierarchy before any of it is gone.
 				foreach (GameObject g in tree)
-					foreach (Component c in g.components.ToList()) RemoveComponent(c, false);
+					foreach (Behaviour b in g.components.OfType<Behaviour>().ToList())
+						if (b.awoken) Call(b, "OnDestroy");
+				foreach (GameObject g in tree)
+					foreach (Component c in g.components.ToList()) RemoveComponent(c, false, false);
 				if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
 				foreach (GameObject g in tree) { g.destroyed = true; sObjects.Remove(g); }
 			}
@@ -349,11 +353,11 @@ namespace UnityEngine
 			else obj.destroyed = true;
 		}
 
-		static void RemoveComponent(Component c, bool detach)
+		static void RemoveComponent(Component c, bool detach, bool callOnDestroy = true)
 		{
 			if (c is Behaviour b)
 			{
-				if (b.awoken) Call(b, "OnDestroy");
+				if (b.awoken && callOnDestroy) Call(b, "OnDestroy");
 				sBehaviours.Remove(b);
 			}
 			if (detach) c.gameObject.components.Remove(c);

@@ -172,7 +172,9 @@ namespace UnityEngine
 				if (type == null || !typeof(ScriptableObject).IsAssignableFrom(type))
 					type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(Path.GetFileName(path))).FirstOrDefault(t => t != null);
 				if (type == null) return null;
-				var asset = (Object)LitJson.JsonMapper.ToObject(File.ReadAllText(baseName + ".json"), type);
+				string json = File.ReadAllText(baseName + ".json");
+				var asset = (Object)LitJson.JsonMapper.ToObject(json, type);
+				FillPrivateSerializedFields(asset, LitJson.JsonMapper.ToObject(json));
 				asset.name = Path.GetFileName(path);
 				return asset;
 			}
@@ -184,6 +186,26 @@ namespace UnityEngine
 			}
 			return null;
 		}
+		// Unity's serializer also fills private [SerializeField] fields (of plain values), which
+		// LitJson leaves alone.
+		static void FillPrivateSerializedFields(object target, LitJson.JsonData data)
+		{
+			if (target == null || data == null) return;
+			if (data.IsArray && target is System.Collections.IList list)
+				for (int i = 0; i < data.Count && i < list.Count; i++) FillPrivateSerializedFields(list[i], data[i]);
+			if (!data.IsObject) return;
+			foreach (string key in data.Keys)
+				for (Type t = target.GetType(); t != null; t = t.BaseType)
+				{
+					var f = t.GetField(key, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+					if (f == null) continue;
+					if (!f.IsPublic && f.IsDefined(typeof(SerializeField), false) && !data[key].IsObject && !data[key].IsArray)
+						f.SetValue(target, Convert.ChangeType(data[key].ToString(), f.FieldType, CultureInfo.InvariantCulture));
+					else FillPrivateSerializedFields(f.GetValue(target), data[key]);
+					break;
+				}
+		}
+
 		static bool IsArt(Type t)
 		{
 			return typeof(Texture).IsAssignableFrom(t) || typeof(AudioClip).IsAssignableFrom(t) || typeof(Material).IsAssignableFrom(t);
