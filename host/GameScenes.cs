@@ -14,7 +14,7 @@ public static partial class GameScenes
 		Host.Scenes["MainMenu"] = BuildMainMenu;
 		Host.Scenes["MainGame"] = BuildMainGame;
 		Host.Scenes["StageScene"] = BuildStageScene;
-		Host.Scenes["TouramentScene"] = () => { BuildShop(); BuildSocial(); JoinShopToSocial(); };
+		Host.Scenes["TouramentScene"] = () => { BuildShop(); BuildSocial(); };
 		Host.Scenes["EndGameTimeAttackScene"] = BuildEndGameTimeAttack;
 		Host.Scenes["EndGameTouramentScence"] = BuildEndGameTournament;
 		Host.Scenes["EndGameDialogWithUnlockedChameleons"] = () => BuildEndGameDialog(true);

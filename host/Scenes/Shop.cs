@@ -80,15 +80,6 @@ public static partial class GameScenes
 		giftObject.SetActive(true);
 	}
 
-	/// <summary>The holder and the social container point at each other (they are built apart).</summary>
-	static void JoinShopToSocial()
-	{
-		GlobalInfoHolderScript holder = Object.FindObjectOfType<GlobalInfoHolderScript>();
-		SocialContainerScript social = Object.FindObjectOfType<SocialContainerScript>();
-		holder.SocialContainer = social.gameObject;
-		social.GlobalInfoHolder = holder.gameObject;
-	}
-
 	/// <summary>
 	/// A button whose tap sends the message to the object it belongs to (its parent), as its button
 	/// message would; in a prefab each copy's button reaches its own copy.

@@ -4,7 +4,7 @@ public static partial class GameScenes
 {
 	/// <summary>
 	/// "TouramentScene", the social part: Facebook (profile, friends, weekly ranking, invites), the
-	/// free gift, the weekly tournament clock and the game services popup. Built after the shop part,
+	/// weekly tournament clock and the game services popup. Built after the shop part,
 	/// whose info holder these scripts report to.
 	/// </summary>
 	public static void BuildSocial()
@@ -25,7 +25,6 @@ public static partial class GameScenes
 		info.FBRoot = friends;
 		info.weekPanel.SetActive(false);
 
-		Make<FreeGiftScript>("FreeGift").GlobalInfoHolderObj = holder.gameObject;
 		Make<WeeklyTouramentScript>("WeeklyTourament");
 
 		PopupGameCenterScript popup = Make<PopupGameCenterScript>("PopupGameCenter");
