@@ -48,10 +48,6 @@ public class EatCandy : MonoBehaviour {
 		this.isShowCandyModeHud = false;
 		this.isShowTimeModeHud = false;
 		EatCandy.comboNumber = 0;
-		
-		if (mScript.Instance != null) {
-			mScript.Instance.CheckTime();
-		}
 	}
 	
 	private void OnRestartGame() {

@@ -146,12 +146,13 @@ public class GameState : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Called through the OnRestartGame broadcast. It resets the timer to 30 and replays the intro
-	/// without reloading the scene.
+	/// Called through the OnRestartGame broadcast. It resets the timer to 30 plus a bought clock
+	/// bonus and replays the intro without reloading the scene.
 	/// </summary>
 	private void OnRestartGame(){
 		isTimeUp = false;
 		GameManager.timeAttack = 30;
+		mScript.Instance.CheckTime();
 		mScript.Instance.countTimeAttack(false);
 		Utility.SetActive(pauseObj, false);
 		timeUp.renderer.enabled = false;

@@ -155,7 +155,7 @@ public class Tongue : MonoBehaviour
             }
 
             // A shot that caught nothing counts as a miss for the stats and for the mission
-            // counter.
+            // counter, and ends the shot, so the mouth's own catches score again.
             if (tongueState != STATE.pauseTongue)
             {
                 tongueSize = 0;
@@ -165,6 +165,7 @@ public class Tongue : MonoBehaviour
                 {
                     GameManager.tongueOutPrf++;
                     DataBase.Instance.missionValue.TongueOut_200++;
+                    eatByTongue = false;
                 }
             }
         }

@@ -36,10 +36,10 @@ public class TutorialManager : GamePause
 
 	void Start ()
 	{
-		isShowPopUp = true;
-
-		// Only mode 2 starts the sequence; in other modes currentState keeps its previous value
-		// and OnUpdate still acts on it.
+		// Only mode 2 runs the tutorial; in the other modes its object goes inactive, so its
+		// popup flag blocks no pause and no OnRestartGame or OnUpdate runs its steps.
+		isShowPopUp = GameManager.modeGame == 2;
+		gameObject.SetActive(isShowPopUp);
 		if(GameManager.modeGame == 2)
 		{
 			currentState = 0;

@@ -49,7 +49,7 @@ namespace UnityEngine
 		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 
 		// The host or a test presses for one frame: down now, up on the next frame.
-		public static void PressKey(KeyCode key) { keysDown.Add(key); }
+		public static void PressKey(KeyCode key) { keysDown.Add(key); Host.AfterFrame(() => keysUp.Add(key)); }
 		public static void Tap(Vector3 position, bool release = true)
 		{
 			mousePosition = position;
@@ -60,6 +60,7 @@ namespace UnityEngine
 		internal static void EndFrame()
 		{
 			buttonsDown.Clear();
+			buttonsUp.Clear();
 			keysDown.Clear();
 			keysUp.Clear();
 		}
