@@ -30,15 +30,15 @@ public class PlayTests : GameTest
 		Assert.Equal(1, EatCandy.mCoin);
 
 		// A bad candy drops a heart, a life candy puts it back; two worse candies end the round.
-		Eat(4);
+		Eat(GameConfig.kCandyTypeBad1);
 		Host.Step();
 		Assert.True(hero.Heart1.rigidbody.useGravity);
-		Eat(5);
+		Eat(GameConfig.kCandyTypeLife1);
 		Host.Step();
 		Assert.False(hero.Heart1.rigidbody.useGravity);
-		Eat(10);
+		Eat(GameConfig.kCandyTypeBad2);
 		Host.Step();
-		Eat(10);
+		Eat(GameConfig.kCandyTypeBad2);
 		Host.Run(2.5f);
 		Assert.Equal("EndGameTouramentScence", Application.loadedLevelName);
 		Assert.Empty(Host.Exceptions);
@@ -64,6 +64,7 @@ public class PlayTests : GameTest
 		Host.Run(0.5f);
 		Eat(GameConfig.kCandyTypePoint1);
 		Assert.Equal(1, EatCandy.score);
+		Assert.Empty(Host.Exceptions);
 	}
 
 	[Fact]
@@ -104,6 +105,11 @@ public class PlayTests : GameTest
 		Assert.Equal("red", Hero.typeAnimation);
 		Assert.Equal("SMMainGame/body_red", hero.body.swappedTextures["SMMainGame/body_green"]);
 		Assert.Same(audio.specialAudio_NeedForSpeedShotH, audio.audioSourceBG.clip);
+
+		// Another power candy while the skin is on starts nothing.
+		Eat(GameConfig.kCandyTypeBluePower);
+		Host.Step(2);
+		Assert.Equal("red", Hero.typeAnimation);
 
 		Host.Run(12f);
 		Assert.Equal("green", Hero.typeAnimation);
@@ -181,7 +187,7 @@ public class PlayTests : GameTest
 	{
 		StartRound(1);
 		int hearts = PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.HEART);
-		Eat(4);
+		Eat(GameConfig.kCandyTypeBad1);
 		Host.Step();
 		Input.PressKey(KeyCode.Escape);
 		Host.Step(2);
@@ -198,6 +204,7 @@ public class PlayTests : GameTest
 		Host.Step();
 		Assert.True(UniversalBarManager.INSTANCE.HeartDialogView.activeSelf);
 		Assert.Equal(3, LifeManager.life);
+		Assert.Empty(Host.Exceptions);
 	}
 
 	[Fact]
@@ -220,27 +227,29 @@ public class PlayTests : GameTest
 		float startX = hero.transform.localPosition.x;
 		Touch(20, new Vector3(-3f, 0f, 0f));
 		Assert.True(hero.transform.localPosition.x < startX);
+		Assert.Empty(Host.Exceptions);
 	}
 
 	[Fact]
 	public void RoundCountsReachTheMissionListTheMissionValuesAndTheProfile()
 	{
-		// A mission of the round: eat 3 candies.
+		// A mission of the round (range 3, game start): eat 3 candies (count 1).
 		Setup(1, 1, 1);
 		PlayerPrefs.SetString("mission1", "3,1,False,3,50,10,0");
 		Application.LoadLevel("MainGame");
 		Host.Step(2);
-		for (int i = 0; i < 3; i++) Eat(1);
-		Eat(4);
+		for (int i = 0; i < 3; i++) Eat(GameConfig.kCandyTypePoint1);
+		Eat(GameConfig.kCandyTypeBad1);
 		Host.Step();
 
 		Input.PressKey(KeyCode.Escape);
 		Host.Step(2);
 		MissionMenu missions = Find<MissionMenu>();
 		Assert.True(missions.checkBox_1_On.renderer.enabled);
+		Assert.False(missions.checkBox_1_Off.renderer.enabled);
 		Find<GameState>().SendMessage("OnResume");
 
-		Eat(10);
+		Eat(GameConfig.kCandyTypeBad2);
 		Host.Step();
 		Host.Run(2.5f);
 		Assert.Equal("EndGameTouramentScence", Application.loadedLevelName);
@@ -253,6 +262,95 @@ public class PlayTests : GameTest
 		Assert.Equal(3, PlayerPrefs.GetInt("prf heart"));
 		Assert.Equal(EatCandy.score, PlayerPrefs.GetInt("prf total score"));
 		Assert.Equal(1, PlayerPrefs.GetInt("prf game"));
+		Assert.True(GameManager.isNewRecord);
+		Assert.Equal(EatCandy.score, PlayerPrefs.GetInt(GameConfig.scoreForEnless));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void ComboCounterAndMealPopupShowTheCatch()
+	{
+		StartRound(1);
+		Combo combo = Find<Combo>();
+		for (int i = 0; i < 6; i++) Eat(GameConfig.kCandyTypePoint1);
+		Host.Step();
+		Assert.True(combo.comboNumber.renderer.enabled);
+		Assert.Equal("5", combo.comboNumber.text);
+		Assert.Equal("x2", combo.multiSprite.CurrentSprite.name);
+		Eat(GameConfig.kCandyTypeBad1);
+		Host.Step();
+		Assert.False(combo.comboNumber.renderer.enabled);
+
+		// Two candies on one shot of the tongue are a double meal.
+		Input.Tap(Vector3.zero);
+		Host.Run(0.25f);
+		Catch(Throw(GameConfig.kCandyTypePoint1));
+		Catch(Throw(GameConfig.kCandyTypePoint2));
+		Host.Run(0.5f);
+		Assert.Equal("double-meal", Find<CandyMode>().candyModeSprite.CurrentSprite.name);
+		Assert.Equal(1, GameManager.doubleMealPrf);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void TimeAttackClockGainsOnEveryThirdCandyAndLosesOnBadOrMissedCandy()
+	{
+		StartRound(0);
+		Host.Run(0.5f);
+		float clock = GameManager.timeAttack;
+		for (int i = 0; i < 3; i++) Eat(GameConfig.kCandyTypePoint1);
+		Host.Step();
+		Assert.InRange(GameManager.timeAttack, clock + 2.9f, clock + 3f);
+		Assert.Equal("3seconds", Find<TimeMode>().timeModeSprite.CurrentSprite.name);
+
+		clock = GameManager.timeAttack;
+		Eat(GameConfig.kCandyTypeBad1);
+		Assert.Equal(clock - 4f, GameManager.timeAttack);
+
+		Candy missed = Throw(GameConfig.kCandyTypePoint1);
+		missed.transform.localPosition = new Vector3(0f, -200f, 0f);
+		clock = GameManager.timeAttack;
+		Host.Step(2);
+		Assert.InRange(GameManager.timeAttack, clock - 2.1f, clock - 2f);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void EndlessLevelRisesWithTheExperienceOfTheCandyEaten()
+	{
+		StartRound(1);
+		for (int i = GameManager.maxExperience; i > 0; i--) Eat(GameConfig.kCandyTypePoint1);
+		Host.Step();
+		Assert.Equal(2, GameManager.currenLevel);
+		Assert.Equal("2", Find<Level>().num1.text);
+		Assert.Equal(0, GameManager.currentExperience);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void RockPiranhaAndLadybugEachTakeAHeart()
+	{
+		StartRound(1);
+		Hero hero = Find<Hero>();
+		Collider body = hero.transform.Find("HitCoin").collider;
+
+		// The endless round's first obstacle: a rock that follows the hero, then its big rock.
+		Host.Run(12.5f);
+		Assert.NotNull(Find<Rock>());
+		while (Find<BigRock>() == null) Host.Step();
+		Find<BigRock>().SendMessage("OnTriggerEnter", body);
+		Host.Step();
+		Assert.Equal(2, LifeManager.life);
+
+		// A piranha leaping at the hero's place, and a ladybug that reaches the hearts.
+		Piranha piranha = GameObjectPool.INSTANCE.GenerateGameObjectFromPool<Piranha>(Vector3.zero);
+		piranha.setInitialValuesWithPositionX(hero.transform.localPosition.x, true);
+		Host.Run(2.2f);
+		Assert.Equal(1, LifeManager.life);
+		Object.Instantiate(Find<GameManager>().ladyBugPrefab);
+		Host.Run(12f);
+		Assert.Equal(0, LifeManager.life);
+		Assert.Empty(Host.Exceptions);
 	}
 
 	// ---- helpers ------------------------------------------------------------------------
