@@ -385,10 +385,9 @@ public class EndGameTouramentScript : BaseEndGameScript
 			tourementCoinsIconLabel.text = Localization.Localize("COINS!");
 		}
 
-		CoinModel.INSTANCE.SetCoinsInLevel (EatCandy.mCoin + (int)(EatCandy.mCoin * PlayerPrefs.GetFloat ("Xp_and_Coins")));
 		int bonusCoins = (int)Mathf.FloorToInt(CoinModel.INSTANCE.GetCoinsInLevel() * coinSkinBonusPercent);
 
-		int totalCoins = CoinModel.INSTANCE.GetCoinsInLevel () + bonusCoins + bonusCoinsFromMissions;
+		int totalCoins = bonusCoins + bonusCoinsFromMissions;
 		if (totalCoins != 0) {
 			PlayerInfo.INSTANCE.IncInfo (PlayerInfo.InfoType.COIN, totalCoins, true);
 		}

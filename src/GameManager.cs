@@ -489,6 +489,12 @@ public class GameManager : MonoBehaviour {
 		StatisticModel.INSTANCE.AddAmount (1f, STCountType.COUNT_GAMES);
 		StatisticModel.INSTANCE.AddAmount (secondsPlayed, STCountType.COUNT_SECONDS_PLAYED);
 
+		// The round's coins with the "Xp_and_Coins" share that both end screens count up to; the
+		// endless end screen adds the gold skin's bonus on what CoinModel keeps.
+		int coins = EatCandy.mCoin + (int)(EatCandy.mCoin * PlayerPrefs.GetFloat ("Xp_and_Coins"));
+		CoinModel.INSTANCE.SetCoinsInLevel (coins);
+		PlayerInfo.INSTANCE.IncInfo (PlayerInfo.InfoType.COIN, coins, true);
+
 		if (modeGame == GAME_MODE_TIME_ATTACK) {
 			starForStage = StarsForScore (score);
 			string starKey = GameConfig.starForStage + StageItemScript.stageLevel.ToString ();

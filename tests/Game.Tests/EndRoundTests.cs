@@ -192,6 +192,7 @@ public class EndRoundTests : GameTest
 		Assert.Equal(2.5f, PlayerPrefs.GetFloat("starForStage2"));
 		Assert.Equal("50", end.endScoreLabel.text);
 		Assert.Equal("12", end.endCoinLabel.text);
+		Assert.Equal(12, PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.COIN));
 		Assert.Equal(2.5f / 3f, end.endProgressBar.sliderValue, 3);
 		Assert.Equal(new[] { true, true, false }, Stars(end));
 		Assert.False(end.starLevel2Label.gameObject.activeSelf);
