@@ -46,6 +46,6 @@ public class CallBack
 				return;
 			}
 		}
-		Debug.LogWarning("CallBack: no CallBackReceiver to answer " + id);
+		Debug.LogError("CallBack: no CallBackReceiver to answer " + id);
 	}
 }

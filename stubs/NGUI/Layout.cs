@@ -19,7 +19,7 @@ public class UITable : MonoBehaviour
 		get
 		{
 			var list = new List<Transform>();
-			for (int i = 0; i < transform.childCount; i++) list.Add(transform.GetChild(i));
+			foreach (Transform child in transform) list.Add(child);
 			return list;
 		}
 	}

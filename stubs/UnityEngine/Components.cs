@@ -10,7 +10,6 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 1f;
 		public static Camera main
 		{
 			get
@@ -28,12 +27,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public Material material;
-	}
-
-	public class Material : Object
-	{
-		public Texture mainTexture;
 	}
 
 	public class Collider : Component
@@ -44,7 +37,6 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 	}
 
@@ -92,11 +84,8 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
-		public bool playOnAwake = true;
 		bool mPlaying;
 		public readonly List<AudioClip> oneShots = new List<AudioClip>();
 
@@ -117,7 +106,6 @@ namespace UnityEngine
 	{
 		public Texture2D() { }
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public bool LoadImage(byte[] data) { return data != null; }
 	}
 
 	public class TextAsset : Object
@@ -126,7 +114,6 @@ namespace UnityEngine
 		public TextAsset() : this("") { }
 		public TextAsset(string text) { mText = text; }
 		public string text { get { return mText; } }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(mText); } }
 	}
 
 	public class ScriptableObject : Object
@@ -156,8 +143,6 @@ namespace UnityEngine
 
 	public class AsyncOperation : YieldInstruction
 	{
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 	}
 
 	// No network: a file URL reads the file, any other URL finishes with an error.
@@ -173,7 +158,6 @@ namespace UnityEngine
 			if (url != null && url.StartsWith("file://") && File.Exists(url.Substring(7))) mBytes = File.ReadAllBytes(url.Substring(7));
 			else error = "Could not resolve host: no network";
 		}
-		public bool isDone { get { return true; } }
 		public byte[] bytes { get { return mBytes ?? new byte[0]; } }
 		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 		public string data { get { return text; } }
@@ -181,7 +165,7 @@ namespace UnityEngine
 	}
 
 	// The device stand-in: a Java object records every call made on it.
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		public static readonly List<string> calls = new List<string>();
 		public readonly string className;
@@ -192,13 +176,11 @@ namespace UnityEngine
 		}
 		public void Call(string methodName, params object[] args) { Record(methodName, args); }
 		public T Call<T>(string methodName, params object[] args) { Record(methodName, args); return default(T); }
-		public void CallStatic(string methodName, params object[] args) { Record(methodName, args); }
 		public T GetStatic<T>(string fieldName)
 		{
 			Record(fieldName, null);
 			return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(fieldName) : default(T);
 		}
-		public void Dispose() { }
 	}
 	public class AndroidJavaClass : AndroidJavaObject
 	{

@@ -15,7 +15,6 @@ namespace UnityEngine
 		static readonly List<GameObject> sObjects = new List<GameObject>();
 		static readonly List<Behaviour> sBehaviours = new List<Behaviour>();
 		static readonly List<Coroutine> sCoroutines = new List<Coroutine>();
-		static readonly List<Invocation> sInvokes = new List<Invocation>();
 		static readonly List<KeyValuePair<Object, float>> sPendingDestroys = new List<KeyValuePair<Object, float>>();
 		static readonly List<Action> sAfterFrame = new List<Action>();
 		static readonly Dictionary<string, MethodInfo> sMethodCache = new Dictionary<string, MethodInfo>();
@@ -42,19 +41,12 @@ namespace UnityEngine
 			}
 		}
 
-		class Invocation
-		{
-			public MonoBehaviour target;
-			public string method;
-			public float at, repeat;
-		}
 
 		public static void Reset()
 		{
 			sObjects.Clear();
 			sBehaviours.Clear();
 			sCoroutines.Clear();
-			sInvokes.Clear();
 			sPendingDestroys.Clear();
 			sAfterFrame.Clear();
 			sPendingLevel = null;
@@ -63,7 +55,7 @@ namespace UnityEngine
 			Exceptions.Clear();
 			PlayerPrefs.Clear();
 			Input.Clear();
-			Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0f;
+			Time.time = Time.deltaTime = 0f;
 			Time.timeScale = 1f;
 			Time.frameCount = 0;
 			Application.loadedLevelName = "";
@@ -254,7 +246,7 @@ namespace UnityEngine
 			return received;
 		}
 
-		// ---- coroutines and invokes -----------------------------------------------------
+		// ---- coroutines -------------------------------------------------------------------
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
 		{
@@ -306,19 +298,6 @@ namespace UnityEngine
 		{
 			foreach (Coroutine co in sCoroutines)
 				if (co.owner == (object)owner && (name == null || co.methodName == name)) co.done = true;
-		}
-
-		internal static void AddInvoke(MonoBehaviour target, string method, float delay, float repeat)
-		{
-			sInvokes.Add(new Invocation { target = target, method = method, at = Time.time + delay, repeat = repeat });
-		}
-		internal static void CancelInvoke(MonoBehaviour target, string method)
-		{
-			sInvokes.RemoveAll(i => i.target == (object)target && (method == null || i.method == method));
-		}
-		internal static bool IsInvoking(MonoBehaviour target, string method)
-		{
-			return sInvokes.Any(i => i.target == (object)target && i.method == method);
 		}
 
 		// ---- destroy, copy ----------------------------------------------------------------
@@ -390,7 +369,6 @@ namespace UnityEngine
 		{
 			var go = new GameObject(source.name);
 			go.tag = source.tag;
-			go.layer = source.layer;
 			go.activeSelfValue = false;
 			map[source] = go;
 			map[source.transform] = go.transform;
@@ -503,7 +481,7 @@ namespace UnityEngine
 		internal static void BuildScene(string name)
 		{
 			if (Scenes.TryGetValue(name, out Action build)) build();
-			else Debug.LogWarning("Scene '" + name + "' has no builder");
+			else Debug.LogError("Scene '" + name + "' has no builder");
 		}
 
 		static void LoadPendingLevel()
@@ -544,19 +522,11 @@ namespace UnityEngine
 			Time.frameCount++;
 			Time.deltaTime = (1f / 60f) * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.realtimeSinceStartup += 1f / 60f;
 
 			foreach (MonoBehaviour mb in sBehaviours.OfType<MonoBehaviour>().ToList())
 				if (!mb.started && mb.awoken && Live(mb)) { mb.started = true; Call(mb, "Start"); }
 			foreach (MonoBehaviour mb in sBehaviours.OfType<MonoBehaviour>().ToList())
 				if (mb.started && Live(mb)) Call(mb, "Update");
-
-			foreach (Invocation inv in sInvokes.ToList())
-			{
-				if (Time.time < inv.at || !sInvokes.Contains(inv)) continue;
-				if (inv.repeat > 0) inv.at += inv.repeat; else sInvokes.Remove(inv);
-				if (!inv.target.destroyed) Call(inv.target, inv.method);
-			}
 
 			foreach (Coroutine co in sCoroutines.ToList())
 			{

@@ -13,7 +13,6 @@ namespace UnityEngine
 		public static float time;
 		public static float deltaTime;
 		public static float timeScale = 1f;
-		public static float realtimeSinceStartup;
 		public static int frameCount;
 	}
 
@@ -21,14 +20,7 @@ namespace UnityEngine
 	{
 		public static int width = 1024;
 		public static int height = 600;
-		public static bool autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft, autorotateToLandscapeRight;
-		public static ScreenOrientation orientation;
-		public static int sleepTimeout;
 	}
-
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
-
-	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public enum KeyCode { None = 0, Space = 32, A = 97, B = 98, C = 99, H = 104, Q = 113, Escape = 27 }
 
@@ -36,11 +28,11 @@ namespace UnityEngine
 	{
 		public static Vector3 mousePosition;
 		public static Vector3 acceleration;
-		public static readonly HashSet<int> buttonsHeld = new HashSet<int>();
-		public static readonly HashSet<int> buttonsDown = new HashSet<int>();
-		public static readonly HashSet<int> buttonsUp = new HashSet<int>();
-		public static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-		public static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
+		static readonly HashSet<int> buttonsHeld = new HashSet<int>();
+		static readonly HashSet<int> buttonsDown = new HashSet<int>();
+		static readonly HashSet<int> buttonsUp = new HashSet<int>();
+		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
 
 		public static bool GetMouseButton(int button) { return buttonsHeld.Contains(button); }
 		public static bool GetMouseButtonDown(int button) { return buttonsDown.Contains(button); }
@@ -55,7 +47,12 @@ namespace UnityEngine
 			mousePosition = position;
 			buttonsDown.Add(0);
 			buttonsHeld.Add(0);
-			if (release) Host.AfterFrame(() => { buttonsHeld.Remove(0); buttonsUp.Add(0); });
+			if (release) Host.AfterFrame(Release);
+		}
+		public static void Release()
+		{
+			buttonsHeld.Remove(0);
+			buttonsUp.Add(0);
 		}
 		internal static void EndFrame()
 		{
@@ -72,12 +69,10 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
-		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static string loadedLevelName = "";
 		public static NetworkReachability internetReachability = NetworkReachability.NotReachable;
 		public static readonly List<string> openedURLs = new List<string>();
@@ -105,7 +100,6 @@ namespace UnityEngine
 		}
 		public static void Log(object message) { Write("", message); }
 		public static void Log(object message, Object context) { Write("", message); }
-		public static void LogWarning(object message) { Write("Warning: ", message); }
 		public static void LogError(object message) { Write("Error: ", message); }
 		public static void LogException(Exception e) { Write("Exception: ", e); }
 	}
@@ -209,7 +203,7 @@ namespace UnityEngine
 
 		static bool IsArt(Type t)
 		{
-			return typeof(Texture).IsAssignableFrom(t) || typeof(AudioClip).IsAssignableFrom(t) || typeof(Material).IsAssignableFrom(t);
+			return typeof(Texture).IsAssignableFrom(t) || typeof(AudioClip).IsAssignableFrom(t);
 		}
 	}
 

@@ -388,8 +388,7 @@ public class PlayTests : GameTest
 		Input.Tap(new Vector3(300f, 100f, 0f), false);
 		Host.Step();
 		for (int i = 0; i < frames; i++) { Input.mousePosition += step; Host.Step(); }
-		Input.buttonsHeld.Remove(0);
-		Input.buttonsUp.Add(0);
+		Input.Release();
 		Host.Step();
 	}
 
