@@ -106,7 +106,6 @@ public class SocialTests : GameTest
 	{
 		Open("EndGameTouramentScence");
 		var end = Find<EndGameTouramentScript>();
-		if (Find<plusCoins>() == null) Host.Create<plusCoins>("plusCoins").plusCoins_Tourament = end.plusCoins;
 		Assert.True(plusCoins.Instance.plusCoins_Tourament.activeSelf);
 		int coins = int.Parse(Bar().StatusBarCoinLabel.text);
 
@@ -194,7 +193,7 @@ public class SocialTests : GameTest
 		GameScenes.BuildKeptObjects();
 		GameScenes.BuildMainMenu();
 		Host.Step();
-		GameObject free = GameObject.Find("FreeBtn") ?? Host.Create<MainMenu>("FreeBtn").gameObject;
+		GameObject free = GameObject.Find("FreeBtn");
 		free.SendMessage("OnClick");
 		Assert.Equal(1, TapjoyPlugin.OffersShown);
 
@@ -274,10 +273,7 @@ public class SocialTests : GameTest
 		GameScenes.Register();
 		if (UniversalBarManager.INSTANCE == null) GameScenes.BuildKeptObjects();
 		Application.LoadLevel(scene);
-		Host.Step();
-		if (Find<AudioManager>() == null) Host.Create<AudioManager>("AudioManager");
-		if (Find<TaskLoader>() == null) Host.Create<TaskLoader>("TaskLoader");
-		Host.Step();
+		Host.Step(2);
 	}
 
 	static T Find<T>() where T : Object
