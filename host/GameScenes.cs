@@ -38,6 +38,9 @@ public static partial class GameScenes
 	{
 		Make<mScript>("mScript");
 		Make<DataBase>("DataBase");
+		// DataBase's Awake made the menu's daily panel (DailyMission.Instance) here, where no menu is;
+		// the menu makes its own on load, which is the one that shows the day's login.
+		UnityEngine.Object.DestroyImmediate(DailyMission.Instance.gameObject);
 		Make<CallBackReceiver>("CallBackReceiver");
 		UniversalBarManager bar = Make<UniversalBarManager>("UniversalBar", "UniversalBar");
 		StatusBarScript status = Host.Add<StatusBarScript>(bar.gameObject);
@@ -70,6 +73,20 @@ public static partial class GameScenes
 	public static T Child<T>(GameObject parent, string name) where T : Component
 	{
 		return Child(parent, name).AddComponent<T>();
+	}
+
+	/// <summary>A button (NGUI's UIButtonMessage) whose tap sends the function to the target.</summary>
+	public static GameObject Tap(GameObject parent, string name, GameObject target, string function)
+	{
+		return Tap(Child(parent, name), target, function);
+	}
+
+	public static GameObject Tap(GameObject button, GameObject target, string function)
+	{
+		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+		message.target = target;
+		message.functionName = function;
+		return button;
 	}
 
 	/// <summary>A tween a scene holds switched off: it runs only when the script plays it.</summary>

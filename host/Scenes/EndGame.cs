@@ -15,6 +15,8 @@ public static partial class GameScenes
 		end.NewHighScore.SetActive(false);
 		Host.Add<HighScoreText>(end.NewHighScore);
 		Make<plusCoins>("plusCoins").plusCoins_Tourament = end.plusCoins;
+		Tap(end.gameObject, "BtnContinue", end.gameObject, "OnBtnContinueClicked");
+		Tap(end.gameObject, "BtnShareFB", end.gameObject, "OnBtnShareFBClicked");
 	}
 
 	/// <summary>A mission row: it slides and fades (ChangeMissionAnimation) over the labels of the
@@ -50,6 +52,8 @@ public static partial class GameScenes
 		EndGameTimeAttackScript end = Make<EndGameTimeAttackScript>("EndGameTimeAttack");
 		for (int star = 1; star <= 3; star++) Child(end.endStars, star.ToString());
 		Make<plusCoins>("plusCoins").plusCoins_TimeAttack = end.plusCoins;
+		Tap(end.endGameGroupButtons, "BtnContinue", end.gameObject, "OnBtnContinueClicked");
+		Tap(end.endGameGroupButtons, "BtnShareFB", end.gameObject, "OnBtnShareFBClicked");
 	}
 
 	/// <summary>The level-up and unlock dialogs, loaded over the tournament end. The scene with the
@@ -57,20 +61,26 @@ public static partial class GameScenes
 	/// takes it from a prefab, as both take the level-up dialog and the unlocked candy and place.</summary>
 	public static void BuildEndGameDialog(bool withChameleons)
 	{
-		RegisterEndGamePrefabs();
+		EndGameDialogAnimator animator;
 		if (withChameleons)
 		{
-			var animator = Make<EndGameDialogAnimatorWithUnlockedChameleons>("EndGameDialogAnimator", "EndGameDialogAnimator");
-			animator.UnlockDialogRoot.SetActive(false);
-			UnlockLabels(Host.Add<EndGameUnlockDialogWithChameleons>(animator.UnlockDialogRoot));
+			var withUnlocked = Make<EndGameDialogAnimatorWithUnlockedChameleons>("EndGameDialogAnimator", "EndGameDialogAnimator");
+			withUnlocked.UnlockDialogRoot.SetActive(false);
+			UnlockLabels(Host.Add<EndGameUnlockDialogWithChameleons>(withUnlocked.UnlockDialogRoot));
+			Tap(withUnlocked.UnlockDialogRoot, "BtnClose", withUnlocked.gameObject, "OnPopupClosed");
+			animator = withUnlocked;
 		}
-		else Make<EndGameDialogAnimator>("EndGameDialogAnimator", "EndGameDialogAnimator");
+		else animator = Make<EndGameDialogAnimator>("EndGameDialogAnimator", "EndGameDialogAnimator");
+		RegisterEndGamePrefabs(animator.gameObject);
 	}
 
-	static void RegisterEndGamePrefabs()
+	/// <summary>The dialogs the animator makes on first use; their close buttons reach it.</summary>
+	static void RegisterEndGamePrefabs(GameObject animator)
 	{
-		UnlockLabels(Prefab<EndGameUnlockDialog>("EndGame/EndGameUnlockDialog"));
-		Prefab<EndGameLevelUpDialogScript>("EndGame/EndGameLevelUpDialog");
+		EndGameUnlockDialog unlock = Prefab<EndGameUnlockDialog>("EndGame/EndGameUnlockDialog");
+		UnlockLabels(unlock);
+		Tap(unlock.gameObject, "BtnClose", animator, "OnPopupClosed");
+		Tap(Prefab<EndGameLevelUpDialogScript>("EndGame/EndGameLevelUpDialog").gameObject, "BtnClose", animator, "OnPopupClosed");
 		Prefab<UISprite>("EndGame/UnlockedCandy");
 		Prefab<UISprite>("EndGame/UnlockedPlace");
 	}

@@ -13,7 +13,8 @@ public static partial class GameScenes
 		pool.CandyMode = Prefab<CandyMode>("MainGame/CandyMode").gameObject;
 		pool.TimeMode = Prefab<TimeMode>("MainGame/TimeMode").gameObject;
 		pool.CoinPrefab = CoinPrefab().gameObject;
-		Make<AudioManager>("AudioManager");
+		AudioManager audio = Make<AudioManager>("AudioManager");
+		audio.audioSourceBG.clip = audio.mainAudio_MarchingBandFunH;
 		Make<TaskLoader>("TaskLoader");
 		Make<HUDRootScript>("HUDRoot", "HUDRoot");
 		foreach (string tag in new[] { "EmptyProgressBarCamera", "FullProgressBarCamera", "WhiteProgressBarCamera" })
@@ -64,6 +65,7 @@ public static partial class GameScenes
 		Make<MissionMenu>("MissionMenu");
 		GameState state = Make<GameState>("GameState");
 		state.tiltControl = dpad.gameObject;
+		PauseMenu(state, hero);
 		// The tutorial's help popups stay hidden until their step shows them.
 		TutorialManager tutorial = Make<TutorialManager>("TutorialManager");
 		foreach (GameObject help in new[] { tutorial.moveHelp, tutorial.dragHelp, tutorial.sensorHelp, tutorial.dragDescriptionHelp,
@@ -71,6 +73,27 @@ public static partial class GameScenes
 			tutorial.badCandyHelp, tutorial.finishHelp })
 			help.SetActive(false);
 		Make<ScenceManager>("ScenceManager");
+	}
+
+	/// <summary>The pause button (2D Toolkit) and the pause menu: its mode panels, its buttons and
+	/// the swinging tilt hint (SenSorHelp), whose OnPauseGame stops time while the menu is open.</summary>
+	static void PauseMenu(GameState state, Hero hero)
+	{
+		Tk2dTap(hero.BtnPauseGame, state.gameObject, "OnPause");
+		foreach (GameObject panel in new[] { state.timeAttackMenuObj, state.enlessModeMenuObj, state.toturialMenuObj })
+			panel.transform.parent = state.pauseObj.transform;
+		Tk2dTap(Child<tk2dButton>(state.pauseObj, "BtnResume"), state.gameObject, "OnResume");
+		Tk2dTap(Child<tk2dButton>(state.pauseObj, "BtnRestart"), state.gameObject, "OnRestart");
+		Tk2dTap(Child<tk2dButton>(state.pauseObj, "BtnBackMenu"), state.gameObject, "OnBackMenu");
+		Tk2dTap(state.controlSprTimeAttack.gameObject.AddComponent<tk2dButton>(), state.gameObject, "OnChangeControl");
+		state.controlSprTimeAttack.transform.parent = state.timeAttackMenuObj.transform;
+		Child<SenSorHelp>(state.pauseObj, "SenSorHelp");
+	}
+
+	static void Tk2dTap(tk2dButton button, GameObject target, string message)
+	{
+		button.targetObject = target;
+		button.messageName = message;
 	}
 
 	static void RegisterGamePrefabs()

@@ -60,6 +60,7 @@ public static partial class GameScenes
 
 		Make<HomeSensorBG>("HomeSensorBG");
 		Make<PresenterAnim>("PresenterAnim");
+		Make<FacebookTest>("FacebookTest");
 	}
 
 	static void RegisterMenuPrefabs()

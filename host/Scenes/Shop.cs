@@ -110,6 +110,8 @@ public static partial class GameScenes
 		foreach (UILabel label in item.GetComponentsInChildren<UILabel>(true))
 			label.gameObject.AddComponent<UILocalize>();
 		dynamic fields = item;
+		foreach (GameObject group in new GameObject[] { fields.mUnlockGUIContainer, fields.mBuyGUIContainer, fields.mSelectGUIContainer })
+			group.SetActive(false);
 		OnTap(((UIImageButton)fields.mBtnBuy).gameObject, "OnBtnBuyClicked");
 		OnTap(((UIImageButton)fields.mBtnCandy).gameObject, "OnBtnCandyClicked");
 		OnTap((GameObject)fields.mUnlockGUI, "OnBtnCandyItemUnlockClicked");

@@ -24,10 +24,15 @@ public static partial class GameScenes
 		FBInfo info = Make<FBInfo>("FBInfo");
 		info.FBRoot = friends;
 		info.weekPanel.SetActive(false);
+		Tap(info.FBLginBtn, friends.gameObject, "OnBtnLoginFBClicked");
+		Tap(friends.BtnInviteFriend.gameObject, friends.gameObject, "OnInviteFriends");
 
 		Make<WeeklyTouramentScript>("WeeklyTourament");
 
 		PopupGameCenterScript popup = Make<PopupGameCenterScript>("PopupGameCenter");
+		Tap(popup.gameObject, "BtnLeaderBoard", popup.gameObject, "OnBtnLeaderBoardClicked");
+		Tap(popup.gameObject, "BtnAchievement", popup.gameObject, "OnBtnAchievementClicked");
+		Tap(popup.gameObject, "BtnLogout", popup.gameObject, "OnBtnLogoutClicked");
 		popup.gameObject.SetActive(false);
 		holder.PopupGameCenter = popup.gameObject;
 	}

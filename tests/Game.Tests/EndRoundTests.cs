@@ -117,21 +117,21 @@ public class EndRoundTests : GameTest
 		Assert.Equal(100, PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.COIN));
 		Assert.Equal(1, PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.DIAMOND));
 
-		animator.SendMessage("OnPopupClosed");
+		Tap(levelUp, "BtnClose");
 		var unlock = (EndGameUnlockDialogWithChameleons)animator.GetUnlockDialogScript();
 		Assert.False(levelUp.gameObject.activeInHierarchy);
 		Assert.True(unlock.gameObject.activeInHierarchy);
 		Assert.Equal("prima-shop-item-candy-6", unlock.GetComponentInChildren<UISprite>().spriteName);
 		Assert.Equal("You have unlocked a new candy", unlock.UnlockMessageLabel.text);
 
-		animator.SendMessage("OnPopupClosed");
+		Tap(unlock, "BtnClose");
 		Assert.Equal("Run_fast", unlock.HeroBoneAnimation.playing);
 		Assert.True(unlock.HeroBoneAnimation.gameObject.activeInHierarchy);
 		Assert.False(unlock.GetComponentInChildren<UISprite>(true).gameObject.activeSelf);
 		Assert.Equal("You have unlocked a new chameleon", unlock.UnlockMessageLabel.text);
 		Assert.Equal("BUY", chameleon.State);
 
-		animator.SendMessage("OnPopupClosed");
+		Tap(unlock, "BtnClose");
 		Assert.False(animator.gameObject.activeSelf);
 		Assert.Empty(Host.Exceptions);
 	}
@@ -150,9 +150,9 @@ public class EndRoundTests : GameTest
 		Host.Run(1f);
 		EndGameDialogAnimator animator = GameObject.FindGameObjectWithTag("EndGameDialogAnimator").GetComponent<EndGameDialogAnimator>();
 		Assert.IsNotType<EndGameDialogAnimatorWithUnlockedChameleons>(animator);
-		animator.SendMessage("OnPopupClosed");
-		animator.SendMessage("OnPopupClosed");
+		Tap(animator.GetLevelUpDialogScript(), "BtnClose");
 		EndGameUnlockDialog unlock = animator.GetUnlockDialogScript();
+		Tap(unlock, "BtnClose");
 		Assert.Same(animator.transform, unlock.transform.parent);
 		UISprite[] sprites = unlock.GetComponentsInChildren<UISprite>(true);
 		Assert.Equal(new[] { false, true }, Array.ConvertAll(sprites, s => s.gameObject.activeSelf));
@@ -169,12 +169,12 @@ public class EndRoundTests : GameTest
 		EndGameTouramentScript end = EndTournament(500, 0);
 		Host.Run(0.7f);
 		FB.Init(null);
-		end.SendMessage("OnBtnShareFBClicked");
+		Tap(end, "BtnShareFB");
 		Host.Step(2);
 		Assert.Equal(new[] { "I got 505 score in Candy Meleon" }, FB.Feeds);
 
 		DataBase.Instance.missionValue.HundredCandys = 42;
-		end.SendMessage("OnBtnContinueClicked");
+		Tap(end, "BtnContinue");
 		Host.Step();
 		Assert.Equal("TouramentScene", Application.loadedLevelName);
 		Assert.Contains("\"HundredCandys\":42", PlayerPrefs.GetString("MISSIONVALUES"));
@@ -199,7 +199,7 @@ public class EndRoundTests : GameTest
 		Assert.True(end.starLevel3Label.gameObject.activeSelf);
 		Assert.Equal("60", end.starLevel3Label.text);
 
-		end.SendMessage("OnBtnContinueClicked");
+		Tap(end.endGameGroupButtons.transform, "BtnContinue");
 		Host.Step();
 		Assert.Equal("StageScene", Application.loadedLevelName);
 		Assert.Empty(Host.Exceptions);
@@ -348,6 +348,14 @@ public class EndRoundTests : GameTest
 		GameManager.ShowEndGame();
 		Host.Step();
 		return (EndGameTimeAttackScript)UnityEngine.Object.FindObjectOfType(typeof(EndGameTimeAttackScript));
+	}
+
+	/// <summary>A tap on a button of a dialog or screen, which the player sees.</summary>
+	static void Tap(Component screen, string button)
+	{
+		GameObject go = screen.transform.Find(button).gameObject;
+		Assert.True(go.activeInHierarchy);
+		go.SendMessage("OnClick");
 	}
 
 	static bool[] Stars(EndGameTimeAttackScript end)

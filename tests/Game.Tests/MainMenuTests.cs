@@ -210,9 +210,14 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void DailyLoginPaysDayOneThenTheNextDayDayTwo()
+	public void DailyLoginPaysDayOneAndStaysOpenThenTheNextDayDayTwo()
 	{
-		StartMenu();
+		// Launched as the start does: the first scene with the kept objects goes to the menu.
+		PlayerPrefs.SetInt("begin game", 1);
+		GameScenes.Register();
+		GameScenes.BuildFirstScene();
+		Host.Step(5);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Equal(500, PlayerPrefs.GetInt("PlayerInfo_COIN"));
 		Assert.Equal("1", DailyMission.Instance.DaysLab.text);
 		Assert.True(DailyMission.Instance.AllPanels.activeSelf);
@@ -229,11 +234,8 @@ public class MainMenuTests : GameTest
 	[Fact]
 	public void FacebookTestDebugKeysDoWhatItsUpdateSays()
 	{
-		GameScenes.Register();
-		GameScenes.BuildKeptObjects();
-		Host.Create<FacebookAPI>("FacebookAPI").DoInit();
-		Host.Create<FacebookTest>("FacebookTest");
-		Host.Step();
+		StartMenu();
+		FacebookAPI.Instance.DoInit();
 
 		Press(KeyCode.A);
 		Assert.Equal(10, DataBase.Instance.missionValue.activePoint);

@@ -154,31 +154,50 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
-	public void EscapePausesTheRoundResumeGoesOnAndBackToMenuLeaves()
+	public void PauseButtonStopsTheCandyInTheAirAndTheClockUntilResume()
 	{
 		StartRound(0);
 		GameState state = Find<GameState>();
 		Host.Run(3f);
+		Candy candy = Throw(GameConfig.kCandyTypePoint1);
+		Host.Step(5);
+		AudioSource music = AudioManager.Instance.audioSourceBG;
+		Assert.Same(AudioManager.Instance.mainAudio_MarchingBandFunH, music.clip);
+		Assert.True(music.isPlaying);
 
-		Input.PressKey(KeyCode.Escape);
-		Host.Step(2);
+		Tap(Find<Hero>().BtnPauseGame.gameObject);
+		Assert.False(music.isPlaying);
 		Assert.True(state.pauseObj.activeSelf);
 		Assert.True(GameManager.paused);
 		Assert.True(UniversalBarManager.INSTANCE.gameObject.activeSelf);
+		Vector3 position = candy.transform.localPosition;
 		float clock = GameManager.timeAttack;
-		Host.Run(1f);
+		Host.Step(360);
+		Assert.Equal(position, candy.transform.localPosition);
 		Assert.Equal(clock, GameManager.timeAttack);
 
-		state.SendMessage("OnResume");
-		Host.Run(1f);
+		TapPauseMenu("BtnResume");
+		Host.Run(0.5f);
 		Assert.False(state.pauseObj.activeSelf);
+		Assert.NotEqual(position, candy.transform.localPosition);
 		Assert.True(GameManager.timeAttack < clock);
+		Assert.True(music.isPlaying);
+		Assert.Empty(Host.Exceptions);
+	}
 
+	[Fact]
+	public void EscapeOpensThePauseMenuAndBackToMenuLeaves()
+	{
+		StartRound(0);
+		Host.Run(3f);
 		Input.PressKey(KeyCode.Escape);
 		Host.Step(2);
-		state.SendMessage("OnBackMenu");
+		Assert.True(Find<GameState>().pauseObj.activeSelf);
+
+		TapPauseMenu("BtnBackMenu");
 		Host.Step();
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.Equal(1f, Time.timeScale);
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -191,7 +210,7 @@ public class PlayTests : GameTest
 		Host.Step();
 		Input.PressKey(KeyCode.Escape);
 		Host.Step(2);
-		Find<GameState>().SendMessage("OnRestart");
+		TapPauseMenu("BtnRestart");
 		Host.Step(2);
 		Assert.Equal(hearts - 1, PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.HEART));
 		Assert.Equal(3, LifeManager.life);
@@ -200,7 +219,7 @@ public class PlayTests : GameTest
 		PlayerInfo.INSTANCE.SetInfo(PlayerInfo.InfoType.HEART, 0, true);
 		Input.PressKey(KeyCode.Escape);
 		Host.Step(2);
-		Find<GameState>().SendMessage("OnRestart");
+		TapPauseMenu("BtnRestart");
 		Host.Step();
 		Assert.True(UniversalBarManager.INSTANCE.HeartDialogView.activeSelf);
 		Assert.Equal(3, LifeManager.life);
@@ -216,13 +235,13 @@ public class PlayTests : GameTest
 		Host.Step(2);
 		Assert.Equal("ps-controls-1", state.controlSprTimeAttack.CurrentSprite.name);
 
-		state.SendMessage("OnChangeControl");
+		Tap(state.controlSprTimeAttack.gameObject);
 		Assert.Equal(0, PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.SENSOR_CONTROL_MODE));
 		Assert.Equal("ps-controls-0", state.controlSprTimeAttack.CurrentSprite.name);
 		Assert.True(state.tiltControl.activeSelf);
 
 		// Back in the round the pad moves the chameleon.
-		state.SendMessage("OnResume");
+		TapPauseMenu("BtnResume");
 		Hero hero = Find<Hero>();
 		float startX = hero.transform.localPosition.x;
 		Touch(20, new Vector3(-3f, 0f, 0f));
@@ -247,7 +266,7 @@ public class PlayTests : GameTest
 		MissionMenu missions = Find<MissionMenu>();
 		Assert.True(missions.checkBox_1_On.renderer.enabled);
 		Assert.False(missions.checkBox_1_Off.renderer.enabled);
-		Find<GameState>().SendMessage("OnResume");
+		TapPauseMenu("BtnResume");
 
 		Eat(GameConfig.kCandyTypeBad2);
 		Host.Step();
@@ -407,6 +426,18 @@ public class PlayTests : GameTest
 	}
 
 	static T Find<T>() where T : Object { return (T)Object.FindObjectOfType(typeof(T)); }
+
+	/// <summary>A tap on a button the player sees.</summary>
+	static void Tap(GameObject button)
+	{
+		Assert.True(button.activeInHierarchy);
+		button.SendMessage("OnClick");
+	}
+
+	static void TapPauseMenu(string button)
+	{
+		Tap(Find<GameState>().pauseObj.transform.Find(button).gameObject);
+	}
 
 	/// <summary>The extended tongue touches the candy (both get the trigger), which then reaches the mouth.</summary>
 	static void Catch(Candy candy)

@@ -80,7 +80,10 @@ public class ShopTests : GameTest
 		Assert.False(candies.Items.activeSelf);
 		Assert.Equal(2, chameleons.GetComponentInChildren<UISprite>().depth);
 		Assert.Equal(0, candies.GetComponentInChildren<UISprite>().depth);
-		Assert.Equal(Localization.Localize("Selected"), Item<ChameleonItemScript>("ChameleonItem0").mSelectLabel.text);
+		ChameleonItemScript selected = Item<ChameleonItemScript>("ChameleonItem0");
+		Assert.Equal(Localization.Localize("Selected"), selected.mSelectLabel.text);
+		Assert.True(selected.mSelectGUIContainer.activeSelf);
+		Assert.False(selected.mBuyGUIContainer.activeSelf || selected.mUnlockGUIContainer.activeSelf);
 		Assert.Equal(Localization.Localize("Select"), Item<ChameleonItemScript>("ChameleonItem3").mSelectLabel.text);
 		Assert.True(Item<ChameleonItemScript>("ChameleonItem1").mUnlockGUIContainer.activeSelf);
 

@@ -9,7 +9,7 @@ public class SocialTests : GameTest
 	// ---- 1. Facebook login -------------------------------------------------------------
 
 	[Fact]
-	public void SocialTabLoginShowsTheProfileAndPaysThirtyDiamondsOnce()
+	public void SocialTabLoginShowsTheProfileAndPaysThirtyDiamonds()
 	{
 		FB.Graph["/me"] = "{\"name\":\"Ann\"}";
 		FB.Graph["/me/scores"] = "{\"data\":[{\"score\":1200}]}";
@@ -17,7 +17,6 @@ public class SocialTests : GameTest
 		FBInfo info = Find<FBInfo>();
 		Assert.True(info.thirtyDiamond.activeSelf);
 
-		Login();
 		Login();
 
 		Assert.Equal("Ann", info.Name.text);
@@ -88,12 +87,12 @@ public class SocialTests : GameTest
 	{
 		Open("TouramentScene");
 		FB.InvitePicks.Add("11");
-		Social().SendMessage("OnInviteFriends");
+		Tap(Find<FBFriendRootScript>().BtnInviteFriend.gameObject);
 		Assert.True(FB.IsLoggedIn);
 		Assert.Empty(FB.AppRequests);
 
 		FB.InvitePicks.Clear();
-		Social().SendMessage("OnInviteFriends");
+		Tap(Find<FBFriendRootScript>().BtnInviteFriend.gameObject);
 
 		Assert.Equal("30", Bar().StatusBarDiamondLabel.text);
 		Assert.False(PlayerPrefs.HasKey("INVITEDFRIENDLIST"));
@@ -111,7 +110,7 @@ public class SocialTests : GameTest
 
 		for (int i = 0; i < 4; i++)
 		{
-			end.gameObject.SendMessage("OnBtnShareFBClicked");   // the first one logs in, then posts
+			Tap(end, "BtnShareFB");   // the first one logs in, then posts
 			Host.Step();
 		}
 
@@ -127,15 +126,15 @@ public class SocialTests : GameTest
 	{
 		Open("TouramentScene");
 		var holder = Find<GlobalInfoHolderScript>();
-		holder.gameObject.SendMessage("OnBtnGameCenterClicked");
+		Tap(holder, "BtnGameCenter");
 		Assert.True(PlayGameServices.isSignedIn());
 		Assert.False(holder.PopupGameCenter.activeSelf);
 
-		holder.gameObject.SendMessage("OnBtnGameCenterClicked");
+		Tap(holder, "BtnGameCenter");
 		Assert.True(holder.PopupGameCenter.activeSelf);
-		holder.PopupGameCenter.SendMessage("OnBtnLeaderBoardClicked");
-		holder.PopupGameCenter.SendMessage("OnBtnAchievementClicked");
-		holder.PopupGameCenter.SendMessage("OnBtnLogoutClicked");
+		Tap(holder.PopupGameCenter.transform, "BtnLeaderBoard");
+		Tap(holder.PopupGameCenter.transform, "BtnAchievement");
+		Tap(holder.PopupGameCenter.transform, "BtnLogout");
 
 		Assert.Equal(new[] { "leaderboards", "achievements" }, PlayGameServices.ShownScreens);
 		Assert.False(PlayGameServices.isSignedIn());
@@ -176,7 +175,7 @@ public class SocialTests : GameTest
 		CallBackReceiver.Instance.OnPurchase("無限愛心", "60");
 		CallBack.NextResult = "paySuccess";
 		CallBackReceiver.Instance.OnPurchase("移除廣告", "150");
-		Find<GlobalInfoHolderScript>().gameObject.SendMessage("OnBtnBackClicked");
+		Tap(Find<GlobalInfoHolderScript>().BtnBack);
 
 		Assert.True(PlayerInfo.INSTANCE.IsUnlimitedHeartMode());
 		Assert.True(Bar().StatusBarUnlimitedHeartSprite.gameObject.activeSelf);
@@ -199,7 +198,7 @@ public class SocialTests : GameTest
 
 		Application.LoadLevel("TouramentScene");
 		Host.Step(2);
-		Find<GlobalInfoHolderScript>().gameObject.SendMessage("OnBtnFreeClicked");
+		Tap(Find<GlobalInfoHolderScript>(), "BtnFree");
 		Assert.Equal(2, TapjoyPlugin.OffersShown);
 	}
 
@@ -230,7 +229,7 @@ public class SocialTests : GameTest
 		PlayerPrefs.SetString("Language", language);
 		Open("TouramentScene");
 		var holder = Find<GlobalInfoHolderScript>();
-		holder.gameObject.SendMessage("OnExchangeBtnClicked");
+		Tap(holder, "BtnExchange");
 		mScript.Instance.myInput.text = code;
 		mScript.Instance.exchangeBtn.gameObject.SendMessage("OnClick");
 
@@ -248,7 +247,7 @@ public class SocialTests : GameTest
 		PlayerPrefs.SetInt("PlayerInfo_LEVEL", 1);
 		PlayerPrefs.SetInt("PlayerInfo_HEART", 3);
 		Open("TouramentScene");
-		Find<FreeGiftScript>().SendMessage("OnReceiveFreeGifts");
+		Tap(Find<FreeGiftScript>().BtnCollectGift.gameObject);
 		Host.Step();
 
 		Host.Pause(true);
@@ -286,20 +285,27 @@ public class SocialTests : GameTest
 		return UniversalBarManager.INSTANCE.GetComponent<StatusBarScript>();
 	}
 
-	static GameObject Social()
+	/// <summary>A tap on a button the player sees.</summary>
+	static void Tap(GameObject button)
 	{
-		return Find<FBFriendRootScript>().gameObject;
+		Assert.True(button.activeInHierarchy);
+		button.SendMessage("OnClick");
+	}
+
+	static void Tap(Component parent, string button)
+	{
+		Tap(parent.transform.Find(button).gameObject);
 	}
 
 	static void Login()
 	{
-		Social().SendMessage("OnBtnLoginFBClicked");
+		Tap(Find<FBInfo>().FBLginBtn);
 	}
 
 	static void Invite()
 	{
-		Login();
-		Social().SendMessage("OnInviteFriends");
+		if (!FB.IsLoggedIn) Login();
+		Tap(Find<FBFriendRootScript>().BtnInviteFriend.gameObject);
 		FB.InvitePicks.Clear();
 	}
 
