@@ -40,6 +40,7 @@ public static partial class GameScenes
 		Make<DataBase>("DataBase");
 		Make<CallBackReceiver>("CallBackReceiver");
 		UniversalBarManager bar = Make<UniversalBarManager>("UniversalBar", "UniversalBar");
+		BuildBarDialogButtons(bar);
 		StatusBarScript status = Host.Add<StatusBarScript>(bar.gameObject);
 		for (int i = 1; i <= 5; i++)
 		{
@@ -49,6 +50,18 @@ public static partial class GameScenes
 			Disabled(heart.AddComponent<TweenScale>());
 			Disabled(heart.AddComponent<TweenAlpha>());
 		}
+	}
+
+	/// <summary>The buttons of the bar's dialogs: a UniversalBarBtn on each, named as its OnClick expects.</summary>
+	static void BuildBarDialogButtons(UniversalBarManager bar)
+	{
+		for (int i = 1; i <= 5; i++) Child<UniversalBarBtn>(bar.CoinDialogView, "Coin " + i);
+		for (int i = 1; i <= 6; i++) Child<UniversalBarBtn>(bar.DiamondDialogView, "Diamond " + i);
+		Child<UniversalBarBtn>(bar.DiamondDialogView, "NoAdsBtn");
+		Child<UniversalBarBtn>(bar.HeartDialogView, "X5HeartBtn");
+		Child<UniversalBarBtn>(bar.HeartDialogView, "UnlimitedHeartBtn");
+		foreach (GameObject dialog in new[] { bar.HeartDialogView, bar.CoinDialogView, bar.DiamondDialogView })
+			Child<UniversalBarBtn>(dialog, "CloseBtn");
 	}
 
 	// ---- helpers ------------------------------------------------------------------------
