@@ -52,12 +52,12 @@ public class PurchaseTests : GameTest
 		Input.PressKey(KeyCode.Escape);
 		Host.Step(2);
 		GameState state = (GameState)Object.FindObjectOfType(typeof(GameState));
-		state.SendMessage("OnRestart");
-		state.SendMessage("OnResume");
+		Tap(state.pauseObj, "BtnRestart");
+		Tap(state.pauseObj, "BtnResume");
 		Assert.True(state.pauseObj.activeSelf);
 
 		Tap(UniversalBarManager.INSTANCE.HeartDialogView, "CloseBtn");
-		state.SendMessage("OnResume");
+		Tap(state.pauseObj, "BtnResume");
 		Assert.False(UniversalBarManager.INSTANCE.HeartDialogView.activeSelf);
 		Assert.False(state.pauseObj.activeSelf);
 		Assert.Empty(Host.Exceptions);
@@ -73,9 +73,11 @@ public class PurchaseTests : GameTest
 		return UniversalBarManager.INSTANCE;
 	}
 
-	static void Tap(GameObject dialog, string button)
+	static void Tap(GameObject parent, string button)
 	{
-		dialog.transform.Find(button).gameObject.SendMessage("OnClick");
+		GameObject go = parent.transform.Find(button).gameObject;
+		Assert.True(go.activeInHierarchy);
+		go.SendMessage("OnClick");
 	}
 
 	static int Get(Info type)
