@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Falls straight down at a fixed speed and destroys itself below the bottom edge; a dodge counts
-/// only if the hero was hit earlier, as the code stands.
+/// only if the hero was not hit.
 /// </summary>
 public class BigRock : MonoBehaviour
 {
@@ -27,7 +27,7 @@ public class BigRock : MonoBehaviour
 			// The mission and statistics counters run once, because the object is destroyed in the
 			// same step.
 			if (transform.localPosition.y < -30) {
-				if (missionHitRock) {
+				if (!missionHitRock) {
 					GameManager.rockDodPrf++;
 					DataBase.Instance.missionValue.DodgeStone_5 += 1;
 

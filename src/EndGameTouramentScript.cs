@@ -423,7 +423,7 @@ public class EndGameTouramentScript : BaseEndGameScript
 		_scoreCheck = true;
 		StartCoroutine (PlaySoundScore ());
 
-		float levelBonusPercent = GetLevelScoreBonusPercent();
+		float levelBonusPercent = GameManager.scoreBonus = GetLevelScoreBonusPercent();
 		float skinBonusPercent = GetSkinScoreBonusPercent();
 
 		// Percent label is floored, e.g. level 12 with no skin gives 0.12, shown as "12".

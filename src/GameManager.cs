@@ -460,6 +460,8 @@ public class GameManager : MonoBehaviour {
 			return;
 		}
 		isRoundOver = true;
+		// GameState hides the status bar for the round; the end screens count up its labels.
+		UniversalBarManager.INSTANCE.gameObject.SetActive(true);
 
 		if (modeGame == GAME_MODE_SINGLE) {
 			Application.LoadLevel ("MainMenu");
@@ -488,6 +490,8 @@ public class GameManager : MonoBehaviour {
 		// Nothing else counts games and seconds for the missions.
 		StatisticModel.INSTANCE.AddAmount (1f, STCountType.COUNT_GAMES);
 		StatisticModel.INSTANCE.AddAmount (secondsPlayed, STCountType.COUNT_SECONDS_PLAYED);
+		// The missions' status was cached before the round; the end screen pays from it.
+		MissionModelCal.INSTANCE.UpdateMissionNamesAndStatus ();
 
 		// The round's coins with the "Xp_and_Coins" share that both end screens count up to; the
 		// endless end screen adds the gold skin's bonus on what CoinModel keeps.

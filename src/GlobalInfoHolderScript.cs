@@ -114,6 +114,7 @@ public class GlobalInfoHolderScript : MonoBehaviour
             // the time this flag is set.
             if (mScript.Instance.isRefreshCandyShop)
                 mBtnPlayAction();
+            mScript.Instance.isRefreshCandyShop = false;
         }
     }
     #endregion

@@ -143,7 +143,7 @@ public class Piranha : PooledGameObjectScript
 		killHero = true;
 		
 		yield return new WaitForSeconds (0.25f);
-		if (missionHitPiranha) {
+		if (!missionHitPiranha) {
 			// Add statistics
 			StatisticModel.INSTANCE.AddAmount (1f, STCountType.COUNT_OBSTACLE_PIRANHAS);
 			

@@ -183,54 +183,56 @@ public class mScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The diamond price doubles as the value given to SetExpBonus: 3, 5, 15 or 30. Names other
+	/// SpecialItem1 to 4 last 1, 3, 24 or 72 hours for 3, 5, 15 or 30 diamonds. Names other
 	/// than SpecialItem1 to 4 charge nothing.
 	/// </summary>
 	public void XpItemSelect(string selectXPName)
 	{
         print("in the buying XPbonus");
+        int diamondsBefore = PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.DIAMOND);
 
        switch(selectXPName)
         {
             case "SpecialItem1":
-                if (PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.DIAMOND) > 3)
+                if (PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.DIAMOND) >= 3)
                 {
                     AudioManager.Instance.PlayOneShotWithClip(AudioManager.Instance.buttonAudio_pop1_2);
                     PlayerInfo.INSTANCE.DecInfo(PlayerInfo.InfoType.DIAMOND, 3, true);
                     Umeng.GA.Buy("1小時經驗加倍百分之30", 1, 3);
-                    DataBase.Instance.SetExpBonus(3d);
+                    DataBase.Instance.SetExpBonus(1d);
                 }
                 break;
             case "SpecialItem2":
-                if (PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.DIAMOND) > 5)
+                if (PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.DIAMOND) >= 5)
                 {
                     AudioManager.Instance.PlayOneShotWithClip(AudioManager.Instance.buttonAudio_pop1_2);
                     PlayerInfo.INSTANCE.DecInfo(PlayerInfo.InfoType.DIAMOND, 5, true);
                     Umeng.GA.Buy("3小時經驗加倍百分之30", 1, 5);
-                    DataBase.Instance.SetExpBonus(5d);
+                    DataBase.Instance.SetExpBonus(3d);
                 }
                 break;
             case "SpecialItem3":
-                if (PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.DIAMOND) > 15)
+                if (PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.DIAMOND) >= 15)
                 {
                     AudioManager.Instance.PlayOneShotWithClip(AudioManager.Instance.buttonAudio_pop1_2);
                     PlayerInfo.INSTANCE.DecInfo(PlayerInfo.InfoType.DIAMOND, 15, true);
                     Umeng.GA.Buy("24小時經驗加倍百分之30", 1, 15);
-                    DataBase.Instance.SetExpBonus(15d);
+                    DataBase.Instance.SetExpBonus(24d);
                 }
                 break;
             case "SpecialItem4":
-                if (PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.DIAMOND) > 30)
+                if (PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.DIAMOND) >= 30)
                 {
                     AudioManager.Instance.PlayOneShotWithClip(AudioManager.Instance.buttonAudio_pop1_2);
                     PlayerInfo.INSTANCE.DecInfo(PlayerInfo.InfoType.DIAMOND, 30, true);
                     Umeng.GA.Buy("72小時經驗加倍百分之30", 1, 30);
-                    DataBase.Instance.SetExpBonus(30d);
+                    DataBase.Instance.SetExpBonus(72d);
                 }
                 break;
             default:  break;
         }
-        UniversalBarManager.INSTANCE.ShowXpBonusSucess();
+        if (PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.DIAMOND) < diamondsBefore)
+            UniversalBarManager.INSTANCE.ShowXpBonusSucess();
 	} 
     /// <summary>
     /// The selected key comes from PlayerPrefs "CandyMeleonNowSelect". TheMeleonBuy keeps growing,

@@ -314,7 +314,106 @@ public class EndRoundTests : GameTest
 		Assert.InRange(int.Parse(weekly.SecondNumb.text), 29, 30);
 	}
 
+	// ---- after a round played through ----------------------------------------------------
+
+	[Fact]
+	public void RealRoundEndShowsTheBarForTheLevelUpWithItsBonusAndTheShopsPlayStartsTheNextRound()
+	{
+		// The round's 200 XP take the 250 saved past level 1's 400: level 2.
+		PlayerInfo.INSTANCE.LevelExp = 250;
+		MenuToShop();
+		PlayEndless();
+		Host.Run(1.5f);
+		var animator = GameObject.FindGameObjectWithTag("EndGameDialogAnimator").GetComponent<EndGameDialogAnimator>();
+		Assert.Equal("New Score Bonus 2%", animator.GetLevelUpDialogScript().leveUpScoreBonusLabel.text);
+		Assert.True(UniversalBarManager.INSTANCE.gameObject.activeSelf);
+		Assert.Empty(Host.Exceptions);
+
+		UnityEngine.Object.FindObjectOfType<EndGameTouramentScript>().SendMessage("OnBtnContinueClicked");
+		Host.Step(2);
+		PlayFromShop();
+		Assert.Equal("MainGame", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void MissionsTheRoundCompletedPayTheirRewardsAtItsEnd()
+	{
+		// Eat 3 candies in a round: 50 coins, 10 XP, 1 diamond.
+		Missions("3,1,False,3,50,10,1", "2,8,False,1000,120,30,0", "2,9,False,40,60,10,0");
+		MenuToShop();
+		int coins = PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.COIN);
+		int diamonds = PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.DIAMOND);
+		PlayEndless(GameConfig.kCandyTypePoint1, GameConfig.kCandyTypePoint1, GameConfig.kCandyTypePoint1);
+		Host.Run(1f);
+		Assert.Equal(coins + 50, PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.COIN));
+		Assert.Equal(diamonds + 1, PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.DIAMOND));
+		Assert.Equal(200 + 10, PlayerInfo.INSTANCE.LevelExp);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void AfterATimeAttackRoundTappingAStageOpensTheClockOfferAgain()
+	{
+		StageRootScript root = ClockOffer();
+		root.mContinueBtn.SendMessage("OnClick");
+		Host.Step(2);
+		Host.Run(40f);
+		UnityEngine.Object.FindObjectOfType<EndGameTimeAttackScript>().SendMessage("OnBtnContinueClicked");
+		Host.Step(2);
+		root = UnityEngine.Object.FindObjectOfType<StageRootScript>();
+		Stage(root, 1).SendMessage("OnClick");
+		Host.Run(0.7f);
+		Assert.True(root.SpecialItemContainer.activeSelf);
+		Assert.Equal(3, PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.HEART));
+		Assert.Empty(Host.Exceptions);
+	}
+
 	// ---- helpers --------------------------------------------------------------------------
+
+	/// <summary>The menu (which reads the missions) and its Tournament button, to the shop.</summary>
+	static void MenuToShop()
+	{
+		GameScenes.Register();
+		GameScenes.BuildKeptObjects();
+		if (!PlayerPrefs.HasKey("mission1")) Missions("2,1,False,50,80,20,0", "2,8,False,1000,120,30,0", "2,9,False,40,60,10,0");
+		PlayerPrefs.SetInt("begin game", 1);
+		Application.LoadLevel("MainMenu");
+		Host.Step();
+		GameObject.Find("TournamentBtn").SendMessage("OnClick");
+		Host.Step(2);
+	}
+
+	/// <summary>From the shop's Play, an endless round in which the mouth eats the candies given, then
+	/// bad candy takes the three hearts; ends at the end screen.</summary>
+	static void PlayEndless(params int[] candies)
+	{
+		PlayFromShop();
+		EatCandy mouth = UnityEngine.Object.FindObjectOfType<EatCandy>();
+		foreach (int type in candies) Eat(mouth, type);
+		Eat(mouth, GameConfig.kCandyTypeBad1);
+		Host.Step();
+		Eat(mouth, GameConfig.kCandyTypeBad2);
+		Host.Run(2.5f);
+		Assert.Equal("EndGameTouramentScence", Application.loadedLevelName);
+	}
+
+	/// <summary>Play on the shop's social page, then on the tab it opens: the heart flies and the round loads.</summary>
+	static void PlayFromShop()
+	{
+		GlobalInfoHolderScript holder = UnityEngine.Object.FindObjectOfType<GlobalInfoHolderScript>();
+		holder.BtnPlay.SendMessage("OnClick");
+		Host.Step();
+		holder.BtnPlay.SendMessage("OnClick");
+		Host.Run(2f);
+		Host.Step(2);
+	}
+
+	static void Eat(EatCandy mouth, int type)
+	{
+		Candy candy = GameObjectPool.INSTANCE.GenerateGameObjectFromPool<Candy>(Vector3.zero);
+		candy.candyWithType(type);
+		mouth.SendMessage("OnTriggerEnter", candy.collider);
+	}
 
 	/// <summary>Ends an endless round with this score and these coins (GameManager.ShowEndGame).</summary>
 	static EndGameTouramentScript EndTournament(int score, int coins)
@@ -378,7 +477,7 @@ public class EndRoundTests : GameTest
 		GameScenes.BuildKeptObjects();
 		Application.LoadLevel("StageScene");
 		Host.Step(2);
-		return (StageRootScript)UnityEngine.Object.FindObjectOfType(typeof(StageRootScript));
+		return UnityEngine.Object.FindObjectOfType<StageRootScript>();
 	}
 
 	static GameObject Stage(StageRootScript root, int stage) { return root.stageGrid.transform.Find(stage.ToString()).gameObject; }

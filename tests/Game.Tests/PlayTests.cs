@@ -353,6 +353,40 @@ public class PlayTests : GameTest
 		Assert.Empty(Host.Exceptions);
 	}
 
+	[Fact]
+	public void DodgedRocksAndPiranhasReachTheProfileAndHitOnesDoNot()
+	{
+		StartRound(1);
+		Hero hero = Find<Hero>();
+		float x = hero.transform.localPosition.x;
+		GameObject rockPrefab = Find<GameManager>().rockPrefab;
+		System.Action<float> drop = at => ((GameObject)Object.Instantiate(rockPrefab)).GetComponent<Rock>().rockAtPositionX(at);
+
+		// A rock that hits the chameleon, then two that fall past it.
+		drop(x);
+		while (Find<BigRock>() == null) Host.Step();
+		Host.Step();
+		Find<BigRock>().SendMessage("OnTriggerEnter", hero.transform.Find("HitCoin").collider);
+		Host.Run(1f);
+		drop(x - 400f);
+		drop(x + 300f);
+		Host.Run(3f);
+
+		// A piranha leaping at the chameleon and two leaping far from it.
+		foreach (float at in new[] { x, x - 400f, x + 300f })
+			GameObjectPool.INSTANCE.GenerateGameObjectFromPool<Piranha>(Vector3.zero).setInitialValuesWithPositionX(at, true);
+		Host.Run(2.5f);
+		Assert.Equal(1, LifeManager.life);
+
+		Eat(GameConfig.kCandyTypeBad1);
+		Host.Run(2.5f);
+		Assert.Equal(2, PlayerPrefs.GetInt(GameConfig.PRF_ROCK));
+		Assert.Equal(2, PlayerPrefs.GetInt(GameConfig.PRF_PIRANHA));
+		Assert.Equal(2, DataBase.Instance.missionValue.DodgeStone_5);
+		Assert.Equal(2, DataBase.Instance.missionValue.DodgePiranha_10);
+		Assert.Empty(Host.Exceptions);
+	}
+
 	// ---- helpers ------------------------------------------------------------------------
 
 	/// <summary>The play scene loaded in a mode, with the saved control mode (0 pad, 1 tilt). The

@@ -409,4 +409,48 @@ public class ShopTests : GameTest
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Empty(Host.Exceptions);
 	}
+
+	[Fact]
+	public void XpBonusIsBoughtWithExactlyItsPriceLastsItsHoursAndShowsSuccessOnlyWhenBought()
+	{
+		OpenTab<SpecialTabScript>(OpenShop());
+		// SpecialItem3 is "XP + 30% 24 Hours".
+		SpecialItemScript day = Item<SpecialItemScript>("SpecialItem3");
+		int price = int.Parse(day.mBuyMoneyNumber.text);
+		Set(Info.DIAMOND, price - 1);
+		Tap(day.BtnBuy.gameObject);
+		Assert.False(UniversalBarManager.INSTANCE.xpBonusSucessPanel.activeSelf);
+		Assert.False(PlayerPrefs.HasKey("XPBONUSDATAS"));
+
+		Set(Info.DIAMOND, price);
+		Tap(day.BtnBuy.gameObject);
+		Assert.Equal(0, Get(Info.DIAMOND));
+		Assert.True(UniversalBarManager.INSTANCE.xpBonusSucessPanel.activeSelf);
+		Assert.InRange(DateTime.Parse(PlayerPrefs.GetString("XPBONUSDATAS")), DateTime.Now.AddHours(24).AddSeconds(-5), DateTime.Now.AddHours(24));
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void AfterACandyUnlockTheNextVisitOpensOnTheSocialPage()
+	{
+		Set(Info.DIAMOND, 500);
+		GlobalInfoHolderScript holder = OpenShop();
+		OpenTab<CandiesTabScript>(holder);
+		Tap(Item<CandyItemScript>("CandyItem1").mUnlockGUI);
+		Tap(Object.FindObjectOfType<PopupUnlockItemScript>().CandyUnlockedBtn);
+		Host.Step(3);
+		holder = Object.FindObjectOfType<GlobalInfoHolderScript>();
+		Assert.False(holder.SocialContainer.activeSelf);
+
+		Tap(holder.BtnBack);
+		Host.Step();
+		Tap(holder.BtnBack);
+		Host.Step();
+		Tap(GameObject.Find("TournamentBtn"));
+		Host.Step(2);
+		holder = Object.FindObjectOfType<GlobalInfoHolderScript>();
+		Assert.True(holder.SocialContainer.activeSelf);
+		Assert.False(holder.TabContainer.activeSelf);
+		Assert.Empty(Host.Exceptions);
+	}
 }
