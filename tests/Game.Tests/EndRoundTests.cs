@@ -329,7 +329,7 @@ public class EndRoundTests : GameTest
 		Assert.True(UniversalBarManager.INSTANCE.gameObject.activeSelf);
 		Assert.Empty(Host.Exceptions);
 
-		UnityEngine.Object.FindObjectOfType<EndGameTouramentScript>().SendMessage("OnBtnContinueClicked");
+		Tap(UnityEngine.Object.FindObjectOfType<EndGameTouramentScript>(), "BtnContinue");
 		Host.Step(2);
 		PlayFromShop();
 		Assert.Equal("MainGame", Application.loadedLevelName);
@@ -358,7 +358,7 @@ public class EndRoundTests : GameTest
 		root.mContinueBtn.SendMessage("OnClick");
 		Host.Step(2);
 		Host.Run(40f);
-		UnityEngine.Object.FindObjectOfType<EndGameTimeAttackScript>().SendMessage("OnBtnContinueClicked");
+		Tap(UnityEngine.Object.FindObjectOfType<EndGameTimeAttackScript>().endGameGroupButtons.transform, "BtnContinue");
 		Host.Step(2);
 		root = UnityEngine.Object.FindObjectOfType<StageRootScript>();
 		Stage(root, 1).SendMessage("OnClick");
