@@ -81,12 +81,12 @@ public static partial class GameScenes
 	}
 
 	/// <summary>
-	/// A button whose tap sends the message to the object it belongs to (its parent), as its button
-	/// message would; in a prefab each copy's button reaches its own copy.
+	/// A button whose tap sends the message to the object it belongs to (its parent); in a prefab
+	/// each copy's button reaches its own copy.
 	/// </summary>
 	static void OnTap(GameObject button, string message)
 	{
-		UIEventListener.Get(button).onClick = go => go.transform.parent.gameObject.SendMessage(message);
+		Tap(button, button.transform.parent.gameObject, message);
 	}
 
 	/// <summary>An item root, hidden until its tab opens; its table's children are its items only.</summary>

@@ -449,14 +449,6 @@ public class EndRoundTests : GameTest
 		return (EndGameTimeAttackScript)UnityEngine.Object.FindObjectOfType(typeof(EndGameTimeAttackScript));
 	}
 
-	/// <summary>A tap on a button of a dialog or screen, which the player sees.</summary>
-	static void Tap(Component screen, string button)
-	{
-		GameObject go = screen.transform.Find(button).gameObject;
-		Assert.True(go.activeInHierarchy);
-		go.SendMessage("OnClick");
-	}
-
 	static bool[] Stars(EndGameTimeAttackScript end)
 	{
 		var shown = new bool[3];

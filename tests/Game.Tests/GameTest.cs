@@ -28,6 +28,18 @@ public abstract class GameTest
 		return list;
 	}
 
+	/// <summary>A tap on a button the player sees (the OnClick message on its object).</summary>
+	protected static void Tap(GameObject button)
+	{
+		Assert.True(button.activeInHierarchy);
+		button.SendMessage("OnClick");
+	}
+
+	protected static void Tap(Component parent, string button)
+	{
+		Tap(parent.transform.Find(button).gameObject);
+	}
+
 	protected GameTest()
 	{
 		Host.Reset();

@@ -461,16 +461,9 @@ public class PlayTests : GameTest
 
 	static T Find<T>() where T : Object { return (T)Object.FindObjectOfType(typeof(T)); }
 
-	/// <summary>A tap on a button the player sees.</summary>
-	static void Tap(GameObject button)
-	{
-		Assert.True(button.activeInHierarchy);
-		button.SendMessage("OnClick");
-	}
-
 	static void TapPauseMenu(string button)
 	{
-		Tap(Find<GameState>().pauseObj.transform.Find(button).gameObject);
+		Tap(Find<GameState>().pauseObj.transform, button);
 	}
 
 	/// <summary>The extended tongue touches the candy (both get the trigger), which then reaches the mouth.</summary>

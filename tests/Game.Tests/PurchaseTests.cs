@@ -75,9 +75,7 @@ public class PurchaseTests : GameTest
 
 	static void Tap(GameObject parent, string button)
 	{
-		GameObject go = parent.transform.Find(button).gameObject;
-		Assert.True(go.activeInHierarchy);
-		go.SendMessage("OnClick");
+		Tap(parent.transform, button);
 	}
 
 	static int Get(Info type)

@@ -28,11 +28,6 @@ public class ShopTests : GameTest
 		return tab;
 	}
 
-	static void Tap(GameObject button)
-	{
-		button.SendMessage("OnClick");
-	}
-
 	static void TapPopup(string button)
 	{
 		Tap(Object.FindObjectOfType<PopupUnlockItemScript>().transform.Find(button).gameObject);

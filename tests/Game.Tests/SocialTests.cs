@@ -285,18 +285,6 @@ public class SocialTests : GameTest
 		return UniversalBarManager.INSTANCE.GetComponent<StatusBarScript>();
 	}
 
-	/// <summary>A tap on a button the player sees.</summary>
-	static void Tap(GameObject button)
-	{
-		Assert.True(button.activeInHierarchy);
-		button.SendMessage("OnClick");
-	}
-
-	static void Tap(Component parent, string button)
-	{
-		Tap(parent.transform.Find(button).gameObject);
-	}
-
 	static void Login()
 	{
 		Tap(Find<FBInfo>().FBLginBtn);
