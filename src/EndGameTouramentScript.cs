@@ -612,15 +612,15 @@ public class EndGameTouramentScript : BaseEndGameScript
 		StatusBarScript statusBarScript = GameObject.FindGameObjectWithTag("UniversalBar").GetComponent<StatusBarScript>();
 
 		isShowingCoinIncreaseAnimation = true;
-		// Read after StartLevelUpAnimation has added the reward, so the counter starts from the
-		// new balance.
-		statusBarCoinBase = PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.COIN);
+		// StartLevelUpAnimation has already added the reward, so the counter starts from the
+		// old balance and ends at the new one.
+		statusBarCoinBase = PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.COIN) - rewardForLevelUp.coins;
 		int coinLevelUpTotal = statusBarCoinBase + rewardForLevelUp.coins;
 		StartCoroutine(UpdateUICoinOrDiamond (statusBarCoinBase, rewardForLevelUp.coins, coinLevelUpTotal, isShowingCoinIncreaseAnimation, statusBarScript.StatusBarCoinLabel));
 		mScript.Instance.systemBonus (rewardForLevelUp.coins, "Coin");
 
 		isShowingDiamondIncreaseAnimation = true;
-		statusBarDiamondBase = PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.DIAMOND);
+		statusBarDiamondBase = PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.DIAMOND) - Mathf.FloorToInt(rewardForLevelUp.diamonds);
 		int diamondLevelUpTotal = statusBarDiamondBase + Mathf.FloorToInt(rewardForLevelUp.diamonds);
 		StartCoroutine(UpdateUICoinOrDiamond (statusBarDiamondBase, Mathf.FloorToInt(rewardForLevelUp.diamonds), diamondLevelUpTotal, isShowingDiamondIncreaseAnimation, statusBarScript.StatusBarDiamondLabel));
 		mScript.Instance.systemBonus (rewardForLevelUp.diamonds, "Diamond");

@@ -327,6 +327,9 @@ public class EndRoundTests : GameTest
 		var animator = GameObject.FindGameObjectWithTag("EndGameDialogAnimator").GetComponent<EndGameDialogAnimator>();
 		Assert.Equal("New Score Bonus 2%", animator.GetLevelUpDialogScript().leveUpScoreBonusLabel.text);
 		Assert.True(UniversalBarManager.INSTANCE.gameObject.activeSelf);
+		// The count-up from the old balance has ended at the new one.
+		Assert.Equal(PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.COIN).ToString(),
+			UniversalBarManager.INSTANCE.GetComponent<StatusBarScript>().StatusBarCoinLabel.text);
 		Assert.Empty(Host.Exceptions);
 
 		Tap(UnityEngine.Object.FindObjectOfType<EndGameTouramentScript>(), "BtnContinue");

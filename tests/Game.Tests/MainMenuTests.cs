@@ -140,6 +140,17 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
+	public void StageSelectsBackLeadsToTheMenu()
+	{
+		StartMenu();
+		Tap("TimeAttackBtn");
+		Host.Step();
+		Tap(UnityEngine.Object.FindObjectOfType<StageRootScript>(), "BtnBack");
+		Host.Step();
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void PlayButtonsLoadTheirScenesInTheirModes()
 	{
 		StartMenu();
