@@ -50,6 +50,10 @@ public class GameObjectCacher : MonoBehaviour
     {
 		mCachedObjectDic.Clear();
 		mCachedObjectDic = null;
-        INSTANCE = null;
+        // A newer cacher may already have taken INSTANCE.
+        if (INSTANCE == this)
+        {
+            INSTANCE = null;
+        }
     }
 }

@@ -68,10 +68,9 @@ public abstract class BaseSinglePoolController
 				}
 			}
 
-			// Reached only when every stored entry was destroyed; the new instance is also stored
-			// in the pool list while active, so a later call can hand it out again.
+			// Reached only when every stored entry was destroyed; the new instance is in use, so it
+			// goes back to the pool only through AddGameObjectToPool, like an empty pool's.
 			result = Utility.InstantiateGameObject<PooledGameObjectScript>(GetPrefabData(), generatedPos);
-			mPooledGameObjectScripts.Add(result);
 
 		}
 		
@@ -88,7 +87,11 @@ public abstract class BaseSinglePoolController
 			PooledGameObjectScript item = mPooledGameObjectScripts[0];
 			mPooledGameObjectScripts.Remove(item);
 			
-			GameObject.Destroy(item.gameObject);
+			// Entries destroyed elsewhere compare equal to null and are only dropped.
+			if (item != null)
+			{
+				GameObject.Destroy(item.gameObject);
+			}
 		}
 	}
 }
@@ -323,6 +326,11 @@ public class GameObjectPool : MonoBehaviour
         mMultiplePoolController.Clear();
         mMultiplePoolController = null;
 
-        INSTANCE = null;
+        // A newer pool may already have taken INSTANCE (Awake destroys the old one at the end of
+        // the frame).
+        if (INSTANCE == this)
+        {
+            INSTANCE = null;
+        }
     }
 }

@@ -70,16 +70,16 @@ public class GameState : MonoBehaviour {
 	}
 	
 	private void OnPause(){
-		AudioManager.Instance.audioSourceBG.Stop();
 		TaskLoader.Instance.ShowPlacement("pause_menu");
 		FlurryAgent.Instance.logEvent("Pause Menu");
 		FlurryAgent.Instance.onPageView();
 		
-		// Music is stopped and the event logged before this return, so while a tutorial popup
-		// shows, a pause stops the music but opens no menu.
+		// The event is logged before this return, so while a tutorial popup shows, a pause logs
+		// it but opens no menu and leaves the music playing.
 		if (TutorialManager.isShowPopUp) {
 			return;
 		}
+		AudioManager.Instance.audioSourceBG.Stop();
 		UniversalBarManager.INSTANCE.gameObject.SetActive(true);
 		PlayerInfo.INSTANCE.RefreshStatusBar();
 		Utility.SetActive(pauseObj, true);
@@ -209,9 +209,7 @@ public class GameState : MonoBehaviour {
 			timeUp.color = new Color(1, 1, 1, alpha);
 		}
 		timeUp.renderer.enabled = false;
-		// isTimeUp is cleared before ShowEndGame. If the timer is still at or below zero when
-		// Update next runs, the animation can start again.
-		isTimeUp = false;
+		// isTimeUp stays set, so the animation runs once; Start and OnRestartGame clear it.
 		GameManager.ShowEndGame();
 	}
 	

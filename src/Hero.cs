@@ -328,11 +328,13 @@ public class Hero : CacheableGameObject
 				if(Input.GetMouseButtonDown(0) && !BtnPauseGame.IsButtonDown())
                 {
 					// All coroutines are cleared, including footsteps and pending resets, unless a
-					// tongue shot is already running. In that case the new start is ignored by the
-					// guard in runHeadTongueEatAnimation.
-					if(headState != STATE.HeadAnimationStateTongueEat)
+					// tongue shot is already running or the hero is dying (the die coroutine shows the
+					// end screen). In that case the new start is ignored by the guards in
+					// runHeadTongueEatAnimation. Footsteps start again while the hero moves.
+					if(headState != STATE.HeadAnimationStateTongueEat && bodyState != BODY_STATE.BodyAnimationStateDie)
 					{
 						StopAllCoroutines();
+						_isNotPlay = true;
 					}
                     StartCoroutine(runHeadTongueEatAnimation());
                 }
@@ -398,10 +400,10 @@ public class Hero : CacheableGameObject
                   // Dpad.noFireTongue allows it.
                   if (Input.GetMouseButtonUp(0) && !Dpad.noFireTongue && !BtnPauseGame.IsButtonDown())
 				{	
-					if(headState != STATE.HeadAnimationStateTongueEat)
+					if(headState != STATE.HeadAnimationStateTongueEat && bodyState != BODY_STATE.BodyAnimationStateDie)
 					{
 						StopAllCoroutines();
-						
+						_isNotPlay = true;
 					}
                 StartCoroutine(runHeadTongueEatAnimation());
 
@@ -665,7 +667,8 @@ public class Hero : CacheableGameObject
 	#region Animation eat
 
     /// <summary>
-    /// "yield return 0" waits one frame and then carries on with the checks below.
+    /// "yield return 0" waits one frame and then carries on with the checks below; a dying hero
+    /// eats nothing.
     /// </summary>
     IEnumerator runHeadRadarEatAnimation()
     {
@@ -676,7 +679,7 @@ public class Hero : CacheableGameObject
         }
         if (bodyState == BODY_STATE.BodyAnimationStateDie)
         {
-            yield return 0;
+            yield break;
         }
 
         // A tongue shot in progress takes priority. Eating a candy then only consumes the flag.
@@ -700,7 +703,7 @@ public class Hero : CacheableGameObject
     {
         if (bodyState == BODY_STATE.BodyAnimationStateDie)
         {
-            yield return 0;
+            yield break;
         }
 		// Skins other than red and blue use the standard shot. Red fires a faster shot with the
 		// first argument true. Blue uses the long tongue with both arguments true and waits 1.8 s
@@ -782,7 +785,7 @@ public class Hero : CacheableGameObject
         }
         if (bodyState == BODY_STATE.BodyAnimationStateDie)
         {
-            yield return 0;
+            yield break;
         }
         headState = STATE.HeadAnimationStateEatBad;
         head.Play(HeadRadarEat);

@@ -210,7 +210,8 @@ public class LadyBug : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Returns an offset of up to 230.4 units in directionY, and 0 when directionY is 0.
+	/// Returns an offset of up to 230.4 units in directionY, cut so that the target stays between
+	/// kTargetYMaxBottom and kTargetYMaxTop, and 0 when directionY is 0.
 	/// </summary>
 	private float randomYToTopOrBottom(int directionY) {
 		float heightRunningZone = 230.40001f;
@@ -219,11 +220,11 @@ public class LadyBug : MonoBehaviour
 
 		if (directionY > 0) {
 			if (target_Y_2 + randomRnew > kTargetYMaxTop) {
-				randomRnew = kTargetYMaxTop + target_Y_2;
+				randomRnew = kTargetYMaxTop - target_Y_2;
 			}
 		} else if (directionY < 0) {
 			if (target_Y_2 + randomRnew < kTargetYMaxBottom) {
-				randomRnew = kTargetYMaxBottom + target_Y_2;
+				randomRnew = kTargetYMaxBottom - target_Y_2;
 			}
 		} else {
 			return 0;
@@ -239,12 +240,12 @@ public class LadyBug : MonoBehaviour
 	IEnumerator flyTargetY(int directionY) {
 		while (gameObject.transform.localPosition.y < 1500) {
 			float newY = randomYToTopOrBottom (directionY);
-			target_Y_2 = newY;
+			target_Y_2 += newY;
 			
 			yield return new WaitForSeconds (1.0f);
 			
 			newY = randomYToTopOrBottom (-1 * directionY);
-			target_Y_2 = newY;
+			target_Y_2 += newY;
 			
 			yield return new WaitForSeconds (1.0f);
 		}

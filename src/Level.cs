@@ -104,6 +104,8 @@ public class Level : PooledGameObjectScript {
 	/// </summary>
 	IEnumerator smallScaleLetterAnimation(tk2dSprite obj) {
 		float maxSizeLetter = 35;
+		// The grow step left a reused letter at alpha 0.25.
+		obj.color = new Color(1, 1, 1, 1);
 		obj.gameObject.SetActive(true);
 		for(int i = 0; i < MAX_LOOP; i++) {
 			maxSizeLetter --;
@@ -118,6 +120,7 @@ public class Level : PooledGameObjectScript {
 	/// </summary>
 	IEnumerator smallScaleNumberAnimation(tk2dTextMesh obj) {
 		float maxSizeLetter = 275;
+		obj.color = new Color(1, 1, 1, 1);
 		obj.gameObject.SetActive(true);
 		for(int i = 0; i < MAX_LOOP; i++) {
 			maxSizeLetter -= 3;

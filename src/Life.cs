@@ -20,9 +20,7 @@ public class Life : MonoBehaviour {
 		if(this.gameObject.rigidbody.useGravity) {
 			// Life rotation
 			float angularRotationDelta = Time.deltaTime * lifeSpeed;
-			// Adds the quaternion's raw z component, not an angle in degrees, on top of the timed
-			// step.
-			angularRotation += this.gameObject.transform.localRotation.z + firstAngular * angularRotationDelta;
+			angularRotation += firstAngular * angularRotationDelta;
 			this.gameObject.transform.localRotation = Quaternion.Euler(0, 0, angularRotation);
 		}
 

@@ -20,9 +20,8 @@ public class SenSorHelp : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// Adds the quaternion's z component, not an angle in degrees, so the swing is slightly
-		// uneven rather than a pure SPEED per second.
-		angularRotation += gameObject.transform.localRotation.z + speed * Time.deltaTime;
+		// Swings SPEED degrees per second.
+		angularRotation += speed * Time.deltaTime;
 		gameObject.transform.localRotation = Quaternion.Euler(0, 0, angularRotation);
 		
 		// The angle can overshoot ±20 by one frame's step before the direction flips.

@@ -27,9 +27,8 @@ public class Star : MonoBehaviour {
 		transform.localPosition = new Vector3(transform.localPosition.x + (speed) * directionX * Time.deltaTime,
 												transform.localPosition.y + (speed) * directionY * Time.deltaTime,
 												transform.localPosition.z);
-		// The quaternion's raw x, y, z components are used as if they were Euler angles.
-		transform.localRotation = Quaternion.Euler(transform.localRotation.x, transform.localRotation.y,
-													transform.localRotation.z + speed * argument * Time.deltaTime);
+		// Spins about z by up to 500 degrees per second.
+		transform.localRotation = transform.localRotation * Quaternion.Euler(0, 0, speed * argument * Time.deltaTime);
 		// Alpha depends only on this frame's deltaTime, so it does not fade over time; at 60 fps
 		// it stays near 0.83.
 		star.color = new Color(1, 1, 1, 1 - 10 * Time.deltaTime);

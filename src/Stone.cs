@@ -8,10 +8,10 @@ public class Stone : MonoBehaviour
 	private float speed;
 	public tk2dSprite stoneSprite;
 
-	void Start () 
+	void Awake () 
 	{
-		// Start resets the stone to mode 1; a Rock sets the mode right after Instantiate, before
-		// Start runs, so this reset decides the final sprite.
+		// Mode 1 is the default; Awake runs within Instantiate, so the mode a Rock sets right
+		// after it decides the sprite.
 		loadMode (1);
 	}
 

@@ -102,9 +102,15 @@ public class Tongue : MonoBehaviour
     /// </summary>
     public IEnumerator fireTongue(bool fast, bool delay)
     {
+        // A second call made while a shot is in progress does nothing, so shots never overlap.
+        if (tongueState == STATE.fireTongue)
+        {
+            yield break;
+        }
+
         candyList.Clear();
         eatByTongue = true;
-        StatisticModel.INSTANCE.AddAmount(5.0f, STCountType.COUNT_TONGUE_FIRES);
+        StatisticModel.INSTANCE.AddAmount(1.0f, STCountType.COUNT_TONGUE_FIRES);
 
         AudioManager.Instance.PlayOneShotWithClip(AudioManager.Instance.fireTongeAudio_stretch1);
 
@@ -117,7 +123,6 @@ public class Tongue : MonoBehaviour
             TONGUE_SIZE = 8;
         }
 
-        // A second call made while a shot is in progress does nothing, so shots never overlap.
         if (tongueState != STATE.fireTongue)
         {
             tongueState = STATE.fireTongue;
@@ -552,7 +557,11 @@ public class Tongue : MonoBehaviour
 
     void OnDestroy()
     {
-        // Clears the static reference so that later code does not see a destroyed tongue.
-        Instance = null;
+        // Clears the static reference so that later code does not see a destroyed tongue, unless a
+        // newer tongue already took it.
+        if (Instance == this)
+        {
+            Instance = null;
+        }
     }
 }

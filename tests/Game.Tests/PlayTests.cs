@@ -39,6 +39,9 @@ public class PlayTests : GameTest
 		Eat(GameConfig.kCandyTypeBad2);
 		Host.Step();
 		Eat(GameConfig.kCandyTypeBad2);
+		// A tap while the chameleon dies fires nothing and the end screen still comes.
+		Host.Step();
+		Touch(1, Vector3.zero);
 		Host.Run(2.5f);
 		Assert.Equal("EndGameTouramentScence", Application.loadedLevelName);
 		Assert.Empty(Host.Exceptions);
@@ -305,6 +308,8 @@ public class PlayTests : GameTest
 		Host.Run(0.25f);
 		Catch(Throw(GameConfig.kCandyTypePoint1));
 		Catch(Throw(GameConfig.kCandyTypePoint2));
+		// Another shot asked for while this one is out changes nothing.
+		Tongue.Instance.StartCoroutine(Tongue.Instance.fireTongue(false, false));
 		Host.Run(0.5f);
 		Assert.Equal("double-meal", Find<CandyMode>().candyModeSprite.CurrentSprite.name);
 		Assert.Equal(1, GameManager.doubleMealPrf);
@@ -381,9 +386,16 @@ public class PlayTests : GameTest
 		GameObject rockPrefab = Find<GameManager>().rockPrefab;
 		System.Action<float> drop = at => ((GameObject)Object.Instantiate(rockPrefab)).GetComponent<Rock>().rockAtPositionX(at);
 
-		// A rock that hits the chameleon, then two that fall past it.
+		// A rock that hits the chameleon, then two that fall past it. Its four stones fall first,
+		// each with its own sprite.
 		drop(x);
-		while (Find<BigRock>() == null) Host.Step();
+		var stones = new System.Collections.Generic.Dictionary<Stone, string>();
+		while (Find<BigRock>() == null)
+		{
+			Host.Step();
+			foreach (Stone stone in Object.FindObjectsOfType(typeof(Stone))) stones[stone] = stone.stoneSprite.CurrentSprite.name;
+		}
+		Assert.Equal(4, stones.Values.Distinct().Count());
 		Host.Step();
 		Find<BigRock>().SendMessage("OnTriggerEnter", hero.transform.Find("HitCoin").collider);
 		Host.Run(1f);
@@ -403,6 +415,47 @@ public class PlayTests : GameTest
 		Assert.Equal(2, PlayerPrefs.GetInt(GameConfig.PRF_PIRANHA));
 		Assert.Equal(2, DataBase.Instance.missionValue.DodgeStone_5);
 		Assert.Equal(2, DataBase.Instance.missionValue.DodgePiranha_10);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void LadybugWeavesWithinItsFlightZoneOnItsWayToTheHearts()
+	{
+		StartRound(1);
+		Transform bug = ((GameObject)Object.Instantiate(Find<GameManager>().ladyBugPrefab)).transform;
+		Host.Step();
+		float start = bug.localPosition.y;
+		float high = start;
+		// Before it reaches the hearts it rises from its start into its zone and stays there.
+		for (int i = 0; i < 240; i++)
+		{
+			Host.Step();
+			Assert.True(bug.localPosition.y >= start && bug.localPosition.y < 730f, "y " + bug.localPosition.y);
+			high = Mathf.Max(high, bug.localPosition.y);
+		}
+		Assert.True(high > start);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void PoolHandsEachObjectOutOnceAndANewerPoolCacherAndTongueStayReachable()
+	{
+		StartRound(1);
+		// A pooled candy destroyed elsewhere; the next two candies are two objects.
+		Candy pooled = Throw(GameConfig.kCandyTypePoint1);
+		pooled.DestroyOrPutOnPool();
+		Object.Destroy(pooled.gameObject);
+		Host.Step();
+		Assert.NotSame(Throw(GameConfig.kCandyTypePoint1), Throw(GameConfig.kCandyTypePoint1));
+
+		// Newer ones take the places of the old ones, which go at the end of the frame.
+		GameObjectPool pool = GameScenes.Make<GameObjectPool>("GameObjectPool");
+		GameObjectCacher cacher = GameScenes.Make<GameObjectCacher>("GameObjectCacher");
+		Tongue tongue = GameScenes.Make<Tongue>("Tongue");
+		Host.Step();
+		Assert.Same(pool, GameObjectPool.INSTANCE);
+		Assert.Same(cacher, GameObjectCacher.INSTANCE);
+		Assert.Same(tongue, Tongue.Instance);
 		Assert.Empty(Host.Exceptions);
 	}
 
