@@ -291,9 +291,9 @@ public abstract class BaseItemScriptV2<T_ROOT, T_SPR_NAME, T_INFO, T_SAVED_DATA>
                         /* 被RESET後，取消 綁定 UnlockLevelCallback*/
                         mOnItemDestroyedCallback = () =>
                         {
-                            // Removes every LEVEL UI action and not only this item's, so other
-                            // items waiting on a level lose their callbacks too.
-                            PlayerInfo.INSTANCE.RemoveUIAction(PlayerInfo.InfoType.LEVEL);
+                            // Removes only this item's LEVEL UI action; other items waiting on a
+                            // level keep theirs.
+                            PlayerInfo.INSTANCE.RemoveUIAction(PlayerInfo.InfoType.LEVEL, UnlockLevelCallback);
                         };
               
                         /* 綁定 JSON讀取到的級別 (ex:玩家要LV3才可以解鎖該糖果)*/
@@ -305,6 +305,10 @@ public abstract class BaseItemScriptV2<T_ROOT, T_SPR_NAME, T_INFO, T_SAVED_DATA>
                     OnLeaveState = () =>
                     {
                         mUnlockGUIContainer.SetActive(false);
+                        if (mUnlockGUI != null)
+                        {
+                            mUnlockGUI.SetActive(false);
+                        }
                         // Assumes OnEnterState ran first; a null value here would throw.
                         mOnItemDestroyedCallback();
                         mOnItemDestroyedCallback = null;

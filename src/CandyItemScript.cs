@@ -46,9 +46,8 @@ public class CandyItemScript
 		if(sprName != null)
 		{
 			ChangeButtonState(mBtnCandy, sprName.NormalSpriteName, sprName.PressedSpriteName);	
+			selectCandyNow = sprName.NormalSpriteName;
 		}
-		// This line dereferences sprName outside the null check above.
-		selectCandyNow = sprName.NormalSpriteName;
 	}
 	protected override void RefreshPopupBasicInfo()
 	{

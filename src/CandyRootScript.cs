@@ -32,9 +32,10 @@ public class CandyRootScript
 	
 	protected override void OnBeforeCreatingRoot()
 	{
-		// Clearing first keeps the saved-data list in step with item indexes when the root is
-		// rebuilt.
+		// Clearing the saved-data list and the price counter first keeps them in step with item
+		// indexes when the root is rebuilt.
 		GamePlayConfigs.INSTANCE.CandyItemSavedDatas.Clear();
+		mCandyPrice = 0;
 	}
 
 	
@@ -77,7 +78,7 @@ public class CandyRootScript
 		candyItem.OnCreate(index, sprName, itemInfo);
 		
 		GamePlayConfigs.INSTANCE.CandyItemSavedDatas.Add(candyItem.GetSavedDataOfItem());
-        // After the loop this equals the number of items created, plus any starting value.
+        // After the loop this equals the number of items created.
         mCandyPrice++;
 	}
 

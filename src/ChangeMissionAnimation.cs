@@ -69,6 +69,8 @@ public class ChangeMissionAnimation : MonoBehaviour {
 				tweenPos.to			= currentLocation;
 			}
 			
+			// Back to the start of the new run, as the finished outgoing run left it at its end.
+			tweenPos.Reset();
 			tweenPos.Play(true);
 		}
 	

@@ -617,13 +617,11 @@ public class EndGameTouramentScript : BaseEndGameScript
 		statusBarCoinBase = PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.COIN) - rewardForLevelUp.coins;
 		int coinLevelUpTotal = statusBarCoinBase + rewardForLevelUp.coins;
 		StartCoroutine(UpdateUICoinOrDiamond (statusBarCoinBase, rewardForLevelUp.coins, coinLevelUpTotal, isShowingCoinIncreaseAnimation, statusBarScript.StatusBarCoinLabel));
-		mScript.Instance.systemBonus (rewardForLevelUp.coins, "Coin");
 
 		isShowingDiamondIncreaseAnimation = true;
 		statusBarDiamondBase = PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.DIAMOND) - Mathf.FloorToInt(rewardForLevelUp.diamonds);
 		int diamondLevelUpTotal = statusBarDiamondBase + Mathf.FloorToInt(rewardForLevelUp.diamonds);
 		StartCoroutine(UpdateUICoinOrDiamond (statusBarDiamondBase, Mathf.FloorToInt(rewardForLevelUp.diamonds), diamondLevelUpTotal, isShowingDiamondIncreaseAnimation, statusBarScript.StatusBarDiamondLabel));
-		mScript.Instance.systemBonus (rewardForLevelUp.diamonds, "Diamond");
 	}
 
 	private void StartLevelUpAnimation()

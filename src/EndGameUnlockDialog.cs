@@ -26,8 +26,8 @@ public class EndGameUnlockDialog : MonoBehaviour
         {
             mPlaceSprite.gameObject.SetActive(false);
         }
-        // Unlike the place path, this never reactivates the candy sprite, so after a place dialog
-        // has hidden it, it stays hidden.
+        // Shown again, as a place or chameleon dialog may have hidden it.
+        GetLoadedCandySprite().gameObject.SetActive(true);
         GetLoadedCandySprite().spriteName = unlockedCandySpriteName;
         GetLoadedCandySprite().MakePixelPerfect();
 

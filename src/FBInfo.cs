@@ -49,9 +49,10 @@ public class FBInfo : MonoBehaviour
 						UpdateEvent.OnUpdateEvent += AnaliscIsFBInit;
 				} 
 				Weekly.onClick = delegate(GameObject go) {
-						// The ranking is built only on the first open while logged in; later opens
-						// just show the panel, so rows are never duplicated.
-						if (FB.IsLoggedIn && isFirst) {
+						// The ranking is built only on the first open while logged in with the
+						// friends' scores in; later opens just show the panel, so rows are never
+						// duplicated.
+						if (FB.IsLoggedIn && isFirst && FacebookAPI.Instance.FriendsInfo != null) {
 								isFirst = false;
 								CreateRank ();
 						}else if(!FB.IsLoggedIn){
@@ -94,6 +95,8 @@ public class FBInfo : MonoBehaviour
 						friend.transform.FindChild ("score").GetComponent<UILabel> ().text = FacebookAPI.Instance.FriendsInfo.data [friendCount - i - 1].score.ToString ();
 						friend.transform.FindChild ("Name").GetComponent<UILabel> ().text = FacebookAPI.Instance.FriendsInfo.data [friendCount - i - 1].user.name;
 						friend.transform.FindChild ("rankNum").GetComponent<UILabel> ().text = (i + 1).ToString ();
+						// A picture still loading is set on the row when it arrives (GetPicture).
+						FacebookAPI.Instance.FriendsInfo.data [friendCount - i - 1].Icon = friend.transform.FindChild ("icon").GetComponent<UITexture> ();
 						friend.transform.FindChild ("icon").GetComponent<UITexture> ().mainTexture = FacebookAPI.Instance.FriendsInfo.data [friendCount - i - 1].Picture;
 						friendList.Add (friend);
 				}

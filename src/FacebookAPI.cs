@@ -241,6 +241,8 @@ public class FacebookAPI : MonoBehaviour
 								, HttpMethod.GET, delegate (FBResult _result) {
 								if (_result.Error != null) {
 										Debug.Log ("_result.Error != null");
+										// Moves on to the next friend; this one keeps no picture.
+										isGetUrl = true;
 										return;
 								}
 								Debug.Log (FriendsInfo.data [GetUrlIndex].PictureUrl);
@@ -277,6 +279,9 @@ public class FacebookAPI : MonoBehaviour
 				yield return www;
 				print("GetPicture " + i);
 				FriendsInfo.data [i].Picture = www.texture;
+				if (FriendsInfo.data [i].Icon != null) {
+						FriendsInfo.data [i].Icon.mainTexture = www.texture;
+				}
 				isGetUrl = true;
 		}
 
@@ -337,6 +342,8 @@ public class FacebookFriendInfoJson : System.IComparable<FacebookFriendInfoJson>
 		public int score;
 		public Texture Picture;
 		public string PictureUrl;
+		// The weekly ranking's row icon, once the row is built.
+		public UITexture Icon;
 
 		/// <summary>
 		/// Orders by score, ascending.

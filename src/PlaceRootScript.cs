@@ -26,7 +26,7 @@ public class PlaceRootScript : BaseNormalRootV2<ItemSpriteNames, PlaceShopInfo>
 		List<ItemSpriteNames>  _names = new List<ItemSpriteNames> ();
 		// Entries line up with PlaceShopInfos by index, so the two lists must stay the same length
 		// and order.
-		_names.Add (new ItemSpriteNames ("prima-shop-item-bg-day", "prima-shop-item-bg-night-disabled"));
+		_names.Add (new ItemSpriteNames ("prima-shop-item-bg-day", "prima-shop-item-bg-day-disabled"));
 		_names.Add (new ItemSpriteNames ("prima-shop-item-bg-night", "prima-shop-item-bg-night-disabled"));
 		_names.Add (new ItemSpriteNames ("prima-shop-item-bg-beach", "prima-shop-item-bg-beach-disabled"));
 		_names.Add (new ItemSpriteNames ("prima-shop-item-bg-desert", "prima-shop-item-bg-desert-disabled"));

@@ -170,6 +170,15 @@ public class PlayerInfo  {
 		}
 	}
 
+	/// <summary>
+	/// Removes one handler chained by AddUIAction and keeps the others bound to this type.
+	/// </summary>
+	public void RemoveUIAction(InfoType infoType, Action uiAction) {
+		if (this.mUIActionMap.ContainsKey (infoType) && (this.mUIActionMap [infoType] -= uiAction) == null) {
+			this.mUIActionMap.Remove (infoType);
+		}
+	}
+
 	public void RefreshStatusBar() {
 		this.UpdateStatusBar(InfoType.COIN);
 		this.UpdateStatusBar(InfoType.DIAMOND);

@@ -183,12 +183,13 @@ public class PopupUnlockItemScript : GPopupScript
 								} else {
 										Dismiss ();
 										CandyItemScript.MCandyItemScript.Notenough ();
+										return;
 
 								}
 						}
 				}
-				// Also reached after a successful purchase or a failed one, so Dismiss can run
-				// twice in one call.
+				// Also reached after a successful purchase or when no candy matches; a failed
+				// purchase has dismissed already and returned.
 				Dismiss ();
 		}
 

@@ -52,6 +52,9 @@ public class mScript : MonoBehaviour
 
 	private void Awake()
 	{
+        // A copy made by loading this object's scene again goes, so the first one stays the
+        // only one the scenes reach through Instance.
+        if (Instance != this) { Destroy(gameObject); return; }
         // Kept alive through Application.LoadLevel, so the clock flags set in StartToPlay are
         // still set when CheckTime reads them after MainGame loads.
         DontDestroyOnLoad(gameObject);
@@ -66,7 +69,7 @@ public class mScript : MonoBehaviour
         Umeng.Analytics.StartWithAppKeyAndChannelId("YOUR_UMENG_APP_KEY", "Friday");
         Umeng.Analytics.SetLogEnabled(true);
         // Seeds the XP-and-coin multiplier at 0.02 (2%) on first run only. Later runs keep the
-        // stored value, which CheckXPandCoinsDoubling adds to.
+        // stored value, which CheckXPandCoinsDoubling sets from the owned chameleons.
         if (!PlayerPrefs.HasKey("Xp_and_Coins")) { PlayerPrefs.SetFloat("Xp_and_Coins", 0.02f); }//2%
         if (!PlayerPrefs.HasKey("isBuyMeleon")) { PlayerPrefs.SetInt("isBuyMeleon", 0); }
 	}	
@@ -252,11 +255,12 @@ public class mScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds 0.02 to the stored Xp_and_Coins for each ChameleonItem1 to 10 flagged 1. Example:
-    /// stored 0.02 with two owned gives 0.06.
+    /// Sets Xp_and_Coins to 0.02 plus 0.02 for each ChameleonItem1 to 10 flagged 1. Example:
+    /// two owned gives 0.06.
     /// </summary>
     void CheckXPandCoinsDoubling()//decide how many of xp and coins getting
     {
+        PlayerPrefs.SetFloat("Xp_and_Coins", 0.02f);
         for (int index=1;index<11;index++)
         {
             if (PlayerPrefs.GetInt("ChameleonItem" + index) == 1)
@@ -470,7 +474,7 @@ public class mScript : MonoBehaviour
                 Umeng.GA.Buy("一般糖果", 1, CandyUpgradePrice);
                 break;
             case "CandyItem1":
-                Umeng.GA.Buy("金幣糖果", 1, CandyUpgradePrice);
+                Umeng.GA.Buy("辣椒糖果", 1, CandyUpgradePrice);
                 break;
             case "CandyItem2":
                 Umeng.GA.Buy("金幣糖果", 1, CandyUpgradePrice);

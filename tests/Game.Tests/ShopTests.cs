@@ -207,6 +207,26 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
+	public void EachBoughtChameleonRaisesTheXpAndCoinShareByTheSameStep()
+	{
+		Set(Info.LEVEL, Config.ChameleonShopInfos[4].characterLevel);
+		Set(Info.COIN, Config.ChameleonShopInfos[3].GetPrice() + Config.ChameleonShopInfos[4].GetPrice());
+		OpenTab<ChameleonsTabScript>(OpenShop());
+		float before = PlayerPrefs.GetFloat("Xp_and_Coins");
+
+		Tap(Item<ChameleonItemScript>("ChameleonItem3").mBtnBuy.gameObject);
+		TapPopup("BtnBuy");
+		float first = PlayerPrefs.GetFloat("Xp_and_Coins");
+		Tap(Item<ChameleonItemScript>("ChameleonItem4").mBtnBuy.gameObject);
+		TapPopup("BtnBuy");
+
+		Assert.Equal(0, Get(Info.COIN));
+		Assert.True(first > before);
+		Assert.Equal(first - before, PlayerPrefs.GetFloat("Xp_and_Coins") - first, 4);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
 	public void LockedChameleonIsBoughtEarlyForDiamondsAndAPlaceAsksForCoinsOrIsSelected()
 	{
 		Set(Info.DIAMOND, int.Parse(Config.ChameleonShopInfos[1].priceUnlock));

@@ -61,6 +61,20 @@ public class SocialTests : GameTest
 		Assert.Empty(Host.Exceptions);
 	}
 
+	[Fact]
+	public void WeeklyPanelOpensEmptyWhileTheFriendsScoresAreNotIn()
+	{
+		Open("TouramentScene");
+		FBInfo info = Find<FBInfo>();
+		Login();   // the friends' scores request gets no answer
+
+		info.Weekly.gameObject.SendMessage("OnClick");
+
+		Assert.True(info.weekPanel.activeSelf);
+		Assert.Equal(0, info.Grid.transform.childCount);
+		Assert.Empty(Host.Exceptions);
+	}
+
 	// ---- 3. Invite friends ---------------------------------------------------------------
 
 	[Fact]
