@@ -65,8 +65,8 @@ public class DailyMission : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Decides whether a streak reward is due, using "ABRANDNEWDAY". Only same-month dates are
-		/// compared, so a gap that crosses a month (e.g. Jan 31 to Feb 1) takes the reset branch.
+		/// Decides whether a streak reward is due, using "ABRANDNEWDAY". Calendar dates are
+		/// compared, so Jan 31 to Feb 1 is the next day and the same date a year later is a gap.
 		/// </summary>
 		public bool IsNewDay ()
 		{
@@ -76,15 +76,14 @@ public class DailyMission : MonoBehaviour
 						print ("today.Day - lastTime.Day: " + (today.Day - lastTime.Day));
 						// Exactly one calendar day later continues the streak; DailyLogin then
 						// bumps curReward and restamps the key.
-						if (lastTime.Month == today.Month && today.Day - lastTime.Day == 1) {
+						if ((today.Date - lastTime.Date).Days == 1) {
 								return true;
-						} else if (lastTime.Month == today.Month && today.Day - lastTime.Day == 0) {
+						} else if ((today.Date - lastTime.Date).Days == 0) {
 								return false;
 						} else {
 								print ("Greater than 1");
-								// Gap of two or more days, or a different month: the streak drops
-								// to 0, and DailyLogin's +1 brings it back to day 1 (DailyLogin
-								// restamps the key).
+								// Gap of two or more days: the streak drops to 0, and DailyLogin's
+								// +1 brings it back to day 1 (DailyLogin restamps the key).
 								Instance.curReward = 0;
 								PlayerPrefs.SetInt ("CURRENTREWARD", Instance.curReward);
 								return true;	
@@ -107,7 +106,7 @@ public class DailyMission : MonoBehaviour
 
 		/// <summary>
 		/// Separate day check on the "DATE" key, used to reset daily missions. Returns true for a
-		/// next day or a same-month gap above one, and restamps the key then, so only the first
+		/// next day or a gap above one, and restamps the key then, so only the first
 		/// check of a new day reports it.
 		/// </summary>
 		public bool AnotherDay ()
@@ -121,17 +120,17 @@ public class DailyMission : MonoBehaviour
 			
 						print ("today.Day - lastTime.Day: " + (today.Day - lastTime.Day));
 
-						if (lastTime.Month == today.Month && today.Day - lastTime.Day == 1) {
+						if ((today.Date - lastTime.Date).Days == 1) {
 								PlayerPrefs.SetString ("DATE", System.DateTime.Now.ToString ());
 								return true;
-						} else if (lastTime.Month == today.Month && today.Day - lastTime.Day == 0) {
+						} else if ((today.Date - lastTime.Date).Days == 0) {
 								return false;
-						} else if (lastTime.Month == today.Month && today.Day - lastTime.Day > 1) {
+						} else if ((today.Date - lastTime.Date).Days > 1) {
 								PlayerPrefs.SetString ("DATE", System.DateTime.Now.ToString ());
 								return true;
 						}else {
-								// A different month restamps the date but reports no new day, so
-								// missions are not reset across a month boundary.
+								// A stamp later than today (the clock was set back) restamps the
+								// date but reports no new day.
 								PlayerPrefs.SetString ("DATE", System.DateTime.Now.ToString ());
 								return false;
 						}

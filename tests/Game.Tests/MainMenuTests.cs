@@ -235,10 +235,8 @@ public class MainMenuTests : GameTest
 
 		PlayerPrefs.SetString("ABRANDNEWDAY", DateTime.Now.AddDays(-1).ToString());
 		LoadMenu();
-		// The game compares days within one month (DailyMission.IsNewDay): on the 1st, yesterday is a missed day.
-		bool sameMonth = DateTime.Now.Day > 1;
-		Assert.Equal(sameMonth ? 5 : 0, PlayerPrefs.GetInt("PlayerInfo_DIAMOND"));
-		Assert.Equal(sameMonth ? "2" : "1", DailyMission.Instance.DaysLab.text);
+		Assert.Equal(5, PlayerPrefs.GetInt("PlayerInfo_DIAMOND"));
+		Assert.Equal("2", DailyMission.Instance.DaysLab.text);
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -266,7 +264,8 @@ public class MainMenuTests : GameTest
 	[Fact]
 	public void MissedDayStartsOverAtDayOneAndASecondLaunchTheSameDayPaysNothing()
 	{
-		PlayerPrefs.SetString("ABRANDNEWDAY", DateTime.Now.AddDays(-40).ToString());
+		// The same day of the month a year ago: a gap, not the same day.
+		PlayerPrefs.SetString("ABRANDNEWDAY", DateTime.Now.AddYears(-1).ToString());
 		PlayerPrefs.SetInt("CURRENTREWARD", 3);
 		StartMenu();
 		Assert.Equal(500, PlayerPrefs.GetInt("PlayerInfo_COIN"));
@@ -293,6 +292,10 @@ public class MainMenuTests : GameTest
 		Relaunch();
 		LoadMenu();
 		Assert.Equal("30/100", MissionManager.Instance.hundredCandyLab.text);
+
+		PlayerPrefs.SetString("DATE", DateTime.Now.AddYears(-1).ToString());
+		Relaunch();
+		Assert.Equal(0, DataBase.Instance.missionValue.HundredCandys);
 	}
 
 	[Fact]
