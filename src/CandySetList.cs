@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 [System.Serializable]
 public class CandySetItem {
@@ -83,35 +84,35 @@ public class CandySetList : ICloneToV2<CandySetMode>
 							} else
 							if(element.InnerText == DELAY_TAG) {
 								XmlNode valueItem = element.NextSibling;
-								// float.Parse uses the current culture and throws on malformed
-								// text, which aborts the whole load.
-								itemStruct.delay =  float.Parse(valueItem.InnerText);
+								// float.Parse reads a decimal point in any culture and throws
+								// on malformed text, which aborts the whole load.
+								itemStruct.delay =  float.Parse(valueItem.InnerText, CultureInfo.InvariantCulture);
 							} else
 							if(element.InnerText == FORCE_X_TAG) {
 								XmlNode valueItem = element.NextSibling;
-								itemStruct.forceXPercent =  float.Parse(valueItem.InnerText);
+								itemStruct.forceXPercent =  float.Parse(valueItem.InnerText, CultureInfo.InvariantCulture);
 							} else
 							if(element.InnerText == FORCE_X_RANDOM_TAG) {
 								XmlNode valueItem = element.NextSibling;
-								itemStruct.forceXPercentRandom =  float.Parse(valueItem.InnerText);
+								itemStruct.forceXPercentRandom =  float.Parse(valueItem.InnerText, CultureInfo.InvariantCulture);
 							} else
 							if(element.InnerText == FORCE_Y_TAG) {
 								XmlNode valueItem = element.NextSibling;
-								itemStruct.forceYPercent =  float.Parse(valueItem.InnerText);
+								itemStruct.forceYPercent =  float.Parse(valueItem.InnerText, CultureInfo.InvariantCulture);
 							} else 
 							if(element.InnerText == FORCE_Y_RANDOM_TAG) {
 								XmlNode valueItem = element.NextSibling;
-								itemStruct.forceYPercentRandom =  float.Parse(valueItem.InnerText);
+								itemStruct.forceYPercentRandom =  float.Parse(valueItem.InnerText, CultureInfo.InvariantCulture);
 							}
 							else 
 							if(element.InnerText == START_Y_TAG) {
 								XmlNode valueItem = element.NextSibling;
-								itemStruct.startingYPercent =  float.Parse(valueItem.InnerText);
+								itemStruct.startingYPercent =  float.Parse(valueItem.InnerText, CultureInfo.InvariantCulture);
 							}
 							else 
 							if(element.InnerText == START_Y_RANDOM_TAG) {
 								XmlNode valueItem = element.NextSibling;
-								itemStruct.startingYPercentRandom =  float.Parse(valueItem.InnerText);
+								itemStruct.startingYPercentRandom =  float.Parse(valueItem.InnerText, CultureInfo.InvariantCulture);
 							}								
 						}
 						candyList.Add(itemStruct);

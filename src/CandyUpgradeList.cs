@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 [System.Serializable]
 public class CandyUpgradeModel {
@@ -81,11 +82,11 @@ public class CandyUpgradeList
                                                     }
                                                     else if (rateInfo.InnerText == "chanceMultiplier")
                                                     {
-                                                        itemStruct.chanceMultiplier = float.Parse(rateInfo.NextSibling.InnerText);
+                                                        itemStruct.chanceMultiplier = float.Parse(rateInfo.NextSibling.InnerText, CultureInfo.InvariantCulture);
                                                     }
                                                     else if (rateInfo.InnerText == "doubleChance")
                                                     {
-                                                        itemStruct.doubleChance = float.Parse(rateInfo.NextSibling.InnerText);
+                                                        itemStruct.doubleChance = float.Parse(rateInfo.NextSibling.InnerText, CultureInfo.InvariantCulture);
                                                     }
                                                     else if (rateInfo.InnerText == "score")
                                                     {
@@ -99,7 +100,7 @@ public class CandyUpgradeList
                                                     }
                                                     else if (rateInfo.InnerText == "tripleChance")
                                                     {
-                                                        itemStruct.tripleChance = float.Parse(rateInfo.NextSibling.InnerText);
+                                                        itemStruct.tripleChance = float.Parse(rateInfo.NextSibling.InnerText, CultureInfo.InvariantCulture);
                                                     }
 
                                                 }

@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Globalization;
 using System.Collections.Generic;
 
 /// <summary>
@@ -64,18 +65,18 @@ public class LevelModel : BaseLevelItem, ICloneToV2<LevelItem> {
 							foreach (XmlNode data in lvData) {
 								switch (data.InnerText) {
 								case "candyFireDelay":
-									// float.Parse and int.Parse use the current culture and throw
-									// on bad or empty text.
-									candyFireDelay = float.Parse(data.NextSibling.InnerText);
+									// The numbers are read with a decimal point whatever the device's
+									// culture; a parse throws on bad or empty text.
+									candyFireDelay = float.Parse(data.NextSibling.InnerText, CultureInfo.InvariantCulture);
 									break;
 								case "experienceForNewLevel":
 									experienceForNewLevel = int.Parse(data.NextSibling.InnerText);
 									break;
 								case "slowMotionRate":
-									slowMotionRate = float.Parse(data.NextSibling.InnerText);
+									slowMotionRate = float.Parse(data.NextSibling.InnerText, CultureInfo.InvariantCulture);
 									break;
 								case "obstacleFireDelay":
-									obstacleFireDelay = float.Parse(data.NextSibling.InnerText);
+									obstacleFireDelay = float.Parse(data.NextSibling.InnerText, CultureInfo.InvariantCulture);
 									break;
 								case "obstacleSets":
 									XmlNode obsele = data.NextSibling;
@@ -101,7 +102,7 @@ public class LevelModel : BaseLevelItem, ICloneToV2<LevelItem> {
 											lifeCandies = int.Parse(candy.NextSibling.InnerText);
 											break;
 										case "powerCandies":
-											powerCandies = float.Parse(candy.NextSibling.InnerText);
+											powerCandies = float.Parse(candy.NextSibling.InnerText, CultureInfo.InvariantCulture);
 											break;
 										case "pointCandies":
 											pointCandies = int.Parse(candy.NextSibling.InnerText);
@@ -135,16 +136,16 @@ public class LevelModel : BaseLevelItem, ICloneToV2<LevelItem> {
 											foreach (XmlNode pointE in lvEachPoint) {
 												switch (pointE.InnerText) {
 												case "point1":
-													point1 = float.Parse(pointE.NextSibling.InnerText);
+													point1 = float.Parse(pointE.NextSibling.InnerText, CultureInfo.InvariantCulture);
 													break;
 												case "point2":
-													point2 = float.Parse(pointE.NextSibling.InnerText);
+													point2 = float.Parse(pointE.NextSibling.InnerText, CultureInfo.InvariantCulture);
 													break;
 												case "point5":
-													point5 = float.Parse(pointE.NextSibling.InnerText);
+													point5 = float.Parse(pointE.NextSibling.InnerText, CultureInfo.InvariantCulture);
 													break;
 												case "jelly1":
-													jelly1 = float.Parse(pointE.NextSibling.InnerText);
+													jelly1 = float.Parse(pointE.NextSibling.InnerText, CultureInfo.InvariantCulture);
 													break;
 												}
 											}

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 using System;
 using System.Collections.Generic;
 
@@ -95,10 +96,10 @@ public class MissionData : BaseMissionData {
 					else if (subItem.InnerText == "diamonds") {
 						// Diamonds are parsed as float so a fractional per-point rate survives
 						// until it is multiplied by points.
-						rewardInfo.diamonds = float.Parse (subItem.NextSibling.InnerText);
+						rewardInfo.diamonds = float.Parse (subItem.NextSibling.InnerText, CultureInfo.InvariantCulture);
 					}
 					else if (subItem.InnerText == "diamondsRandom") {
-						rewardInfo.diamondsRandom = float.Parse (subItem.NextSibling.InnerText);
+						rewardInfo.diamondsRandom = float.Parse (subItem.NextSibling.InnerText, CultureInfo.InvariantCulture);
 					}
 				}
 				mRewardInfoList.Add (rewardInfo);
@@ -162,13 +163,13 @@ public class MissionData : BaseMissionData {
 			else if (subItem.InnerText == "mealTripleRandom") {
 				// mealTripleRandom and mealSuperRandom are parsed as floats, unlike the other
 				// spreads.
-				missionAmount.mealTripleRandom = float.Parse (subItem.NextSibling.InnerText);
+				missionAmount.mealTripleRandom = float.Parse (subItem.NextSibling.InnerText, CultureInfo.InvariantCulture);
 			}
 			else if (subItem.InnerText == "mealSuper") {
 				missionAmount.mealSuper = int.Parse (subItem.NextSibling.InnerText);
 			}
 			else if (subItem.InnerText == "mealSuperRandom") {
-				missionAmount.mealSuperRandom = float.Parse (subItem.NextSibling.InnerText);
+				missionAmount.mealSuperRandom = float.Parse (subItem.NextSibling.InnerText, CultureInfo.InvariantCulture);
 			}
 			else if (subItem.InnerText == "scores") {
 				missionAmount.scores = int.Parse (subItem.NextSibling.InnerText);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 using System.Collections.Generic;
 
 /// <summary>
@@ -65,17 +66,17 @@ public class ObtaclesSetList: ICloneToV2<ObstacleSetMode>{
                         }
                         else if (dictNode.InnerText == POSITION_X_TAG) {
                             XmlNode node2 = dictNode.NextSibling;
-                            // Single.Parse uses the current culture and throws on malformed text,
-                            // which aborts the load.
-                            oi.positionXPercent = System.Single.Parse(node2.InnerText);
+                            // Single.Parse reads a decimal point in any culture and throws on
+                            // malformed text, which aborts the load.
+                            oi.positionXPercent = System.Single.Parse(node2.InnerText, CultureInfo.InvariantCulture);
                         }
                         else if (dictNode.InnerText == POSITION_X_RANDOM_TAG) {
                             XmlNode node2 = dictNode.NextSibling;
-                            oi.positionXPercentRandom = System.Single.Parse(node2.InnerText);
+                            oi.positionXPercentRandom = System.Single.Parse(node2.InnerText, CultureInfo.InvariantCulture);
                         }
                         else if (dictNode.InnerText == TIME_TAG) {
                             XmlNode node3 = dictNode.NextSibling;
-                            oi.time = System.Single.Parse(node3.InnerText);
+                            oi.time = System.Single.Parse(node3.InnerText, CultureInfo.InvariantCulture);
                         }
                     }
                     

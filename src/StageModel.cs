@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Globalization;
 using System.Collections.Generic;
 
 /// <summary>
@@ -132,10 +133,9 @@ public class StageModel
                                             if (detail.InnerText == OBSTACLE_TIME_TAG)
                                             {
                                                 XmlNode _t = detail.NextSibling;
-                                                // float.Parse uses the current culture, so a decimal
-                                                // like "2.5" may fail on a culture that uses a comma
-                                                // separator.
-                                                tmp.timeDelay = float.Parse(_t.InnerText);
+                                                // float.Parse reads a decimal like "2.5" with the
+                                                // invariant culture, whatever the device's culture.
+                                                tmp.timeDelay = float.Parse(_t.InnerText, CultureInfo.InvariantCulture);
                                             }
                                         }
 
@@ -146,7 +146,7 @@ public class StageModel
                                 else if (atag.InnerText == SLOWMOTIONRATE_TAG)
                                 {
                                     XmlNode _t = atag.NextSibling;
-                                    slowMotionRate = float.Parse(_t.InnerText);
+                                    slowMotionRate = float.Parse(_t.InnerText, CultureInfo.InvariantCulture);
                                 }
 
                                 else if (atag.InnerText == SLOWMOTIONRATE_IPAD_TAG)
@@ -158,7 +158,7 @@ public class StageModel
                                 else if (atag.InnerText == DELAY_BETWEEN_SET_TAG)
                                 {
                                     XmlNode _t = atag.NextSibling;
-                                    delayBetweenSets = float.Parse(_t.InnerText);
+                                    delayBetweenSets = float.Parse(_t.InnerText, CultureInfo.InvariantCulture);
                                 }
 
                                 else if (atag.InnerText == COUNT_DOWN_TAG)

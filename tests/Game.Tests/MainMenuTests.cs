@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -330,6 +331,30 @@ public class MainMenuTests : GameTest
 		Assert.Equal(5, PlayerPrefs.GetInt("PlayerInfo_DIAMOND"));
 		Assert.Equal(coins, PlayerPrefs.GetInt("PlayerInfo_COIN"));
 		Assert.Equal("5", MissionManager.Instance.activePointLab.text);
+	}
+
+	[Fact]
+	public void RoundDataKeepsThePlistsDecimalPointsUnderADecimalCommaCulture()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			// Read as GameManager starts time-attack stage 2 and an endless round; the plist holds these.
+			StageModel stage = GameDataModel.INSTANCE.mStageModelList[1];
+			System.Xml.XmlDocument data = GameDataModel.INSTANCE.xmlDoc;
+			LevelModel level = new LevelModel("1", data);
+			ObstacleSetItem spider = new ObtaclesSetList(stage.mObstacle[0].setMode, data).obstacleList[0];
+			Assert.Equal(new[] { 1.4f, 0.7f, 8f }, new[] { stage.delayBetweenSets, stage.slowMotionRate, stage.mObstacle[0].timeDelay });
+			Assert.Equal(new[] { 1.5f, 0.7f, 12f, 4f }, new[] { level.candyFireDelay, level.slowMotionRate, level.obstacleFireDelay, level.powerCandies });
+			Assert.Equal(new[] { 0.5f, 0.4f }, new[] { spider.positionXPercent, spider.positionXPercentRandom });
+			Assert.Equal(0.4f, new CandySetList(stage.mCandySet[0], data).candyList[0].delay);
+			Assert.Equal(1f, GameDataModel.INSTANCE.candyUpgradeList[0].candyUpgradeList[0].chanceMultiplier);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	// ---- helpers ------------------------------------------------------------------------
