@@ -168,11 +168,11 @@ public class BaseMissionData
         string suffixStringForRangeType = string.Empty;
         if(rangeType == STRangeType.RANGE_MISSION_START)
         {
-            // Both ranges use the same suffix, so the localization key is the same for either.
+            // Each range has its own suffix, so a one-game mission reads differently.
             suffixStringForRangeType = " (mission duration)";
         }else if(rangeType == STRangeType.RANGE_GAME_START)
         {
-            suffixStringForRangeType = " (mission duration)";
+            suffixStringForRangeType = " (game duration)";
         }
 
         string localizationCountType = CountTypeStringFromCountType(countType);

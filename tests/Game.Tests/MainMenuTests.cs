@@ -205,7 +205,7 @@ public class MainMenuTests : GameTest
 		MissionManager missions = MissionManager.Instance;
 
 		TapListener(missions.challenge);
-		Assert.Equal(new[] { "Eat 40 candies\n(25 left)", "Collect 200 coins\n", "Shoot your tongue 50 times\n" },
+		Assert.Equal(new[] { "Eat 40 candies\n(25 left)", "Collect 200 coins\n", "Shoot your tongue 50 times in one game\n" },
 			Array.ConvertAll(missions.missionLabel, l => l.text));
 		Assert.Equal(new[] { "30", "40", "20" }, Array.ConvertAll(missions.expLab, l => l.text));
 		Assert.Equal(new[] { "120", "150", "90" }, Array.ConvertAll(missions.coinLab, l => l.text));
