@@ -59,6 +59,10 @@ public  class DataBase : MonoBehaviour
 		
 				WWW www = new WWW (url);
 				yield return www;
+				// A failed download leaves the link as it was.
+				if (!string.IsNullOrEmpty (www.error)) {
+						yield break;
+				}
 				string data = www.data.Trim ();
 				print (data);
 				link = data.Trim ();

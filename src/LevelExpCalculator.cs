@@ -55,8 +55,8 @@ public class LevelExpCalculator
 
         bool shouldLevelUp = false;
 
-        // Compared with the cumulative cost of every level up to the current one, so at most one
-        // level is gained per call even if the total passes several thresholds.
+        // Compared with the cumulative cost of every level up to the current one; below, a level
+        // is gained for each threshold the total passes.
         if (totalExp >= TotalExpToLevelUpForLevel(PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.LEVEL)))
         {
             shouldLevelUp = true;
@@ -67,7 +67,10 @@ public class LevelExpCalculator
 
         if (shouldLevelUp)
         {
-            PlayerInfo.INSTANCE.IncInfo(PlayerInfo.InfoType.LEVEL, 1, true);
+            while (totalExp >= TotalExpToLevelUpForLevel(PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.LEVEL)))
+            {
+                PlayerInfo.INSTANCE.IncInfo(PlayerInfo.InfoType.LEVEL, 1, true);
+            }
 
             mScript.Instance.levelUp();
         }

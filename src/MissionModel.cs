@@ -69,11 +69,11 @@ public class MissionModel {
 		getGift();
 		mType = pType;
 		left = pLeft;
-		// isComplete is true whenever left is not zero, including before any progress is made.
+		// isComplete is true only when nothing is left.
 		if(left == 0){
-			isComplete = false;
-		}else{
 			isComplete = true;
+		}else{
+			isComplete = false;
 		}
 		genMissionNameByType (mType);
 	}
@@ -85,9 +85,9 @@ public class MissionModel {
 		left = pLeft;
 		mAmount = pAmount;
 		if (left == 0) {
-			isComplete = false;
-		} else {
 			isComplete = true;
+		} else {
+			isComplete = false;
 		}
 		genMissionNameByTypeDefault();
 	}

@@ -123,7 +123,7 @@ public class MissionModelCal
 		int total = 0;
 		foreach (string missionName in allMissionNames) {
 			int minimumCharacterLevel = MissionDataV2.INSTANCE.GetMinimumCharacterLevelByMissionName (missionName);
-			if (PlayerInfo.INSTANCE.GetInfo (PlayerInfo.InfoType.LEVEL) < minimumCharacterLevel) {
+			if (PlayerInfo.INSTANCE.GetInfo (PlayerInfo.InfoType.LEVEL) >= minimumCharacterLevel) {
 				total++;
 			}
 		}
@@ -272,7 +272,7 @@ public class MissionModelCal
 	{
 		for (int i = 0; i < ActiveMissions ().Count; i++) {
 			MissionInfo info = activeMissions [i];
-			if (missionName.Equals (info.countType)) {
+			if (missionName.Equals (MissionDataV2.INSTANCE.CountTypeStringFromCountType (info.countType))) {
 				info.status = true;
 			}
 		}
