@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -204,7 +205,7 @@ public class MainMenuTests : GameTest
 		MissionManager missions = MissionManager.Instance;
 
 		TapListener(missions.challenge);
-		Assert.Equal(new[] { "Eat 40 candies\n(25 left)", "Collect 200 coins\n", "Shoot your tongue 50 times\n" },
+		Assert.Equal(new[] { "Eat 40 candies\n(25 left)", "Collect 200 coins\n", "Shoot your tongue 50 times in one game\n" },
 			Array.ConvertAll(missions.missionLabel, l => l.text));
 		Assert.Equal(new[] { "30", "40", "20" }, Array.ConvertAll(missions.expLab, l => l.text));
 		Assert.Equal(new[] { "120", "150", "90" }, Array.ConvertAll(missions.coinLab, l => l.text));
@@ -235,10 +236,8 @@ public class MainMenuTests : GameTest
 
 		PlayerPrefs.SetString("ABRANDNEWDAY", DateTime.Now.AddDays(-1).ToString());
 		LoadMenu();
-		// The game compares days within one month (DailyMission.IsNewDay): on the 1st, yesterday is a missed day.
-		bool sameMonth = DateTime.Now.Day > 1;
-		Assert.Equal(sameMonth ? 5 : 0, PlayerPrefs.GetInt("PlayerInfo_DIAMOND"));
-		Assert.Equal(sameMonth ? "2" : "1", DailyMission.Instance.DaysLab.text);
+		Assert.Equal(5, PlayerPrefs.GetInt("PlayerInfo_DIAMOND"));
+		Assert.Equal("2", DailyMission.Instance.DaysLab.text);
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -266,7 +265,8 @@ public class MainMenuTests : GameTest
 	[Fact]
 	public void MissedDayStartsOverAtDayOneAndASecondLaunchTheSameDayPaysNothing()
 	{
-		PlayerPrefs.SetString("ABRANDNEWDAY", DateTime.Now.AddDays(-40).ToString());
+		// The same day of the month a year ago: a gap, not the same day.
+		PlayerPrefs.SetString("ABRANDNEWDAY", DateTime.Now.AddYears(-1).ToString());
 		PlayerPrefs.SetInt("CURRENTREWARD", 3);
 		StartMenu();
 		Assert.Equal(500, PlayerPrefs.GetInt("PlayerInfo_COIN"));
@@ -293,6 +293,10 @@ public class MainMenuTests : GameTest
 		Relaunch();
 		LoadMenu();
 		Assert.Equal("30/100", MissionManager.Instance.hundredCandyLab.text);
+
+		PlayerPrefs.SetString("DATE", DateTime.Now.AddYears(-1).ToString());
+		Relaunch();
+		Assert.Equal(0, DataBase.Instance.missionValue.HundredCandys);
 	}
 
 	[Fact]
@@ -327,6 +331,30 @@ public class MainMenuTests : GameTest
 		Assert.Equal(5, PlayerPrefs.GetInt("PlayerInfo_DIAMOND"));
 		Assert.Equal(coins, PlayerPrefs.GetInt("PlayerInfo_COIN"));
 		Assert.Equal("5", MissionManager.Instance.activePointLab.text);
+	}
+
+	[Fact]
+	public void RoundDataKeepsThePlistsDecimalPointsUnderADecimalCommaCulture()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			// Read as GameManager starts time-attack stage 2 and an endless round; the plist holds these.
+			StageModel stage = GameDataModel.INSTANCE.mStageModelList[1];
+			System.Xml.XmlDocument data = GameDataModel.INSTANCE.xmlDoc;
+			LevelModel level = new LevelModel("1", data);
+			ObstacleSetItem spider = new ObtaclesSetList(stage.mObstacle[0].setMode, data).obstacleList[0];
+			Assert.Equal(new[] { 1.4f, 0.7f, 8f }, new[] { stage.delayBetweenSets, stage.slowMotionRate, stage.mObstacle[0].timeDelay });
+			Assert.Equal(new[] { 1.5f, 0.7f, 12f, 4f }, new[] { level.candyFireDelay, level.slowMotionRate, level.obstacleFireDelay, level.powerCandies });
+			Assert.Equal(new[] { 0.5f, 0.4f }, new[] { spider.positionXPercent, spider.positionXPercentRandom });
+			Assert.Equal(0.4f, new CandySetList(stage.mCandySet[0], data).candyList[0].delay);
+			Assert.Equal(1f, GameDataModel.INSTANCE.candyUpgradeList[0].candyUpgradeList[0].chanceMultiplier);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	// ---- helpers ------------------------------------------------------------------------
