@@ -27,33 +27,33 @@ public class MainMenu : MonoBehaviour
 
         // Looked up on every click; if no object carries the MainMenuContainer tag, this throws
         // before any case runs.
-        MainPage obj = GameObject.FindGameObjectWithTag("MainMenuContainer").GetComponent<MainPage>();
-        Animation animation = obj.menuLeftView.GetComponent<Animation>();
+        MainPage mainPage = GameObject.FindGameObjectWithTag("MainMenuContainer").GetComponent<MainPage>();
+        Animation animation = mainPage.menuLeftView.GetComponent<Animation>();
         switch (gameObject.name)
         {
 
             case "optionBtn":
                 // The left panel is switched and its labels refreshed before the slide animation
                 // starts, so it opens already showing current settings.
-                obj.ShowLeftMenuWithName("Options");
-                obj.SetSound();
-                obj.SetMusic();
-                obj.SetControl();
-                obj.SetLanguage();
-                obj.SetFaceBookLoginOrLogout();
+                mainPage.ShowLeftMenuWithName("Options");
+                mainPage.SetSound();
+                mainPage.SetMusic();
+                mainPage.SetControl();
+                mainPage.SetLanguage();
+                mainPage.SetFaceBookLoginOrLogout();
                 animation.Play();
                 break;
             case "profileBtn":
-                obj.ShowLeftMenuWithName("Profile");
-                obj.FillProfileData();
+                mainPage.ShowLeftMenuWithName("Profile");
+                mainPage.FillProfileData();
                 animation.Play();
                 break;
             case "helpBtn":
-                obj.ShowLeftMenuWithName("Help");
+                mainPage.ShowLeftMenuWithName("Help");
                 animation.Play();
                 break;
             case "creditBtn":
-                obj.ShowLeftMenuWithName("Credit");
+                mainPage.ShowLeftMenuWithName("Credit");
                 animation.Play();
                 break;
             case "TournamentBtn":
@@ -94,7 +94,7 @@ public class MainMenu : MonoBehaviour
                 {
                     PlayerInfo.INSTANCE.SetInfo(PlayerInfo.InfoType.SOUND_STATE, 0, true);
                 }
-                obj.SetSound();
+                mainPage.SetSound();
                 break;
             case "ControlBtn":
                 if (PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.SENSOR_CONTROL_MODE) == 0)
@@ -105,7 +105,7 @@ public class MainMenu : MonoBehaviour
                 {
                     PlayerInfo.INSTANCE.SetInfo(PlayerInfo.InfoType.SENSOR_CONTROL_MODE, 0, true);
                 }
-                obj.SetControl();
+                mainPage.SetControl();
                 break;
             case "MusicBtn":
                 if (PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.MUSIC_STATE) == 0)
@@ -119,14 +119,14 @@ public class MainMenu : MonoBehaviour
                 // The audio manager reapplies the music state after it is saved, before the label
                 // updates.
                 AudioManager.Instance.SetPlayAudio();
-                obj.SetMusic();
+                mainPage.SetMusic();
                 break;
             case "LanguageBtn":
                 UniversalBarManager.INSTANCE.ChangeToNextLanguage();
                 // Mission names are localized, so they are rebuilt after the language change and
                 // before the label refresh.
                 MissionModelCal.INSTANCE.FindOrUpdateActiveMissionNamesAndStatus();
-                obj.SetLanguage();
+                mainPage.SetLanguage();
                 break;
             case "FacebookBtn":
                 UILabel loginLogoutFbBtn = gameObject.GetComponentInChildren<UILabel>();
@@ -134,24 +134,24 @@ public class MainMenu : MonoBehaviour
                 // this must run in the same language that set the label.
                 if (loginLogoutFbBtn.text.Equals(Localization.Localize("Login")))
                 {
-                    System.Action action = 
+                    System.Action refreshLoginButton = 
                         () => {
                                             
-                                            obj.SetFaceBookLoginOrLogout();
+                                            mainPage.SetFaceBookLoginOrLogout();
                                          }
                     ;
 
-                    System.Action<P31Error> action2 = (P31Error error) => {
+                    System.Action<P31Error> failCallback = (P31Error error) => {
                                                                   
                                               }
                     ;
                     if (FB.IsInitialized) FacebookAPI.Instance.LoginEnter(); else FacebookAPI.Instance.DoInit();
-                    action();
+                    refreshLoginButton();
                 }
                 else if (loginLogoutFbBtn.text.Equals(Localization.Localize("Logout")))
                 {
                     FB.Logout();
-                    obj.SetFaceBookLoginOrLogout();
+                    mainPage.SetFaceBookLoginOrLogout();
                 }
                 break;
             case "TutorialBtn":
@@ -167,7 +167,7 @@ public class MainMenu : MonoBehaviour
                 Application.OpenURL("http://docs.google.com/gview?embedded=true&url=http://static.melvifen.com/legal/Privacy_Policy.pdf");
                 break;
             case "backBtn":
-                obj.ShowLeftMenuWithName("Menu");
+                mainPage.ShowLeftMenuWithName("Menu");
                 // The mission panel is shown again when returning to the main menu.
                 MissionManager.Instance.thePanel.gameObject.SetActive(true);
                 break;
