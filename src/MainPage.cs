@@ -94,8 +94,8 @@ public class MainPage : MonoBehaviour {
 	void Awake() {
 		// A nonzero "begin game" preference gates the mission refresh; a missing key reads as 0,
 		// so a fresh install skips it.
-		int pref = PlayerPrefs.GetInt("begin game");
-		if (pref != 0) MissionModelCal.INSTANCE.ActiveMissionNamesAndStatus();
+		int beginGame = PlayerPrefs.GetInt("begin game");
+		if (beginGame != 0) MissionModelCal.INSTANCE.ActiveMissionNamesAndStatus();
 
 		// The shared status bar can be left inactive by another scene, so it is switched back on
 		// here.
@@ -425,10 +425,10 @@ public class MainPage : MonoBehaviour {
 
 	public void SetFaceBookLoginOrLogout() {
 		UILabel lb = facebookButton.gameObject.GetComponentInChildren<UILabel>();
-		UILocalize lotSControl = facebookButton.gameObject.GetComponentInChildren<UILocalize>();
-		if (lotSControl != null) {				
-			lotSControl.key = FB.IsLoggedIn ? "Logout" : "Login";
-			lb.text = Localization.Localize(lotSControl.key);
+		UILocalize localize = facebookButton.gameObject.GetComponentInChildren<UILocalize>();
+		if (localize != null) {				
+			localize.key = FB.IsLoggedIn ? "Logout" : "Login";
+			lb.text = Localization.Localize(localize.key);
 		}
 	}
 	
