@@ -485,7 +485,7 @@ public class MainPage : MonoBehaviour {
 		// Accuracy is the share of eaten candies that were not bad, truncated to a whole percent.
 		// For example, 200 eaten with 30 bad gives 85%. With nothing eaten it shows 0 rather than
 		// dividing by zero.
-		int accuracy = getCandyEatenCount > 0 ? (int)(((float)(getCandyEatenCount - getCandyBadCount) / (float)getCandyEatenCount) * 100f) : 0;
+		int accuracy = getCandyEatenCount > 0 ? (int)(((float)(getCandyEatenCount - getCandyBadCount) / getCandyEatenCount) * 100f) : 0;
 		candiesAccuracyLabel.text = accuracy + "%";		
 		powerUpCandiesLabel.text = PlayerPrefs.GetInt("prf candy power").ToString();
 		totalScoredLabel.text = PlayerPrefs.GetInt("prf total score").ToString();
@@ -497,7 +497,7 @@ public class MainPage : MonoBehaviour {
 		// Stored in seconds and shown as whole minutes, rounded down: 119 seconds shows 1.
 		minutesPlayedLabel.text = (PlayerPrefs.GetInt("prf seconds")/60).ToString();		
 		// Distance is shown with one decimal place, for example 1234.56 becomes "1234.6".
-		metersRanLabel.text = string.Format("{0:F1}", PlayerPrefs.GetFloat("prf run")).ToString();		
+		metersRanLabel.text = string.Format("{0:F1}", PlayerPrefs.GetFloat("prf run"));		
 		tongueOutLabel.text = PlayerPrefs.GetInt("prf out tongue").ToString();		
 		// The stored heart count is shown as its magnitude, so a negative stored value displays as
 		// positive.
@@ -513,7 +513,7 @@ public class MainPage : MonoBehaviour {
 	/// </summary>
 	private float GetLevelScoreBonusPercent() {
 		if(GameManager.modeGame == 1) {
-			return (float)PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.LEVEL) / 100f;
+			return PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.LEVEL) / 100f;
 		}else {
 			return 0;
 		}
