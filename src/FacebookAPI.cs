@@ -79,7 +79,7 @@ public class FacebookAPI : MonoBehaviour
 				, null);
 		}
 		//邀請好友
-		public void InviteFriends (string index = "")
+		public void InviteFriends (string message = "")
 		{
 				FacebookDelegate callback = delegate(FBResult result) {
 						if (result.Error != null) {
@@ -90,19 +90,19 @@ public class FacebookAPI : MonoBehaviour
 								// Only a response starting with a request object carries the "to"
 								// list of invited ids.
 								if (result.Text != null && result.Text.StartsWith ("{\"request\"", System.StringComparison.Ordinal)) {
-										JsonData a = JsonMapper.ToObject (result.Text);
-										for(int i=0;i<a["to"].Count;i++){
+										JsonData response = JsonMapper.ToObject (result.Text);
+										for(int i=0;i<response["to"].Count;i++){
 												// Each id is checked before any of this response's
 												// ids are added, so a reward is given only for ids
 												// not invited in an earlier response.
-												if(!InvitedFriendsID.Contains(a["to"][i].ToString())){
+												if(!InvitedFriendsID.Contains(response["to"][i].ToString())){
 														OnInvitedCallBack ();
 												}
 										}
 										// Every id is appended, including ones already listed, so
 										// the list can hold duplicates. Contains is unaffected.
-										for(int i=0;i<a["to"].Count;i++){
-												InvitedFriendsID.Add(a["to"][i].ToString());
+										for(int i=0;i<response["to"].Count;i++){
+												InvitedFriendsID.Add(response["to"][i].ToString());
 										}
 										SaveInvitedFriendList();
 								} else {
@@ -110,7 +110,7 @@ public class FacebookAPI : MonoBehaviour
 								}
 						}
 				};
-				FB.AppRequest (index, null, null, null, null,string.Empty , string.Empty, callback);
+				FB.AppRequest (message, null, null, null, null,string.Empty , string.Empty, callback);
 		}
 		private void SaveInvitedFriendList(){
 				string JsonTxt=JsonMapper.ToJson(InvitedFriendsID);
@@ -126,9 +126,9 @@ public class FacebookAPI : MonoBehaviour
 
 
 		/*post在牆上*/
-		public void Post (string word = "")
+		public void Post (string score = "")
 		{
-				string Message = "I got " + word + " score in Candy Meleon";
+				string Message = "I got " + score + " score in Candy Meleon";
 				FB.Feed (toId : string.Empty, link : DataBase.Instance.link, linkName : Message, linkCaption : "Candy Meleon"
 						, linkDescription : "Come and beat me!", picture : "https://downloads.example/CandyMeleon/icon300.png", 
 						mediaSource : string.Empty, actionName : string.Empty, actionLink : string.Empty, reference : string.Empty, properties : null, 
@@ -348,9 +348,9 @@ public class FacebookFriendInfoJson : System.IComparable<FacebookFriendInfoJson>
 		/// <summary>
 		/// Orders by score, ascending.
 		/// </summary>
-		public int CompareTo (FacebookFriendInfoJson k)
+		public int CompareTo (FacebookFriendInfoJson other)
 		{
-				return score.CompareTo (k.score);
+				return score.CompareTo (other.score);
 		}
 }
 
