@@ -82,11 +82,11 @@ public class FBInfo : MonoBehaviour
 				// data[2].
 				FacebookAPI.Instance.FriendsInfo.data.Sort ();
 				weekPanel.SetActive (true);
-				GameObject Friend = Resources.Load ("friend") as GameObject;
+				GameObject friendPrefab = Resources.Load ("friend") as GameObject;
 				int friendCount = FacebookAPI.Instance.FriendsInfo.data.Count;
 				for (int i = 0; i < friendCount; i++) {
 
-						GameObject friend = (GameObject)Instantiate (Friend);
+						GameObject friend = (GameObject)Instantiate (friendPrefab);
 						friend.transform.parent = Grid.transform;
 						// Rows start at the grid's origin; Grid.Reposition lays them out after all
 						// are added.

@@ -5,13 +5,13 @@ using System.Collections;
 /// Slides the sprite toward a point 100 units left, then destroys the object after 1 s.
 /// </summary>
 public class PreTransform : MonoBehaviour {
-	private Vector3 des;
+	private Vector3 destination;
 	private const float speed = 1f;
 	
 	public tk2dSprite transformChemanleon;
 	// Use this for initialization
 	void Start () {
-		des = new Vector3(transformChemanleon.transform.localPosition.x - 100, transformChemanleon.transform.localPosition.y, transformChemanleon.transform.localPosition.z);
+		destination = new Vector3(transformChemanleon.transform.localPosition.x - 100, transformChemanleon.transform.localPosition.y, transformChemanleon.transform.localPosition.z);
 		StartCoroutine(lifeCycle());
 	}
 	
@@ -19,7 +19,7 @@ public class PreTransform : MonoBehaviour {
 	void Update () {
 		// Lerp by deltaTime eases in and never quite arrives. After about 1 s it covers roughly
 		// 63% of the distance.
-		transformChemanleon.transform.localPosition = Vector3.Lerp(transformChemanleon.transform.localPosition, des, Time.deltaTime * speed);
+		transformChemanleon.transform.localPosition = Vector3.Lerp(transformChemanleon.transform.localPosition, destination, Time.deltaTime * speed);
 	}
 	
 	IEnumerator lifeCycle() {

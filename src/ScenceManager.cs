@@ -33,9 +33,9 @@ public class ScenceManager : MonoBehaviour {
 			Utility.SetActive(gamePlay, true);
 			
 			// Broadcasts OnRestartGame so GameState and any other listeners reset for a new round.
-			object[] objs = FindObjectsOfType(typeof(GameObject));
-			foreach (GameObject obj in objs) {
-				obj.SendMessage("OnRestartGame", SendMessageOptions.DontRequireReceiver);
+			object[] allObjects = FindObjectsOfType(typeof(GameObject));
+			foreach (GameObject sceneObject in allObjects) {
+				sceneObject.SendMessage("OnRestartGame", SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
