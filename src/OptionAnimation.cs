@@ -26,28 +26,28 @@ public class OptionAnimation : MonoBehaviour {
 	/// phase. The whole pulse takes about 0.4 s, stepped at frame rate, and ends at 1.005 with z
 	/// kept at 1.
 	/// </summary>
-	IEnumerator scaleAnimation (UISprite item)
+	IEnumerator scaleAnimation (UISprite sprite)
 	{
-		float maxScale = 1.0f;
+		float baseScale = 1.0f;
 		for(int i =0 ;i < MAX_LOOP;i++)
 		{
 			yield return new WaitForSeconds(DELAY);
-			item.transform.localScale = new Vector3(maxScale+BIG_STEP,maxScale+BIG_STEP,1);
+			sprite.transform.localScale = new Vector3(baseScale+BIG_STEP,baseScale+BIG_STEP,1);
 		}
 		for(int i =0 ;i < MAX_LOOP;i++)
 		{
 			yield return new WaitForSeconds(DELAY);
-			item.transform.localScale = new Vector3(maxScale-BIG_STEP,maxScale-BIG_STEP,1);
+			sprite.transform.localScale = new Vector3(baseScale-BIG_STEP,baseScale-BIG_STEP,1);
 		}
 		for(int i =0 ;i < MAX_LOOP;i++)
 		{
 			yield return new WaitForSeconds(DELAY);
-			item.transform.localScale = new Vector3(maxScale-SMALL_STEP,maxScale-SMALL_STEP,1);
+			sprite.transform.localScale = new Vector3(baseScale-SMALL_STEP,baseScale-SMALL_STEP,1);
 		}
 		for(int i =0 ;i < MAX_LOOP;i++)
 		{
 			yield return new WaitForSeconds(DELAY);
-			item.transform.localScale = new Vector3(maxScale+SMALL_STEP,maxScale+SMALL_STEP,1);
+			sprite.transform.localScale = new Vector3(baseScale+SMALL_STEP,baseScale+SMALL_STEP,1);
 		}
 	}
 }

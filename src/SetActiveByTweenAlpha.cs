@@ -6,19 +6,19 @@ public class SetActiveByTweenAlpha : MonoBehaviour {
 	void OnEnable ()
 	{
 		// Needs a TweenAlpha on the same object. Each enable fades the object from 0 to 1.
-		TweenAlpha item = gameObject.GetComponent<TweenAlpha>();
-		item.enabled = true;
-		item.from = 0.0f;
-		item.to = 1.0f;
-		item.Play(true);
+		TweenAlpha tweenAlpha = gameObject.GetComponent<TweenAlpha>();
+		tweenAlpha.enabled = true;
+		tweenAlpha.from = 0.0f;
+		tweenAlpha.to = 1.0f;
+		tweenAlpha.Play(true);
 	}
 	
 	void OnDisable ()
 	{
-		TweenAlpha item = gameObject.GetComponent<TweenAlpha>();
-		item.enabled = true;
-		item.from = 0.0f;
-		item.to = 1.0f;
-		item.Play(true);
+		TweenAlpha tweenAlpha = gameObject.GetComponent<TweenAlpha>();
+		tweenAlpha.enabled = true;
+		tweenAlpha.from = 0.0f;
+		tweenAlpha.to = 1.0f;
+		tweenAlpha.Play(true);
 	}
 }
