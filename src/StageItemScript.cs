@@ -60,7 +60,7 @@ public class StageItemScript : MonoBehaviour {
 				if(sumStars >= starToUnlock)
 				{
 					GameObject targetObject = UniversalBarManager.INSTANCE.GetLastHeartObject();
-					GameManager.modeGame = 0;
+					GameManager.modeGame = GameManager.GAME_MODE_TIME_ATTACK;
 					// Throws FormatException if the object name is not numeric.
 					stageLevel = Convert.ToInt32(gameObject.name);
 					isFinishAnimation = false;

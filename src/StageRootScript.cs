@@ -233,7 +233,7 @@ public class StageRootScript : StageItemScript
 				{
 					isFinishAnimation = false;
 
-					GameManager.modeGame = 0;
+					GameManager.modeGame = GameManager.GAME_MODE_TIME_ATTACK;
 					StageItemScript.stageLevel = StageSelector.currenStage;
 
 					StartMoveAnimation(UniversalBarManager.INSTANCE.GetLastHeartObject());
