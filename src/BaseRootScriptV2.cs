@@ -58,7 +58,7 @@ public abstract class BaseRootScriptV2<T_SPR_NAME, T_INFO> : BaseRootScriptV1<T_
             T_SPR_NAME sprName = (sprNames != null && i < sprNames.Count) ? sprNames[i] : default(T_SPR_NAME);
             // Both guards are redundant for itemInfos, since it was already dereferenced for the
             // loop bound.
-            T_INFO itemInfo = (itemInfos != null && i < itemInfos.Count) ? itemInfos[i] : (T_INFO)null;
+            T_INFO itemInfo = (itemInfos != null && i < itemInfos.Count) ? itemInfos[i] : null;
 
             OnInitItem(itemObject, i, sprName, itemInfo);
         }

@@ -385,7 +385,7 @@ public class EndGameTouramentScript : BaseEndGameScript
 			tourementCoinsIconLabel.text = Localization.Localize("COINS!");
 		}
 
-		int bonusCoins = (int)Mathf.FloorToInt(CoinModel.INSTANCE.GetCoinsInLevel() * coinSkinBonusPercent);
+		int bonusCoins = Mathf.FloorToInt(CoinModel.INSTANCE.GetCoinsInLevel() * coinSkinBonusPercent);
 
 		int totalCoins = bonusCoins + bonusCoinsFromMissions;
 		if (totalCoins != 0) {
