@@ -89,7 +89,7 @@ public abstract class BaseChameleonPlaceScript<T_ROOT, T_SPR_NAME, T_INFO, T_SAV
     #region Private Functions
     protected void PerformBuyAction()
     {
-        // Runs only once the popup confirms. The currency is deducted before bUnlocked, which then
+        // Runs only once the popup confirms. The currency is deducted before onUnlocked, which then
         // selects the item and bumps the purchase counter by one.
         Action doBuy = () =>
         {
@@ -100,7 +100,7 @@ public abstract class BaseChameleonPlaceScript<T_ROOT, T_SPR_NAME, T_INFO, T_SAV
                 GetPopupScript().ShowIabPopup(GetCurrencyType());
             };
 
-            Action bUnlocked = () =>
+            Action onUnlocked = () =>
             {
                 ChangeState(SelectedState);
 
@@ -114,7 +114,7 @@ public abstract class BaseChameleonPlaceScript<T_ROOT, T_SPR_NAME, T_INFO, T_SAV
                 mScript.Instance.BuyMeleonCheck();
             };
 
-            CheckEnoughCurrencyCondition(bUnlocked, noEnoughMoney,true);
+            CheckEnoughCurrencyCondition(onUnlocked, noEnoughMoney,true);
             
         };
 

@@ -24,21 +24,21 @@ public abstract class BaseNormalRootV2<T_SPR_NAME, T_INFO> : BaseRootScriptV2<T_
 	
 	protected override  GameObject OnCreateItem(int itemIndex)
 	{
-		GameObject CountryTabObj = Instantiate(ItemPrefabData,Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject itemObject = Instantiate(ItemPrefabData,Vector3.zero, Quaternion.identity) as GameObject;
 		
 		
 		// The numeric suffix keeps clone names unique per index, e.g. "CandyItem3" for index 3.
-		CountryTabObj.name = GetItemPrefabName() + itemIndex;
+		itemObject.name = GetItemPrefabName() + itemIndex;
 		
 		// Reparent before copying local transform values, so position and scale are applied
 		// relative to this root.
-		CountryTabObj.transform.parent = this.gameObject.transform;
+		itemObject.transform.parent = this.gameObject.transform;
 		
-		CountryTabObj.transform.localPosition = ItemPrefabData.transform.localPosition;
-		CountryTabObj.transform.localScale = ItemPrefabData.transform.localScale;
+		itemObject.transform.localPosition = ItemPrefabData.transform.localPosition;
+		itemObject.transform.localScale = ItemPrefabData.transform.localScale;
 		
 		
-		return CountryTabObj;
+		return itemObject;
 	}
 	
 	#endregion

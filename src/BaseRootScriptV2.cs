@@ -47,11 +47,11 @@ public abstract class BaseRootScriptV2<T_SPR_NAME, T_INFO> : BaseRootScriptV1<T_
 
             //$Finding unnecessary components for blocking dragging camera: image_button
 
-            foreach (Component ub in itemObject.GetComponentsInChildren(typeof(UIImageButton), true))
+            foreach (Component imageButton in itemObject.GetComponentsInChildren(typeof(UIImageButton), true))
             {
                 // Image buttons get their own drag component so dragging that starts on a button
                 // still scrolls the camera.
-                UIDragCamera uDragCamera = ub.gameObject.AddComponent<UIDragCamera>();
+                UIDragCamera uDragCamera = imageButton.gameObject.AddComponent<UIDragCamera>();
                 uDragCamera.draggableCamera = GetGlobalInfoHolderScript().GetDraggableCameraScript();
             }
 
