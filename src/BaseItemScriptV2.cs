@@ -99,7 +99,7 @@ public abstract class BaseItemScriptV2<T_ROOT, T_SPR_NAME, T_INFO, T_SAVED_DATA>
         return PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.LEVEL) < mSavedData.ItemInfo.characterLevel;
     }
 
-    protected bool IsBuyState()
+    protected bool CanAffordItem()
     {
         PlayerInfo.InfoType type =
             mSavedData.ItemInfo.GetCurrency().Equals("coin") ? PlayerInfo.InfoType.COIN : PlayerInfo.InfoType.DIAMOND;
