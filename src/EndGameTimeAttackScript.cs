@@ -132,7 +132,7 @@ public class EndGameTimeAttackScript : BaseEndGameScript
 	void InitEndGameTimeAttackGUI()
 	{
 		int scores = EatCandy.score;
-		int mCoin = EatCandy.mCoin;
+		int coins = EatCandy.mCoin;
 
         int stars = 0;
         float starsSlider = GameManager.starForStage;
@@ -149,7 +149,7 @@ public class EndGameTimeAttackScript : BaseEndGameScript
 
 		coinUpdate = true;
 		coinBase = 0;
-		StartCoroutine(UpdateScoreOrCoinOrProgressBar(2, mCoin, 0f));
+		StartCoroutine(UpdateScoreOrCoinOrProgressBar(2, coins, 0f));
 
         // Only whole stars count here, so 2.7 gives 2.
         stars = Mathf.FloorToInt(starsSlider);

@@ -105,20 +105,20 @@ public class FreeGiftScript : BaseTimerScript<CountDownTimer>
 		{
 				// Roll in 0 to 100: up to 5 gives 5 diamonds, up to 15 gives 2, up to 55 gives 1,
 				// the rest gives 100 coins. About 5%, 10%, 40% and 45%.
-				var coin = UnityEngine.Random.Range (0f, 100f);
+				var roll = UnityEngine.Random.Range (0f, 100f);
 		
-				if (coin <= 5) {
+				if (roll <= 5) {
 						mRandomGiftAmount = 5;
 						mRandomGiftType = PlayerInfo.InfoType.DIAMOND;
 						UpdateAvailableModeGUI ("prima-shop-price-diamond",
 				                        mRandomGiftAmount);
 					
-				} else if (coin <= 15) {
+				} else if (roll <= 15) {
 						mRandomGiftAmount = 2;
 						mRandomGiftType = PlayerInfo.InfoType.DIAMOND;
 						UpdateAvailableModeGUI ("prima-shop-price-diamond",
 				                        mRandomGiftAmount);
-				} else if (coin <= 55) {
+				} else if (roll <= 55) {
 						mRandomGiftAmount = 1;
 						mRandomGiftType = PlayerInfo.InfoType.DIAMOND;
 						UpdateAvailableModeGUI ("prima-shop-price-diamond",
