@@ -112,36 +112,36 @@ public class StageRootScript : StageItemScript
 	
 	void CheckUnlockStage(int sumStars)
 	{
-		int stageLevel = 0;
+		int unlockedStage = 0;
 		// Maps total stars to the highest unlocked stage; for example 9 stars unlocks stages 1 to
 		// 4.
 		if(sumStars > 0 && sumStars < 2)
 		{
-			stageLevel = 1;
+			unlockedStage = 1;
 		}
 		else if(sumStars >= 2 && sumStars < 4)
 		{
-			stageLevel = 2;
+			unlockedStage = 2;
 		}
 		else if(sumStars >= 4 && sumStars < 7)
 		{
-			stageLevel = 3;
+			unlockedStage = 3;
 		}
 		else if(sumStars >= 7 && sumStars < 10)
 		{
-			stageLevel = 4;
+			unlockedStage = 4;
 		}
 		else if(sumStars >= 10 && sumStars < 14)
 		{
-			stageLevel = 5;
+			unlockedStage = 5;
 		}
 		else if(sumStars >= 14 && sumStars < 17)
 		{
-			stageLevel = 6;
+			unlockedStage = 6;
 		}
 		else if(sumStars >= 17)
 		{
-			stageLevel = 7;
+			unlockedStage = 7;
 		}
 		
 		foreach (Transform t in stageGrid.transform) 
@@ -151,8 +151,8 @@ public class StageRootScript : StageItemScript
 			{
 				bool isUnlock = false;
 
-				// Stage 1 is always unlocked, even with 0 stars, where stageLevel stays 0.
-				if(Convert.ToUInt32(t.gameObject.name) - 1 == 0 || Convert.ToUInt32(t.gameObject.name) <= stageLevel)
+				// Stage 1 is always unlocked, even with 0 stars, where unlockedStage stays 0.
+				if(Convert.ToUInt32(t.gameObject.name) - 1 == 0 || Convert.ToUInt32(t.gameObject.name) <= unlockedStage)
 				{
 					isUnlock = true;
 				}
@@ -160,14 +160,14 @@ public class StageRootScript : StageItemScript
 				{
 					isUnlock = false;
 				}
-				foreach(Transform producTransform in t.gameObject.transform)
+				foreach(Transform childTransform in t.gameObject.transform)
 				{
-					if(producTransform.gameObject.name == "LockItem")
+					if(childTransform.gameObject.name == "LockItem")
 					{
-						producTransform.gameObject.SetActive(!isUnlock);
+						childTransform.gameObject.SetActive(!isUnlock);
 						if(!isUnlock)
 						{
-							UILabel lockText = producTransform.GetComponentInChildren<UILabel>();
+							UILabel lockText = childTransform.GetComponentInChildren<UILabel>();
 							// Stage n uses listGameStates[n - 1], filled in Start before this
 							// runs.
 							GameStateModel stageModel = listGameStates[Convert.ToInt32(t.gameObject.name) - 1];
