@@ -13,8 +13,8 @@ public class mScript : MonoBehaviour
 	public GameObject mMagicalClockBtn;           //要購買的神奇時鐘物件(未選取)
 	public GameObject mContinueBtn;               //開始遊戲按鈕物件
 	
-	private string ItemA                     = "unibar-diamond-add-button-pressed"; //Sprite's Name
-	private string ItemB                     = "unibar-coin-add-button-pressed";    //Sprite's Name
+	private string diamondAddPressedSprite                     = "unibar-diamond-add-button-pressed"; //Sprite's Name
+	private string coinAddPressedSprite                     = "unibar-coin-add-button-pressed";    //Sprite's Name
 	public GameObject SpecialItemContainer   = null;	//集合道具物件	
 	public GameObject ACheck                 = null;  //莫名時鐘的Check V
 	public GameObject BCheck                 = null;  //神奇時鐘的Check V
@@ -246,10 +246,10 @@ public class mScript : MonoBehaviour
         string NowSelectMeleon  = PlayerPrefs.GetString("CandyMeleonNowSelect");
         TheMeleonBuy.Add(NowSelectMeleon);
         UnlockMeleonCount(NowSelectMeleon);
-        foreach (string i in TheMeleonBuy)
+        foreach (string key in TheMeleonBuy)
         {
-            print("now save is " + i);
-            PlayerPrefs.SetInt(i, 1);
+            print("now save is " + key);
+            PlayerPrefs.SetInt(key, 1);
         }
         CheckXPandCoinsDoubling();
     }
@@ -274,11 +274,11 @@ public class mScript : MonoBehaviour
     /// Reports an unlock priced by theCurrenType, which must already be "COIN" or "DIAMOND" (exact
     /// case). Any other type reports nothing, and an unlisted key only logs.
     /// </summary>
-    void UnlockMeleonCount( string Number)
+    void UnlockMeleonCount( string itemKey)
     {
         if (theCurrenType == "COIN")
         {
-            switch (Number)
+            switch (itemKey)
             {
                 case "ChameleonItem1":
                     Umeng.GA.Buy("綠斑變色龍", 1, 5000d);
@@ -327,7 +327,7 @@ public class mScript : MonoBehaviour
         }
         else if (theCurrenType == "DIAMOND")
         {
-            switch (Number)
+            switch (itemKey)
             {
                 case "ChameleonItem1":
                     Umeng.GA.Buy("綠斑變色龍解鎖", 1, 50d);
@@ -517,37 +517,37 @@ public class mScript : MonoBehaviour
     /// true starts and false finishes the same Umeng level name. Each start needs a matching finish
     /// to count as a completed level.
     /// </summary>
-    public void countTuto(bool isTuto)
+    public void countTuto(bool isStart)
     {
-        if (isTuto == false)
+        if (isStart == false)
         {
             Umeng.GA.FinishLevel("教學關卡");
         }
-        if (isTuto == true)
+        if (isStart == true)
         {
             Umeng.GA.StartLevel("教學關卡");
         }
     }
 
-    public void countNormal(bool isNormal)
+    public void countNormal(bool isStart)
     {
-        if (isNormal == false)
+        if (isStart == false)
         {
             Umeng.GA.FinishLevel("一般比賽");
         }
-        if (isNormal == true)
+        if (isStart == true)
         {
             Umeng.GA.StartLevel("一般比賽");
         }
     }
 
-    public void countTimeAttack(bool isTimeAttack)
+    public void countTimeAttack(bool isStart)
     {
-        if (isTimeAttack == false)
+        if (isStart == false)
         {
             Umeng.GA.FinishLevel("限時競賽");
         }
-        if (isTimeAttack == true)
+        if (isStart == true)
         {
             Umeng.GA.StartLevel("限時競賽");
         }
@@ -578,11 +578,11 @@ public class mScript : MonoBehaviour
     /// true shows the pop-up camera and false hides it. It does nothing while no camera is
     /// assigned.
     /// </summary>
-    public void ClosePopCamera(bool Control)
+    public void ClosePopCamera(bool show)
     {
         if (mPopWindowCamera != null)
         {
-            mPopWindowCamera.gameObject.SetActive(Control);
+            mPopWindowCamera.gameObject.SetActive(show);
         }
     }
 }
