@@ -205,7 +205,7 @@ public class CandyItemScript
 	
 	protected void ShowPopupUpgradeCandy()
 	{
-		System.Action onPopup2Apply = () =>
+		System.Action onBuy = () =>
 		{
 			System.Action onSuccessCallback = ()=>
 			{
@@ -258,7 +258,7 @@ public class CandyItemScript
 			CheckEnoughCurrencyCondition(onSuccessCallback, onInsufficientCallback, true);
 		};
 		
-		System.Action onPopup1Apply = () =>
+		System.Action onShowPopup = () =>
 		{
 			
 			EnableArrow(false);
@@ -273,11 +273,11 @@ public class CandyItemScript
 					()=> {GetPopupScript().ArrowObject.SetActive(true);}, null , false);	
 			}
 		};
-		System.Action onClosePopup1 = null;
+		System.Action onClosePopup = null;
 		
 		if (IsSuggestionUsed() == false)
 		{
-			onClosePopup1 = () =>
+			onClosePopup = () =>
 			{
 				EnableArrow(false);
 				GetPopupScript().ArrowObject.SetActive(false);
@@ -285,7 +285,7 @@ public class CandyItemScript
 		}
 		
 
-		GetPopupScript().ShowFirstPopupUnlock(onPopup2Apply, onPopup1Apply, onClosePopup1);
+		GetPopupScript().ShowFirstPopupUnlock(onBuy, onShowPopup, onClosePopup);
 	}
 	#endregion
 	
@@ -307,9 +307,9 @@ public class CandyItemScript
 	
 	private bool IsSuggestionUsed()
 	{
-		int intValue = PlayerPrefs.GetInt("CANDY_SUGGESTION", 0);
+		int suggestionUsed = PlayerPrefs.GetInt("CANDY_SUGGESTION", 0);
 		
-		return (intValue == 1 ? true : false);
+		return (suggestionUsed == 1 ? true : false);
 	}
 	
 	private void MarkSuggestionUsed()

@@ -204,7 +204,7 @@ public class EndGameTimeAttackScript : BaseEndGameScript
 		StartCoroutine(UpdateScoreOrCoinOrProgressBar(3, 0, starsSlider / 3f));
 	}
 
-	IEnumerator UpdateScoreOrCoinOrProgressBar(int theMode, int theIntValue, float theFloatValue)
+	IEnumerator UpdateScoreOrCoinOrProgressBar(int theMode, int amount, float targetProgress)
 	{
 		switch(theMode)
 		{
@@ -214,11 +214,11 @@ public class EndGameTimeAttackScript : BaseEndGameScript
 			while(scoreUpdate)
 			{
 				scoreBase += 1;
-				if(scoreBase > theIntValue)
+				if(scoreBase > amount)
 				{
-					scoreBase = theIntValue;
+					scoreBase = amount;
 				}
-				if (scoreBase >= theIntValue)
+				if (scoreBase >= amount)
 				{
 					scoreUpdate = false;
 					AudioManager.Instance.audioSourceScore.Stop();
@@ -235,9 +235,9 @@ public class EndGameTimeAttackScript : BaseEndGameScript
 				// Coins count up to the base reward plus a fraction from the "Xp_and_Coins"
 				// preference, truncated. For example, 100 coins at 0.25 gives a target of 125.
 				// With the key unset the fraction is 0 and the target is the base reward.
-				if (coinBase >= theIntValue + (int)(theIntValue *PlayerPrefs.GetFloat("Xp_and_Coins")))
+				if (coinBase >= amount + (int)(amount *PlayerPrefs.GetFloat("Xp_and_Coins")))
 				{
-					coinBase = theIntValue + (int)(theIntValue *PlayerPrefs.GetFloat("Xp_and_Coins"));
+					coinBase = amount + (int)(amount *PlayerPrefs.GetFloat("Xp_and_Coins"));
 					coinUpdate = false;
 				}
 				
@@ -250,9 +250,9 @@ public class EndGameTimeAttackScript : BaseEndGameScript
 			while(starUpdate)
 			{
 				starProgressBase += 0.01f;
-				if (starProgressBase >= theFloatValue)
+				if (starProgressBase >= targetProgress)
 				{
-					starProgressBase = theFloatValue;
+					starProgressBase = targetProgress;
 					starUpdate = false;
 
 				}
