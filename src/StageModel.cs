@@ -97,116 +97,116 @@ public class StageModel
                     XmlNode _stageNode = l.NextSibling;
                     XmlNodeList _sNL = _stageNode.ChildNodes;
 
-                    foreach (XmlNode eng in _sNL)
+                    foreach (XmlNode stageKey in _sNL)
                     {
                         // Keys and values are both children of the stage dict, so a value whose
                         // text equals pStage would also match; a matching key must be followed by
                         // a sibling or this throws.
-                        if (eng.InnerText == pStage)
+                        if (stageKey.InnerText == pStage)
                         {
-                            XmlNode _infoNode = eng.NextSibling;
+                            XmlNode _infoNode = stageKey.NextSibling;
                             XmlNodeList _infoNL = _infoNode.ChildNodes;
 
                             foreach (XmlNode atag in _infoNL)
                             {
                                 if (atag.InnerText == OBSTACLE_TAG)
                                 {
-                                    XmlNode _teamArray = atag.NextSibling;
-                                    XmlNodeList _tArray = _teamArray.ChildNodes;
+                                    XmlNode _obstaclesNode = atag.NextSibling;
+                                    XmlNodeList _obstaclesNL = _obstaclesNode.ChildNodes;
 
-                                    foreach (XmlNode pON in _tArray)
+                                    foreach (XmlNode entry in _obstaclesNL)
                                     {
                                         // A set entry missing "set" or "time" is still added, with
                                         // that field left at its default.
-                                        ObstaclesTimeAttackMode tmp = new ObstaclesTimeAttackMode();
+                                        ObstaclesTimeAttackMode obstacle = new ObstaclesTimeAttackMode();
 
-                                        XmlNodeList _tDetail = pON.ChildNodes;
+                                        XmlNodeList _tDetail = entry.ChildNodes;
 
                                         foreach (XmlNode detail in _tDetail)
                                         {
                                             if (detail.InnerText == OBSTACLE_SET_TAG)
                                             {
-                                                XmlNode _t = detail.NextSibling;
-                                                tmp.setMode = _t.InnerText;
+                                                XmlNode _valueNode = detail.NextSibling;
+                                                obstacle.setMode = _valueNode.InnerText;
                                             }
 
                                             if (detail.InnerText == OBSTACLE_TIME_TAG)
                                             {
-                                                XmlNode _t = detail.NextSibling;
+                                                XmlNode _valueNode = detail.NextSibling;
                                                 // float.Parse reads a decimal like "2.5" with the
                                                 // invariant culture, whatever the device's culture.
-                                                tmp.timeDelay = float.Parse(_t.InnerText, CultureInfo.InvariantCulture);
+                                                obstacle.timeDelay = float.Parse(_valueNode.InnerText, CultureInfo.InvariantCulture);
                                             }
                                         }
 
-                                        mObstacle.Add(tmp);
+                                        mObstacle.Add(obstacle);
                                     }
                                 }
 
                                 else if (atag.InnerText == SLOWMOTIONRATE_TAG)
                                 {
-                                    XmlNode _t = atag.NextSibling;
-                                    slowMotionRate = float.Parse(_t.InnerText, CultureInfo.InvariantCulture);
+                                    XmlNode _valueNode = atag.NextSibling;
+                                    slowMotionRate = float.Parse(_valueNode.InnerText, CultureInfo.InvariantCulture);
                                 }
 
                                 else if (atag.InnerText == SLOWMOTIONRATE_IPAD_TAG)
                                 {
-                                    XmlNode _t = atag.NextSibling;
-                                    slowMotionRateIpad = _t.InnerText;
+                                    XmlNode _valueNode = atag.NextSibling;
+                                    slowMotionRateIpad = _valueNode.InnerText;
                                 }
 
                                 else if (atag.InnerText == DELAY_BETWEEN_SET_TAG)
                                 {
-                                    XmlNode _t = atag.NextSibling;
-                                    delayBetweenSets = float.Parse(_t.InnerText, CultureInfo.InvariantCulture);
+                                    XmlNode _valueNode = atag.NextSibling;
+                                    delayBetweenSets = float.Parse(_valueNode.InnerText, CultureInfo.InvariantCulture);
                                 }
 
                                 else if (atag.InnerText == COUNT_DOWN_TAG)
                                 {
-                                    XmlNode _t = atag.NextSibling;
-                                    countdownTime = _t.InnerText;
+                                    XmlNode _valueNode = atag.NextSibling;
+                                    countdownTime = _valueNode.InnerText;
                                 }
 
                                 else if (atag.InnerText == STARS_TAG)
                                 {
-                                    XmlNode _teamArray = atag.NextSibling;
-                                    XmlNodeList _tArray = _teamArray.ChildNodes;
+                                    XmlNode _starsNode = atag.NextSibling;
+                                    XmlNodeList _starsNL = _starsNode.ChildNodes;
 
-                                    foreach (XmlNode pON in _tArray)
+                                    foreach (XmlNode entry in _starsNL)
                                     {
                                         // Stars are appended in document order, not by key, so
                                         // mStar[0] is star 1 only if the plist lists "1" first; a
                                         // missing key makes the list shorter.
-                                        if (pON.InnerText == STARS_1_TAG)
+                                        if (entry.InnerText == STARS_1_TAG)
                                         {
-                                            XmlNode _t = pON.NextSibling;
-                                            mStar.Add(int.Parse(_t.InnerText));
+                                            XmlNode _valueNode = entry.NextSibling;
+                                            mStar.Add(int.Parse(_valueNode.InnerText));
                                         }
 
-                                        else if (pON.InnerText == STARS_2_TAG)
+                                        else if (entry.InnerText == STARS_2_TAG)
                                         {
-                                            XmlNode _t = pON.NextSibling;
-                                            mStar.Add(int.Parse(_t.InnerText));
+                                            XmlNode _valueNode = entry.NextSibling;
+                                            mStar.Add(int.Parse(_valueNode.InnerText));
                                         }
 
-                                        else if (pON.InnerText == STARS_3_TAG)
+                                        else if (entry.InnerText == STARS_3_TAG)
                                         {
-                                            XmlNode _t = pON.NextSibling;
-                                            mStar.Add(int.Parse(_t.InnerText));
+                                            XmlNode _valueNode = entry.NextSibling;
+                                            mStar.Add(int.Parse(_valueNode.InnerText));
                                         }
                                     }
                                 }
 
                                 else if (atag.InnerText == CANDY_SET_TAG)
                                 {
-                                    XmlNode _teamArray = atag.NextSibling;
-                                    XmlNodeList _tArray = _teamArray.ChildNodes;
+                                    XmlNode _candySetsNode = atag.NextSibling;
+                                    XmlNodeList _candySetsNL = _candySetsNode.ChildNodes;
 
-                                    foreach (XmlNode pON in _tArray)
+                                    foreach (XmlNode entry in _candySetsNL)
                                     {
                                         // Each child is taken whole, so nested entries are added
                                         // as their concatenated inner text.
-                                        mCandySet.Add(pON.InnerText);
+                                        mCandySet.Add(entry.InnerText);
                                     }
                                 }
                             }//End for loop                        
