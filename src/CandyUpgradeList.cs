@@ -120,12 +120,10 @@ public class CandyUpgradeList
 
     public CandyUpgradeListV2 CloneToV2()
     {
-        CandyUpgradeListV2 result = new CandyUpgradeListV2
+        return new CandyUpgradeListV2
         {
             CandyUpgradeModels = candyUpgradeList.ToArray()
         };
-
-        return result;
     }
 	
 }

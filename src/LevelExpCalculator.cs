@@ -99,19 +99,13 @@ public class LevelExpCalculator
 
     int ExpNeededToLevelUpForLevel(int level)
     {
-        int x = level;
-
         // Level 1 gives (int)(3.12 + 0.5) = 3, so after the decrement and the multiplication the
         // cost is 400.
-        int returnValue = (int)(3f * Mathf.Pow(1.04f, x) + 0.5f * x);
+        int returnValue = (int)(3f * Mathf.Pow(1.04f, level) + 0.5f * level);
 
         returnValue--;
 
-        int fractions = returnValue;
-
-        returnValue = fractions * 200; 
-
-        return returnValue;
+        return returnValue * 200;
     }
 
     int TotalExpToLevelUpForLevel(int level)
@@ -133,8 +127,7 @@ public class LevelExpCalculator
             if (INSTANCE.SelectedSkin().Equals("level"))
             {
                 // Yields a value in the range 0.4 to 1.2, only in mode 1 with the "level" skin.
-                float rand = 0.4f + UnityEngine.Random.Range(0f, 1f) * 0.8f;
-                return rand;
+                return 0.4f + UnityEngine.Random.Range(0f, 1f) * 0.8f;
             }
         }
         return 0f;

@@ -225,7 +225,7 @@ public class StageModel
     {
         // The lists are shared, not copied, so later changes to this model's lists show up in the
         // returned item.
-        StageItem tmp = new StageItem
+        return new StageItem
             { 
                 CandySetsInStage = mCandySet,
                 Obstacles = mObstacle,
@@ -234,7 +234,5 @@ public class StageModel
                 delayBetweenSets = delayBetweenSets,
                 slowMotionRate = slowMotionRate
             };
-
-        return tmp;
     }
 }
