@@ -43,38 +43,38 @@ public class CandyUpgradeList
                     XmlNode indexNode = node.NextSibling;
                     XmlNodeList items = indexNode.ChildNodes;
 
-                    foreach (XmlNode i in items)
+                    foreach (XmlNode typeEntry in items)
                     {
-                        if (i.InnerText == index)
+                        if (typeEntry.InnerText == index)
                         {
                             // This is node.NextSibling again, the same dict that was just scanned,
                             // so the inner loop finds the index key inside the same dict.
                             XmlNode arrayNode = node.NextSibling;
                             XmlNodeList rateMode = arrayNode.ChildNodes;
 
-                            foreach (XmlNode i1 in rateMode)
+                            foreach (XmlNode typeKey in rateMode)
                             {
-                                if (i1.InnerText == index)
+                                if (typeKey.InnerText == index)
                                 {
-                                    XmlNode valueItem = i1.NextSibling;
+                                    XmlNode valueItem = typeKey.NextSibling;
                                     XmlNodeList rateModeArray = valueItem.ChildNodes;
 
-                                    foreach (XmlNode item1 in rateModeArray)
+                                    foreach (XmlNode levelKey in rateModeArray)
                                     {
                                         // Only the keys "1" through "6" are read, even though
                                         // ITEM_MAX is 7. A level key repeated in the data adds a
                                         // second entry.
                                         for (int j = 1; j < 7; j++)
                                         {
-                                            if (item1.InnerText == j.ToString())
+                                            if (levelKey.InnerText == j.ToString())
                                             {
                                                 CandyUpgradeModel itemStruct = new CandyUpgradeModel();
 
-                                                XmlNode valueItem1 = item1.NextSibling;
-                                                XmlNodeList rateModeArray1 = valueItem1.ChildNodes;
+                                                XmlNode levelDict = levelKey.NextSibling;
+                                                XmlNodeList levelFields = levelDict.ChildNodes;
 
 
-                                                foreach (XmlNode rateInfo in rateModeArray1)
+                                                foreach (XmlNode rateInfo in levelFields)
                                                 {
                                                     if (rateInfo.InnerText == "bigCoin")
                                                     {

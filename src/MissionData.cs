@@ -58,18 +58,18 @@ public class MissionData : BaseMissionData {
 		}
 	}
 	
-	private void OnParsingCountTypes(XmlNode item1) {}
+	private void OnParsingCountTypes(XmlNode keyNode) {}
 
-	private void OnParsingRangeTypes(XmlNode item1) {}
+	private void OnParsingRangeTypes(XmlNode keyNode) {}
 
 	/// <summary>
 	/// The value after this key is a dict of reward tiers. Each key child starts one tier, and
 	/// tiers are appended in document order, so the list index follows file order. The model picks
 	/// tiers 0, 1 and 2 by that index.
 	/// </summary>
-	private void OnParsingRewardInfo(XmlNode item1) {
+	private void OnParsingRewardInfo(XmlNode keyNode) {
 		mRewardInfoList = new List<RewardsInfo> ();
-		XmlNode nextNode = item1.NextSibling;
+		XmlNode nextNode = keyNode.NextSibling;
 		XmlNodeList nodeList = nextNode.ChildNodes;
 		foreach (XmlNode inner in nodeList) {
 			if (inner.Name.Equals("key")) {
@@ -111,8 +111,8 @@ public class MissionData : BaseMissionData {
 	/// The dict under this key holds one table per range type. Each table is handed to
 	/// ParserMissionAmountForOnePoint with its range.
 	/// </summary>
-	private void OnParsingMissionAmount(XmlNode item1) {
-		XmlNode nextNode = item1.NextSibling;
+	private void OnParsingMissionAmount(XmlNode keyNode) {
+		XmlNode nextNode = keyNode.NextSibling;
 		XmlNodeList nodeList = nextNode.ChildNodes;
 		foreach (XmlNode inner in nodeList) {
 			if (inner.InnerText == "gameStart") {
@@ -128,8 +128,8 @@ public class MissionData : BaseMissionData {
 	/// Fills one per-point amount table. Each name pairs a base value with a "Random" spread, and
 	/// the two are later combined as base plus a roll in [-1, 1] times the spread.
 	/// </summary>
-	private void ParserMissionAmountForOnePoint (XmlNode item1,STRangeType rangeType) {
-		XmlNode nextNode = item1.NextSibling;
+	private void ParserMissionAmountForOnePoint (XmlNode keyNode,STRangeType rangeType) {
+		XmlNode nextNode = keyNode.NextSibling;
 		XmlNodeList nodeList = nextNode.ChildNodes;
 		MissionAmountForOnePoint missionAmount = new MissionAmountForOnePoint ();
 		foreach (XmlNode subItem in nodeList) {

@@ -61,22 +61,22 @@ public class ObtaclesSetList: ICloneToV2<ObstacleSetMode>{
                     XmlNodeList dictNodeArray = firstItemNode.ChildNodes;
                     foreach(XmlNode dictNode in dictNodeArray) {
                         if (dictNode.InnerText == OBSTACLE_TYPE_TAG) {
-                            XmlNode node1 = dictNode.NextSibling;
-                            oi.type = node1.InnerText;
+                            XmlNode valueNode = dictNode.NextSibling;
+                            oi.type = valueNode.InnerText;
                         }
                         else if (dictNode.InnerText == POSITION_X_TAG) {
-                            XmlNode node2 = dictNode.NextSibling;
+                            XmlNode valueNode = dictNode.NextSibling;
                             // Single.Parse reads a decimal point in any culture and throws on
                             // malformed text, which aborts the load.
-                            oi.positionXPercent = System.Single.Parse(node2.InnerText, CultureInfo.InvariantCulture);
+                            oi.positionXPercent = System.Single.Parse(valueNode.InnerText, CultureInfo.InvariantCulture);
                         }
                         else if (dictNode.InnerText == POSITION_X_RANDOM_TAG) {
-                            XmlNode node2 = dictNode.NextSibling;
-                            oi.positionXPercentRandom = System.Single.Parse(node2.InnerText, CultureInfo.InvariantCulture);
+                            XmlNode valueNode = dictNode.NextSibling;
+                            oi.positionXPercentRandom = System.Single.Parse(valueNode.InnerText, CultureInfo.InvariantCulture);
                         }
                         else if (dictNode.InnerText == TIME_TAG) {
-                            XmlNode node3 = dictNode.NextSibling;
-                            oi.time = System.Single.Parse(node3.InnerText, CultureInfo.InvariantCulture);
+                            XmlNode valueNode = dictNode.NextSibling;
+                            oi.time = System.Single.Parse(valueNode.InnerText, CultureInfo.InvariantCulture);
                         }
                     }
                     
