@@ -53,8 +53,8 @@ public class LevelModel : BaseLevelItem, ICloneToV2<LevelItem> {
 		// NextSibling. Keys that are not known are ignored. A stage that is not found leaves all
 		// fields at their defaults.
 		if (xmlDoc.DocumentElement.Name == "plist") {
-			XmlNodeList rooms = xmlDoc.DocumentElement.SelectNodes ("dict/key");
-			foreach (XmlNode node in rooms) {
+			XmlNodeList keyNodes = xmlDoc.DocumentElement.SelectNodes ("dict/key");
+			foreach (XmlNode node in keyNodes) {
 				if (node.InnerText == "levels") {
 					XmlNode nodeStage = node.NextSibling;
 					XmlNodeList lvStage = nodeStage.ChildNodes;

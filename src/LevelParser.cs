@@ -28,11 +28,11 @@ public class LevelParser : MonoBehaviour
 		
 		if (xmlDoc.DocumentElement.Name == "plist") {
 			// The path is two dicts deep, one level more than LevelModel's "dict/key".
-			XmlNodeList rooms = xmlDoc.DocumentElement.SelectNodes ("dict/dict/key");
-			foreach (XmlNode node in rooms) {
+			XmlNodeList keyNodes = xmlDoc.DocumentElement.SelectNodes ("dict/dict/key");
+			foreach (XmlNode node in keyNodes) {
 				if (node.InnerText == "1bad1-1point1-1bad1-1point1-delay") {
-					XmlNode aoRoom = node.NextSibling;
-					XmlNodeList lvCandy = aoRoom.ChildNodes;
+					XmlNode patternNode = node.NextSibling;
+					XmlNodeList lvCandy = patternNode.ChildNodes;
 					
 					foreach (XmlNode node_ in lvCandy) {
 						XmlNodeList candy = node_.ChildNodes;
@@ -41,47 +41,47 @@ public class LevelParser : MonoBehaviour
 							
 							
 							if (candyAll.InnerText == "candyType") {
-								XmlNode typeCandy = candyAll.NextSibling;
-								Debug.Log(typeCandy.InnerText);
+								XmlNode valueNode = candyAll.NextSibling;
+								Debug.Log(valueNode.InnerText);
 							}
 							
 							if (candyAll.InnerText == "delay") {
-								XmlNode typeCandy = candyAll.NextSibling;
-								Debug.Log(typeCandy.InnerText);
+								XmlNode valueNode = candyAll.NextSibling;
+								Debug.Log(valueNode.InnerText);
 							}
 							
 							if (candyAll.InnerText == "forceXPercent") {
-								XmlNode typeCandy = candyAll.NextSibling;
-								Debug.Log(typeCandy.InnerText);
+								XmlNode valueNode = candyAll.NextSibling;
+								Debug.Log(valueNode.InnerText);
 							}
 							
 							
 							if (candyAll.InnerText == "forceXPercentRandom") {
-								XmlNode typeCandy = candyAll.NextSibling;
-								Debug.Log(typeCandy.InnerText);
+								XmlNode valueNode = candyAll.NextSibling;
+								Debug.Log(valueNode.InnerText);
 							}
 							
 							
 							if (candyAll.InnerText == "forceYPercent") {
-								XmlNode typeCandy = candyAll.NextSibling;
-								Debug.Log(typeCandy.InnerText);
+								XmlNode valueNode = candyAll.NextSibling;
+								Debug.Log(valueNode.InnerText);
 							}
 							
 							
 							if (candyAll.InnerText == "forceYPercentRandom") {
-								XmlNode typeCandy = candyAll.NextSibling;
-								Debug.Log(typeCandy.InnerText);
+								XmlNode valueNode = candyAll.NextSibling;
+								Debug.Log(valueNode.InnerText);
 							}
 							
 							if (candyAll.InnerText == "startingYPercent") {
-								XmlNode typeCandy = candyAll.NextSibling;
-								Debug.Log(typeCandy.InnerText);
+								XmlNode valueNode = candyAll.NextSibling;
+								Debug.Log(valueNode.InnerText);
 							}
 							
 							
 							if (candyAll.InnerText == "startingYPercentRandom") {
-								XmlNode typeCandy = candyAll.NextSibling;
-								Debug.Log(typeCandy.InnerText);
+								XmlNode valueNode = candyAll.NextSibling;
+								Debug.Log(valueNode.InnerText);
 							}
 						}
 					}
