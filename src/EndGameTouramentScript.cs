@@ -95,7 +95,7 @@ public class EndGameTouramentScript : BaseEndGameScript
 		int currentLevel = PlayerInfo.INSTANCE.GetInfo (PlayerInfo.InfoType.LEVEL);
 
 		// Check nếu có thêm level mới, mở thêm quà
-		if (currentLevel > Mathf.FloorToInt (LevelExpCalculator.INSTANCE.PreviousLevelExp)) {
+		if (currentLevel > Mathf.FloorToInt (LevelExpCalculator.INSTANCE.PreviousLevel)) {
 			rewardForLevelUp = LevelExpCalculator.INSTANCE.RewardsForLevelUpCharacterLevel (currentLevel);
 
 			UnlockItem aUnlockItem = new UnlockItem ();

@@ -21,10 +21,10 @@ public class LevelExpCalculator
         }
     }
     
-    private float mPreviousLevelExp;
-    public float PreviousLevelExp
+    private float mPreviousLevel;
+    public float PreviousLevel
     {
-        get { return mPreviousLevelExp; }
+        get { return mPreviousLevel; }
     }
     
     public int GetExpForEndlessLevelAchieved(int endlessLevel)
@@ -63,7 +63,7 @@ public class LevelExpCalculator
         }
 
         // Records the level before any increment so callers can compare it with the new level.
-        mPreviousLevelExp = PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.LEVEL);
+        mPreviousLevel = PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.LEVEL);
 
         if (shouldLevelUp)
         {
