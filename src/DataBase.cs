@@ -80,10 +80,10 @@ public  class DataBase : MonoBehaviour
 						// the activity points carry over.
 						if (DailyMission.Instance.AnotherDay ()) {
 								PlayerPrefs.DeleteKey ("INVITEDFRIENDLIST");
-								int temp = missionValue.activePoint;
+								int activePoint = missionValue.activePoint;
 								missionValue = new MissionValue ();
 								BoolDicInitialize ();
-								missionValue.activePoint = temp;
+								missionValue.activePoint = activePoint;
 						} else {
 								LoadListToDic ();
 						}

@@ -72,11 +72,11 @@ public class MissionManager : MonoBehaviour {
             curPanel = promotionPanel;
 
             int nextLevel = PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.LEVEL)+1;
-            RewardsInfo i = LevelExpCalculator.INSTANCE.RewardsForLevelUpCharacterLevel(nextLevel);
+            RewardsInfo rewards = LevelExpCalculator.INSTANCE.RewardsForLevelUpCharacterLevel(nextLevel);
 
             levelLab.text = nextLevel.ToString();
-            coinLab_LVP.text = i.coins.ToString();
-            diaLab_LVP.text = i.diamonds.ToString();
+            coinLab_LVP.text = rewards.coins.ToString();
+            diaLab_LVP.text = rewards.diamonds.ToString();
 
         };
 

@@ -12,10 +12,10 @@ public class Utility
     /// Check active GameObject
     /// </summary>
     /// <returns><c>true</c>, if active was ised, <c>false</c> otherwise.</returns>
-    /// <param name="obj">Object.</param>
-	public static bool IsActive(GameObject obj)
+    /// <param name="gameObject">Object.</param>
+	public static bool IsActive(GameObject gameObject)
 	{
-		if (obj.active)
+		if (gameObject.active)
 		{
 			return true;
 		}
@@ -25,15 +25,15 @@ public class Utility
     /// <summary>
     /// Sets the active.
     /// </summary>
-    /// <param name="obj">Object.</param>
-    /// <param name="flag">If set to <c>true</c> flag.</param>
-	public static void SetActive (GameObject obj, bool flag)
+    /// <param name="gameObject">Object.</param>
+    /// <param name="active">If set to <c>true</c> active.</param>
+	public static void SetActive (GameObject gameObject, bool active)
 	{
-		if(IsActive(obj) != flag)
+		if(IsActive(gameObject) != active)
 		{
 			// SetActiveRecursively also changes every child, so children with other states are
 			// overwritten.
-			obj.SetActiveRecursively(flag);
+			gameObject.SetActiveRecursively(active);
 		}
 	}
 
@@ -172,7 +172,7 @@ public class Utility
     public static void Localize(UILabel label, string key)
     {
         // The label must carry a UILocalize component, or this throws.
-        UILocalize il = label.GetComponent<UILocalize>();
-        il.key = key;
+        UILocalize localize = label.GetComponent<UILocalize>();
+        localize.key = key;
     }
 }

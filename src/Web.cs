@@ -16,9 +16,9 @@ public class Web : MonoBehaviour
 	/// <summary>
 	/// The flag stays set once a tongue touches the web; only Start clears it.
 	/// </summary>
-	void OnTriggerEnter(Collider obj)
+	void OnTriggerEnter(Collider other)
 	{
-		if (obj.tag == "Tongue") {
+		if (other.tag == "Tongue") {
 			isHitWeb = true;
 		}
 	}  
