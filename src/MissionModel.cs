@@ -94,7 +94,7 @@ public class MissionModel {
 
 	public void genMissionNameByTypeDefault () {
 		// Types 3–6 are combo missions, which put the amount on the second line.
-		if(mType == 3 || mType == 4 || mType == 5 || mType == 6){
+		if(mType == GameConfig.COMBOS_MISSION || mType == GameConfig.DOUBLE_MEAL_MISSION || mType == GameConfig.TRIPLE_MEAL_MISSION || mType == GameConfig.SUPPER_MEAL_MISSON){
 			line1 = PERFORM[mType] + " " + TASK[mType] + " combo";
 			mName = line1;
 			if(left == mAmount){
@@ -117,7 +117,7 @@ public class MissionModel {
 		// The int Range(-1, 1) returns only -1 or 0, so the amount is the base or the base minus
 		// the spread. Type 0, for example, gives 500 or 400.
 		mAmount = AMOUNT [mType] + UnityEngine.Random.Range(-1, 1) * AMOUNT_RANDOM [mType];
-		if(pType == 3 || pType == 4 || pType == 5 || pType == 6){
+		if(pType == GameConfig.COMBOS_MISSION || pType == GameConfig.DOUBLE_MEAL_MISSION || pType == GameConfig.TRIPLE_MEAL_MISSION || pType == GameConfig.SUPPER_MEAL_MISSON){
 			line1 = PERFORM[mType] + " " + TASK[mType] + " combo";
 		}else{
 			line1 = PERFORM[mType] + " " + mAmount.ToString () + " " + TASK[mType];
