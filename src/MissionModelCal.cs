@@ -363,7 +363,7 @@ public class MissionModelCal
 				missionInfo.countType = (STCountType)Convert.ToInt32(missionInfoArray[1]);
 			}
 			if(!string.IsNullOrEmpty(missionInfoArray[2])){
-				missionInfo.status = (bool)Convert.ToBoolean(missionInfoArray[2]);
+				missionInfo.status = Convert.ToBoolean(missionInfoArray[2]);
 			}
 			if(!string.IsNullOrEmpty(missionInfoArray[3])){
 				// The amount is read as an integer, so Convert.ToInt32 throws on a stored value
@@ -451,11 +451,11 @@ public class MissionModelCal
 		} else if (countTypeString == "mealTriple") {
 			countTypeNumber = (float)missionAmount.mealTriple;
 		} else if (countTypeString == "mealTripleRandom") {
-			countTypeNumber = (float)missionAmount.mealTripleRandom;
+			countTypeNumber = missionAmount.mealTripleRandom;
 		} else if (countTypeString == "mealSuper") {
 			countTypeNumber = (float)missionAmount.mealSuper;
 		} else if (countTypeString == "mealSuperRandom") {
-			countTypeNumber = (float)missionAmount.mealSuperRandom;
+			countTypeNumber = missionAmount.mealSuperRandom;
 		} else if (countTypeString == "scores") {
 			countTypeNumber = (float)missionAmount.scores;
 		} else if (countTypeString == "scoresRandom") {
@@ -514,11 +514,11 @@ public class MissionModelCal
 		} else if (countTypeRandomString == "mealTriple") {
 			countTypeRandom = (float)missionAmount.mealTriple;
 		} else if (countTypeRandomString == "mealTripleRandom") {
-			countTypeRandom = (float)missionAmount.mealTripleRandom;
+			countTypeRandom = missionAmount.mealTripleRandom;
 		} else if (countTypeRandomString == "mealSuper") {
 			countTypeRandom = (float)missionAmount.mealSuper;
 		} else if (countTypeRandomString == "mealSuperRandom") {
-			countTypeRandom = (float)missionAmount.mealSuperRandom;
+			countTypeRandom = missionAmount.mealSuperRandom;
 		} else if (countTypeRandomString == "scores") {
 			countTypeRandom = (float)missionAmount.scores;
 		} else if (countTypeRandomString == "scoresRandom") {
