@@ -21,7 +21,7 @@ public class BackGround : MonoBehaviour
 
     void Start()
     {
-        if (GameManager.modeGame == 0)
+        if (GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK)
         {
             Utility.SetActive(TIME_OBJ, true);
             Utility.SetActive(LEVEL_OBJ, false);

@@ -70,7 +70,7 @@ public class EatCandy : MonoBehaviour {
 			this.candyList.Clear();
 		}
 		
-		if (isLessTime && GameManager.modeGame == 0) {
+		if (isLessTime && GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK) {
 			this.genTimeMode(106);
 			this.decreaseTime(decreaseTime2);
 			isLessTime = false;
@@ -80,7 +80,7 @@ public class EatCandy : MonoBehaviour {
 		}
 
 		// Every 3 counted candies grant 3 seconds; the counter restarts at 0.
-		if (this.candyPlus == candyForCandyPlus && GameManager.modeGame == 0) {
+		if (this.candyPlus == candyForCandyPlus && GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK) {
 			this.candyPlus = 0;
 			
 			this.increaseTime(increaseTime3);
@@ -139,7 +139,7 @@ public class EatCandy : MonoBehaviour {
 						
 						DataBase.Instance.SaveMissionValues();
 					}
-					if (GameManager.modeGame == 1) {
+					if (GameManager.modeGame == GameManager.GAME_MODE_DOUBLE) {
 						GameManager.currentExperience++;
 					}
 					// Matches the combo where getMultiplier first returns 2.
@@ -200,7 +200,7 @@ public class EatCandy : MonoBehaviour {
 				
 				// Only cuts time when more than 5 seconds remain; subtracting 4 from a value above
 				// 5 leaves it above 1, so a bad candy alone never ends the round.
-				if (GameManager.timeAttack > decreaseTime5 && GameManager.modeGame == 0) {
+				if (GameManager.timeAttack > decreaseTime5 && GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK) {
 					this.decreaseTime(4);
 					this.genTimeMode(107);
 					this.isShowTimeModeHud = true;
@@ -212,7 +212,7 @@ public class EatCandy : MonoBehaviour {
 				beginEatBad2 = true;
 				comboNumber = 0;
 				
-				if (GameManager.timeAttack > decreaseTime5 && GameManager.modeGame == 0) {
+				if (GameManager.timeAttack > decreaseTime5 && GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK) {
 					this.decreaseTime(4);
 					this.genTimeMode(107);
 					this.isShowTimeModeHud = true;
@@ -273,8 +273,8 @@ public class EatCandy : MonoBehaviour {
 	void genCoin ( int mode, int total  )
 	{
 		// In mode 2, coins appear only after tutorial state 5.
-		if (GameManager.modeGame != 2 || 
-				(GameManager.modeGame == 2 && TutorialManager.currentState > 5)) {
+		if (GameManager.modeGame != GameManager.GAME_MODE_SINGLE || 
+				(GameManager.modeGame == GameManager.GAME_MODE_SINGLE && TutorialManager.currentState > 5)) {
 				
 			// coinMode1 is 1, so the loop runs total times: coinMode3 spawns 3 coins.
 			for (int i = 0; i < (int)total / coinMode1; i++) {

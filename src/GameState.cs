@@ -43,7 +43,7 @@ public class GameState : MonoBehaviour {
 		timeUp.renderer.enabled = false;
 		bgTransform.SetActive(false);
 		timeStart.renderer.enabled = false;
-		if (GameManager.modeGame != 2) {
+		if (GameManager.modeGame != GameManager.GAME_MODE_SINGLE) {
 			StartCoroutine(showTimeStart());
 		}
 		UniversalBarManager.INSTANCE.gameObject.SetActive(false);
@@ -52,7 +52,7 @@ public class GameState : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if (GameManager.modeGame == 0) {
+		if (GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK) {
 			// isTimeUp makes this fire once. Without it a new showTimeUp coroutine would start
 			// every frame while the timer stays at or below zero.
 			if(GameManager.timeAttack <= 0 && !isTimeUp) {
@@ -84,7 +84,7 @@ public class GameState : MonoBehaviour {
 		PlayerInfo.INSTANCE.RefreshStatusBar();
 		Utility.SetActive(pauseObj, true);
 		setOption();
-		if (GameManager.modeGame != 2) {
+		if (GameManager.modeGame != GameManager.GAME_MODE_SINGLE) {
 			setControl();
 		}
 		// Every active GameObject is told to pause by SendMessage, so any script with an
@@ -173,7 +173,7 @@ public class GameState : MonoBehaviour {
 		}
 		tk2dSprite sprControl = null;
 		// Time Attack mode
-		if (GameManager.modeGame == 0) {
+		if (GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK) {
 			sprControl = controlSprTimeAttack;
 			if (PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.SENSOR_CONTROL_MODE) == 1) {
 				PlayerInfo.INSTANCE.SetInfo(PlayerInfo.InfoType.SENSOR_CONTROL_MODE, 0, true);
@@ -259,15 +259,15 @@ public class GameState : MonoBehaviour {
 	
 	private void setOption(){
 		// Enless Mode
-		if (GameManager.modeGame == 1) {
+		if (GameManager.modeGame == GameManager.GAME_MODE_DOUBLE) {
 			Utility.SetActive(timeAttackMenuObj, false);
 			Utility.SetActive(toturialMenuObj, false);
 			Utility.SetActive(enlessModeMenuObj, true);
-		} else if (GameManager.modeGame == 0) {//	 Time Attack Mode
+		} else if (GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK) {//	 Time Attack Mode
 			Utility.SetActive(timeAttackMenuObj, true);
 			Utility.SetActive(toturialMenuObj, false);
 			Utility.SetActive(enlessModeMenuObj, false);
-		} else if (GameManager.modeGame == 2) {//TutorialManager Mode
+		} else if (GameManager.modeGame == GameManager.GAME_MODE_SINGLE) {//TutorialManager Mode
 			Utility.SetActive(timeAttackMenuObj, false);
 			Utility.SetActive(enlessModeMenuObj, false);
 			Utility.SetActive(toturialMenuObj, true);
@@ -277,7 +277,7 @@ public class GameState : MonoBehaviour {
 	private void setControl(){
 		tk2dSprite sprControl = null;
 		// Time Attack mode
-		if (GameManager.modeGame == 0) {
+		if (GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK) {
 			sprControl = controlSprTimeAttack;
 	
 			if (PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.SENSOR_CONTROL_MODE) == 1) {

@@ -442,7 +442,7 @@ public class Hero : CacheableGameObject
 
             // Scared reactions to a missed candy only happen when modeGame is 1. In other modes
             // the flag is left set until OnRestartGame or OnMoreStart clears it.
-            if (IsCandyMissed && GameManager.modeGame == 1)
+            if (IsCandyMissed && GameManager.modeGame == GameManager.GAME_MODE_DOUBLE)
             {
                 IsCandyMissed = false;
 				StartCoroutine(runHeadScareAnimation());
@@ -972,7 +972,7 @@ public class Hero : CacheableGameObject
 	/// </summary>
 	private void getTypeAnimation()
 	{
-		if(GameManager.modeGame != 0)
+		if(GameManager.modeGame != GameManager.GAME_MODE_TIME_ATTACK)
 		{
 			if(GamePlayConfigs.INSTANCE.CurrChameleonIndex == 0)
 			{

@@ -371,7 +371,7 @@ public class Tongue : MonoBehaviour
             StatisticModel.INSTANCE.AddAmount(1.0f, STCountType.COUNT_MEAL_DOUBLE);
             genMealMode(101);
             // Mode 0 is the timed mode: meals add 3 seconds and show the time popup.
-            if (GameManager.modeGame == 0)
+            if (GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK)
             {
                 genTimeMode(105);
                 increaseTime(3);
@@ -399,7 +399,7 @@ public class Tongue : MonoBehaviour
             GameManager.tripleMealPrf++;
             StatisticModel.INSTANCE.AddAmount(1f, STCountType.COUNT_MEAL_TRIPLE);
             genMealMode(102);
-            if (GameManager.modeGame == 0)
+            if (GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK)
             {
                 genTimeMode(105);
                 increaseTime(3);
@@ -419,7 +419,7 @@ public class Tongue : MonoBehaviour
             GameManager.superMealPrf++;
             StatisticModel.INSTANCE.AddAmount(1f, STCountType.COUNT_MEAL_SUPER);
             genMealMode(103);
-            if (GameManager.modeGame == 0)
+            if (GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK)
             {
                 genTimeMode(105);
                 increaseTime(3);
