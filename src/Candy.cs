@@ -74,11 +74,11 @@ public class Candy : PooledGameObjectScript
 		if (gameObject.transform.localPosition.y < -MIN_Y||gameObject.transform.localPosition.x>Screen.width+MIN_Y) {
             // Types 4, 6, 7, 8 and 10 never count as misses, so losing them leaves the combo and
             // the score as they are.
-            if(candyType!=4 &&
-               candyType!=10 &&
-               candyType!=6 &&
-               candyType!=8 &&
-               candyType!=7){
+            if(candyType!=GameConfig.kCandyTypeBad1 &&
+               candyType!=GameConfig.kCandyTypeBad2 &&
+               candyType!=GameConfig.kCandyTypeRedPower &&
+               candyType!=GameConfig.kCandyTypePurplePower &&
+               candyType!=GameConfig.kCandyTypeBluePower){
                 StatisticModel.INSTANCE.AddAmount(1.0f , STCountType.COUNT_CANDY_MISSES);
                 EatCandy.isLessTime = true;
                 EatCandy.comboNumber = 0;
@@ -215,7 +215,7 @@ public class Candy : PooledGameObjectScript
 		}
 		candySprite.Build();
 		
-		if(candyType==1||candyType==2||candyType==9||candyType==5){
+		if(candyType==GameConfig.kCandyTypePoint1||candyType==GameConfig.kCandyTypePoint2||candyType==GameConfig.kCandyTypePoint5||candyType==GameConfig.kCandyTypeLife1){
 			candyLightSprite.renderer.enabled = true;
 			candyLightSprite.SetSprite("candy" + candyType + "-light");
 			candyLightSprite.Build();
@@ -318,7 +318,7 @@ public class Candy : PooledGameObjectScript
 		
 		physics.linearAcceleration.y = kGravity;
 		float angularAccRange = 60;
-        if (candyType == 1 || candyType == 2 || candyType == 9)
+        if (candyType == GameConfig.kCandyTypePoint1 || candyType == GameConfig.kCandyTypePoint2 || candyType == GameConfig.kCandyTypePoint5)
 		{
 			angularAccRange *= 4;
 		}

@@ -117,20 +117,20 @@ public class EatCandy : MonoBehaviour {
 			
 			Candy candy = (Candy)obj.gameObject.GetComponent("Candy");
 			// Lives are capped at 3.
-			if (candy.getCandyType() == 5 && LifeManager.life < 3) {
+			if (candy.getCandyType() == GameConfig.kCandyTypeLife1 && LifeManager.life < 3) {
 				LifeManager.life++;
 				LifeManager.isDecreaseHeart = true;
 			}
 			
 			// Types 4 and 10 are bad candies and do not count as eaten candies.
-			if (candy.getCandyType() != 4 && candy.getCandyType() != 10) {
+			if (candy.getCandyType() != GameConfig.kCandyTypeBad1 && candy.getCandyType() != GameConfig.kCandyTypeBad2) {
 				
 				StatisticModel.INSTANCE.AddAmount(1.0f, STCountType.COUNT_CANDIES);
 				
 				beginEat = true;
 				candyPlus++;
 				// Power candies 6, 7 and 8 are counted but do not advance the combo.
-				if (candy.getCandyType() != 6 && candy.getCandyType() != 8 && candy.getCandyType() != 7) {
+				if (candy.getCandyType() != GameConfig.kCandyTypeRedPower && candy.getCandyType() != GameConfig.kCandyTypePurplePower && candy.getCandyType() != GameConfig.kCandyTypeBluePower) {
 					comboNumber++;
 					// Mission is granted once; the flag stops repeated points.
 					if (comboNumber >= 15 && !DataBase.Instance.missionValue.FifteenCombo) {
@@ -148,51 +148,51 @@ public class EatCandy : MonoBehaviour {
 					}
 				}
 				
-				if (candy.getCandyType() == 1) {
+				if (candy.getCandyType() == GameConfig.kCandyTypePoint1) {
 					// Candies taken by the tongue give coins but no score.
 					if (!Tongue.eatByTongue) {
 						this.getScore(candyForNormalMeal * getMultiplier(comboNumber));
 					}
 					this.genCoin(108, coinMode1);
 				}
-				else if (candy.getCandyType() == 2) {
+				else if (candy.getCandyType() == GameConfig.kCandyTypePoint2) {
 					if (!Tongue.eatByTongue) {
 						this.getScore(2 * getMultiplier(comboNumber));
 					}
 					this.genCoin(108, coinMode3);
 				}
-				else if (candy.getCandyType() == 9) {
+				else if (candy.getCandyType() == GameConfig.kCandyTypePoint5) {
 					if (!Tongue.eatByTongue) {
 						this.getScore(5 * getMultiplier(comboNumber));
 					}
 					this.genCoin(108, coinMode5);
 				}
-				else if (candy.getCandyType() == 11) {
+				else if (candy.getCandyType() == GameConfig.kCandyTypeJelly1) {
 					if (!Tongue.eatByTongue) {
 						this.getScore(candyForNormalMeal * getMultiplier(comboNumber));
 					}
 					this.genCoin(108, coinMode1);
 				}
-				else if (candy.getCandyType() == 6 && Hero.typeAnimation != "red" && Hero.typeAnimation != "blue" && Hero.typeAnimation != "purple") {
+				else if (candy.getCandyType() == GameConfig.kCandyTypeRedPower && Hero.typeAnimation != "red" && Hero.typeAnimation != "blue" && Hero.typeAnimation != "purple") {
 					StatisticModel.INSTANCE.AddAmount(1.0f, STCountType.COUNT_POWER_CANDIES);
 					GameManager.powerCandyPrf++;
 					
 					GameManager.enterRedCandy = true;
 				}
-				else if (candy.getCandyType() == 7 && Hero.typeAnimation != "red" && Hero.typeAnimation != "blue" && Hero.typeAnimation != "purple") {
+				else if (candy.getCandyType() == GameConfig.kCandyTypeBluePower && Hero.typeAnimation != "red" && Hero.typeAnimation != "blue" && Hero.typeAnimation != "purple") {
 					StatisticModel.INSTANCE.AddAmount(1.0f, STCountType.COUNT_POWER_CANDIES);
 					GameManager.powerCandyPrf++;
 					
 					GameManager.enterBlueCandy = true;
 				}
-				else if (candy.getCandyType() == 8 && Hero.typeAnimation != "red" && Hero.typeAnimation != "blue" && Hero.typeAnimation != "purple") {
+				else if (candy.getCandyType() == GameConfig.kCandyTypePurplePower && Hero.typeAnimation != "red" && Hero.typeAnimation != "blue" && Hero.typeAnimation != "purple") {
 					StatisticModel.INSTANCE.AddAmount(1.0f, STCountType.COUNT_POWER_CANDIES);
 					GameManager.powerCandyPrf++;
 					
 					GameManager.enterPurpleCandy = true;
 				}
 			}
-			else if (candy.getCandyType() == 4) {
+			else if (candy.getCandyType() == GameConfig.kCandyTypeBad1) {
 				GameManager.candyBadPrf++;
 				
 				beginEatBad1 = true;
@@ -206,7 +206,7 @@ public class EatCandy : MonoBehaviour {
 					this.isShowTimeModeHud = true;
 				}
 			}
-			else if (candy.getCandyType() == 10) {
+			else if (candy.getCandyType() == GameConfig.kCandyTypeBad2) {
 				GameManager.candyBadPrf++;
 				
 				beginEatBad2 = true;

@@ -287,19 +287,19 @@ public class Tongue : MonoBehaviour
         int score = 0;
         for (int i = 0; i < candyList.Count; i++)
         {
-            if ((int)candyList[i] == 1)
+            if ((int)candyList[i] == GameConfig.kCandyTypePoint1)
             {
                 score += 1 * getMultiplier(EatCandy.comboNumber);
             }
-            else if ((int)candyList[i] == 9)
+            else if ((int)candyList[i] == GameConfig.kCandyTypePoint5)
             {
                 score += 5 * getMultiplier(EatCandy.comboNumber);
             }
-            else if ((int)candyList[i] == 2)
+            else if ((int)candyList[i] == GameConfig.kCandyTypePoint2)
             {
                 score += 2 * getMultiplier(EatCandy.comboNumber);
             }
-            else if ((int)candyList[i] == 11)
+            else if ((int)candyList[i] == GameConfig.kCandyTypeJelly1)
             {
                 score += 1 * getMultiplier(EatCandy.comboNumber);
             }

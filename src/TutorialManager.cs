@@ -287,7 +287,7 @@ public class TutorialManager : GamePause
 		{
 			yield return new WaitForSeconds(2.5f);
 			yield return SyncWithGamePause();
-			spawnCandyWithType(1);
+			spawnCandyWithType(GameConfig.kCandyTypePoint1);
 		}
 
 		currentState++;
@@ -300,10 +300,10 @@ public class TutorialManager : GamePause
 		for (int i = 1; i < 3; i++) {
 			yield return new WaitForSeconds (1f);
 			yield return SyncWithGamePause();
-			spawnCandyWithType (1);
+			spawnCandyWithType (GameConfig.kCandyTypePoint1);
 			yield return new WaitForSeconds (1f);
 			yield return SyncWithGamePause();
-			spawnCandyWithType (4);
+			spawnCandyWithType (GameConfig.kCandyTypeBad1);
 		}
 
 		yield return new WaitForSeconds(2f);
@@ -311,10 +311,10 @@ public class TutorialManager : GamePause
 		for (int i = 1; i < 3; i++) {
 			yield return new WaitForSeconds (1f);
 			yield return SyncWithGamePause();
-			spawnCandyWithType (1);
+			spawnCandyWithType (GameConfig.kCandyTypePoint1);
 			yield return new WaitForSeconds (1f);
 			yield return SyncWithGamePause();
-			spawnCandyWithType (4);
+			spawnCandyWithType (GameConfig.kCandyTypeBad1);
 		}
 		currentState++;
 		checkState();
