@@ -27,13 +27,13 @@ public class CandyMode : MonoBehaviour
         // Modes other than 101 to 103 leave the sprite unchanged but still run the fade.
         switch (mode)
         {
-            case 101:
+            case GameConfig.doubleMeal:
                 candyModeSprite.SetSprite("double-meal");
                 break;
-            case 102:
+            case GameConfig.tripleMeal:
                 candyModeSprite.SetSprite("triple-meal");
                 break;
-            case 103:
+            case GameConfig.superMeal:
                 candyModeSprite.SetSprite("super-meal");
                 break;
         }

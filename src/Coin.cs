@@ -35,7 +35,7 @@ public class Coin : MonoBehaviour
         flyVelocity = new Vector3(UnityEngine.Random.Range(-100f, 100f), UnityEngine.Random.Range(200f, 250f), 0);
         gameObject.rigidbody.AddForce(flyVelocity, ForceMode.VelocityChange);
         // Mode 109 is the large coin worth 5; mode 108 is worth 1.
-        if (mode == 109)
+        if (mode == GameConfig.bigCoin)
         {
             coinObj.transform.localScale = new Vector3(2.2f, 2.2f, 1.0f);
         }
@@ -68,12 +68,12 @@ public class Coin : MonoBehaviour
         if (obj.tag == "HitCoin")
         {
             AudioManager.Instance.PlayOneShotWithClip(AudioManager.Instance.coin_drop);
-            if (type == 109)
+            if (type == GameConfig.bigCoin)
             {
                 StatisticModel.INSTANCE.AddAmount(5f, STCountType.COUNT_COINS);
                 EatCandy.mCoin += 5;
             }
-            else if (type == 108)
+            else if (type == GameConfig.smallCoin)
             {
                 StatisticModel.INSTANCE.AddAmount(1f, STCountType.COUNT_COINS);
                 EatCandy.mCoin++;

@@ -39,7 +39,7 @@ public class CoinColection : MonoBehaviour
         des = new Vector3(Vector3.up.x, Vector3.up.y, -0.1f);
         speedMove = SPEED_MOVE;
         // Any mode other than 109 shows the +1 sprite.
-        if (mode == 109)
+        if (mode == GameConfig.bigCoin)
         {
             coinColectionSprite.SetSprite(COIN_PLUS_5);
         }

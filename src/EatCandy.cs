@@ -71,7 +71,7 @@ public class EatCandy : MonoBehaviour {
 		}
 		
 		if (isLessTime && GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK) {
-			this.genTimeMode(106);
+			this.genTimeMode(BonusTime.TRAP_ATTACK);
 			this.decreaseTime(decreaseTime2);
 			isLessTime = false;
 			// The flag is set after genTimeMode runs; setting it first would suppress this
@@ -84,22 +84,22 @@ public class EatCandy : MonoBehaviour {
 			this.candyPlus = 0;
 			
 			this.increaseTime(increaseTime3);
-			this.genTimeMode(105);
+			this.genTimeMode(BonusTime.HAPPY_HOUR);
 			this.isShowTimeModeHud = true;
 		}
 		
 		if (this.candyList.Count == candyForDoubleMeal) {
 			this.candyPlus = 0;
 
-			this.genCoin(109, coinMode1);
+			this.genCoin(GameConfig.bigCoin, coinMode1);
 		}
 		else if (this.candyList.Count == candyForTripleMeal) {
 			this.candyPlus = 0;
 			
-			this.genCoin(109, coinMode1);
+			this.genCoin(GameConfig.bigCoin, coinMode1);
 		}
 		else if (this.candyList.Count > candyForTripleMeal) {
-			this.genCoin(109, coinMode1);
+			this.genCoin(GameConfig.bigCoin, coinMode1);
 		}
 		
 	}
@@ -153,25 +153,25 @@ public class EatCandy : MonoBehaviour {
 					if (!Tongue.eatByTongue) {
 						this.getScore(candyForNormalMeal * getMultiplier(comboNumber));
 					}
-					this.genCoin(108, coinMode1);
+					this.genCoin(GameConfig.smallCoin, coinMode1);
 				}
 				else if (candy.getCandyType() == GameConfig.kCandyTypePoint2) {
 					if (!Tongue.eatByTongue) {
 						this.getScore(2 * getMultiplier(comboNumber));
 					}
-					this.genCoin(108, coinMode3);
+					this.genCoin(GameConfig.smallCoin, coinMode3);
 				}
 				else if (candy.getCandyType() == GameConfig.kCandyTypePoint5) {
 					if (!Tongue.eatByTongue) {
 						this.getScore(5 * getMultiplier(comboNumber));
 					}
-					this.genCoin(108, coinMode5);
+					this.genCoin(GameConfig.smallCoin, coinMode5);
 				}
 				else if (candy.getCandyType() == GameConfig.kCandyTypeJelly1) {
 					if (!Tongue.eatByTongue) {
 						this.getScore(candyForNormalMeal * getMultiplier(comboNumber));
 					}
-					this.genCoin(108, coinMode1);
+					this.genCoin(GameConfig.smallCoin, coinMode1);
 				}
 				else if (candy.getCandyType() == GameConfig.kCandyTypeRedPower && Hero.typeAnimation != "red" && Hero.typeAnimation != "blue" && Hero.typeAnimation != "purple") {
 					StatisticModel.INSTANCE.AddAmount(1.0f, STCountType.COUNT_POWER_CANDIES);
@@ -202,7 +202,7 @@ public class EatCandy : MonoBehaviour {
 				// 5 leaves it above 1, so a bad candy alone never ends the round.
 				if (GameManager.timeAttack > decreaseTime5 && GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK) {
 					this.decreaseTime(4);
-					this.genTimeMode(107);
+					this.genTimeMode(BonusTime.TRAP_HOUR);
 					this.isShowTimeModeHud = true;
 				}
 			}
@@ -214,7 +214,7 @@ public class EatCandy : MonoBehaviour {
 				
 				if (GameManager.timeAttack > decreaseTime5 && GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK) {
 					this.decreaseTime(4);
-					this.genTimeMode(107);
+					this.genTimeMode(BonusTime.TRAP_HOUR);
 					this.isShowTimeModeHud = true;
 				}
 			}

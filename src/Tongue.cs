@@ -369,11 +369,11 @@ public class Tongue : MonoBehaviour
             GameManager.doubleMealPrf++;
             DataBase.Instance.missionValue.DoubleMealFiveTime++;
             StatisticModel.INSTANCE.AddAmount(1.0f, STCountType.COUNT_MEAL_DOUBLE);
-            genMealMode(101);
+            genMealMode(GameConfig.doubleMeal);
             // Mode 0 is the timed mode: meals add 3 seconds and show the time popup.
             if (GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK)
             {
-                genTimeMode(105);
+                genTimeMode(BonusTime.HAPPY_HOUR);
                 increaseTime(3);
             }
 
@@ -398,10 +398,10 @@ public class Tongue : MonoBehaviour
 
             GameManager.tripleMealPrf++;
             StatisticModel.INSTANCE.AddAmount(1f, STCountType.COUNT_MEAL_TRIPLE);
-            genMealMode(102);
+            genMealMode(GameConfig.tripleMeal);
             if (GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK)
             {
-                genTimeMode(105);
+                genTimeMode(BonusTime.HAPPY_HOUR);
                 increaseTime(3);
             }
 
@@ -418,10 +418,10 @@ public class Tongue : MonoBehaviour
         {
             GameManager.superMealPrf++;
             StatisticModel.INSTANCE.AddAmount(1f, STCountType.COUNT_MEAL_SUPER);
-            genMealMode(103);
+            genMealMode(GameConfig.superMeal);
             if (GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK)
             {
-                genTimeMode(105);
+                genTimeMode(BonusTime.HAPPY_HOUR);
                 increaseTime(3);
             }
 
