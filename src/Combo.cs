@@ -107,31 +107,31 @@ public class Combo : MonoBehaviour
     /// </summary>
     void getMultiplier(int pCombo)
     {
-        if (pCombo >= 120)
+        if (pCombo >= GameConfig.multiplier8Combo)
         {
             multiSprite.SetSprite("x8");
         }
-        else if (pCombo >= 100)
+        else if (pCombo >= GameConfig.multiplier7Combo)
         {
             multiSprite.SetSprite("x7");
         }
-        else if (pCombo >= 80)
+        else if (pCombo >= GameConfig.multiplier6Combo)
         {
             multiSprite.SetSprite("x6");
         }
-        else if (pCombo >= 60)
+        else if (pCombo >= GameConfig.multiplier5Combo)
         {
             multiSprite.SetSprite("x5");
         }
-        else if (pCombo >= 40)
+        else if (pCombo >= GameConfig.multiplier4Combo)
         {
             multiSprite.SetSprite("x4");
         }
-        else if (pCombo >= 20)
+        else if (pCombo >= GameConfig.multiplier3Combo)
         {
             multiSprite.SetSprite("x3");
         }
-        else if (pCombo >= 6)
+        else if (pCombo >= GameConfig.multiplier2Combo)
         {
             multiSprite.SetSprite("x2");
         }

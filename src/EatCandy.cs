@@ -157,13 +157,13 @@ public class EatCandy : MonoBehaviour {
 				}
 				else if (candy.getCandyType() == GameConfig.kCandyTypePoint2) {
 					if (!Tongue.eatByTongue) {
-						this.getScore(2 * getMultiplier(comboNumber));
+						this.getScore(GameConfig.scoreForPoint2 * getMultiplier(comboNumber));
 					}
 					this.genCoin(GameConfig.smallCoin, coinMode3);
 				}
 				else if (candy.getCandyType() == GameConfig.kCandyTypePoint5) {
 					if (!Tongue.eatByTongue) {
-						this.getScore(5 * getMultiplier(comboNumber));
+						this.getScore(GameConfig.scoreForPoint5 * getMultiplier(comboNumber));
 					}
 					this.genCoin(GameConfig.smallCoin, coinMode5);
 				}
@@ -297,25 +297,25 @@ public class EatCandy : MonoBehaviour {
 	{
 		int multiplier = 0;
 
-		if (pCombo >= 120) {
+		if (pCombo >= GameConfig.multiplier8Combo) {
 			multiplier = 8;
 		}
-		else if (pCombo >= 100) {
+		else if (pCombo >= GameConfig.multiplier7Combo) {
 			multiplier = 7;
 		}
-		else if (pCombo >= 80) {
+		else if (pCombo >= GameConfig.multiplier6Combo) {
 			multiplier = 6;
 		}
-		else if (pCombo >= 60) {
+		else if (pCombo >= GameConfig.multiplier5Combo) {
 			multiplier = 5;
 		}
-		else if (pCombo >= 40) {
+		else if (pCombo >= GameConfig.multiplier4Combo) {
 			multiplier = 4;
 		}
-		else if (pCombo >= 20) {
+		else if (pCombo >= GameConfig.multiplier3Combo) {
 			multiplier = 3;
 		}
-		else if (pCombo >= 6) {
+		else if (pCombo >= GameConfig.multiplier2Combo) {
 			multiplier = 2;
 		}
 		else {

@@ -289,19 +289,19 @@ public class Tongue : MonoBehaviour
         {
             if ((int)candyList[i] == GameConfig.kCandyTypePoint1)
             {
-                score += 1 * getMultiplier(EatCandy.comboNumber);
+                score += GameConfig.scoreForPoint1 * getMultiplier(EatCandy.comboNumber);
             }
             else if ((int)candyList[i] == GameConfig.kCandyTypePoint5)
             {
-                score += 5 * getMultiplier(EatCandy.comboNumber);
+                score += GameConfig.scoreForPoint5 * getMultiplier(EatCandy.comboNumber);
             }
             else if ((int)candyList[i] == GameConfig.kCandyTypePoint2)
             {
-                score += 2 * getMultiplier(EatCandy.comboNumber);
+                score += GameConfig.scoreForPoint2 * getMultiplier(EatCandy.comboNumber);
             }
             else if ((int)candyList[i] == GameConfig.kCandyTypeJelly1)
             {
-                score += 1 * getMultiplier(EatCandy.comboNumber);
+                score += GameConfig.scoreForJelly * getMultiplier(EatCandy.comboNumber);
             }
         }
 
@@ -519,31 +519,31 @@ public class Tongue : MonoBehaviour
     int getMultiplier(int pCombo)
     {
         int multi = 0;
-        if (pCombo >= 120)
+        if (pCombo >= GameConfig.multiplier8Combo)
         {
             multi = 8;
         }
-        else if (pCombo >= 100)
+        else if (pCombo >= GameConfig.multiplier7Combo)
         {
             multi = 7;
         }
-        else if (pCombo >= 80)
+        else if (pCombo >= GameConfig.multiplier6Combo)
         {
             multi = 6;
         }
-        else if (pCombo >= 60)
+        else if (pCombo >= GameConfig.multiplier5Combo)
         {
             multi = 5;
         }
-        else if (pCombo >= 40)
+        else if (pCombo >= GameConfig.multiplier4Combo)
         {
             multi = 4;
         }
-        else if (pCombo >= 20)
+        else if (pCombo >= GameConfig.multiplier3Combo)
         {
             multi = 3;
         }
-        else if (pCombo >= 6)
+        else if (pCombo >= GameConfig.multiplier2Combo)
         {
             multi = 2;
         }
