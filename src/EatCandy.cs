@@ -117,7 +117,7 @@ public class EatCandy : MonoBehaviour {
 			
 			Candy candy = (Candy)obj.gameObject.GetComponent("Candy");
 			// Lives are capped at 3.
-			if (candy.getCandyType() == GameConfig.kCandyTypeLife1 && LifeManager.life < 3) {
+			if (candy.getCandyType() == GameConfig.kCandyTypeLife1 && LifeManager.life < LifeManager.LIFE_MAX) {
 				LifeManager.life++;
 				LifeManager.isDecreaseHeart = true;
 			}

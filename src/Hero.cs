@@ -252,7 +252,7 @@ public class Hero : CacheableGameObject
         }
         resumeAnimation = false;
         // Lives are reset to 3 only on restart. On first start they are left to LifeManager.
-        LifeManager.life = 3;
+        LifeManager.life = LifeManager.LIFE_MAX;
 
         isUseTongue = false;
 		getTypeAnimation();

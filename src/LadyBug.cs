@@ -152,13 +152,13 @@ public class LadyBug : MonoBehaviour
 			if (newX >= kTargetXMaxGoToHeart) {
 				if (takingLife_ == 0) {
 					switch (LifeManager.life) {
-					case 3:
+					case LIFE_MAX:
 						target_X_1 = targetXLife1_;
 						break;
-					case 2:
+					case LIFE_MEDIUM:
 						target_X_1 = targetXLife2_;
 						break;
-					case 1:
+					case LIFE_LOW:
 						target_X_1 = targetXLife3_;
 						break;
 					case 0:

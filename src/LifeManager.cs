@@ -17,7 +17,7 @@ public class LifeManager : MonoBehaviour {
 		life1IsAttack = false;
 		life2IsAttack = false;
 		life3IsAttack = false;
-		alternateLife = 3;
+		alternateLife = LIFE_MAX;
 	}
 
 	// Update is called once per frame
