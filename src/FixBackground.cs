@@ -16,11 +16,11 @@ public class FixBackground : MonoBehaviour
     {
         // This default scale is kept only for widths between 1024 and 1280, and for sizes larger
         // than 1280 wide but not taller than 800.
-        gameObject.transform.localScale = new Vector3(1.4f * Screen.width / 1280, 2.1f * Screen.height / 800, 1.0f);
+        gameObject.transform.localScale = new Vector3(1.4f * Screen.width / witdh, 2.1f * Screen.height / height, 1.0f);
 
-        if (Screen.width > 1280 && Screen.height > 800)
+        if (Screen.width > witdh && Screen.height > height)
         {
-            gameObject.transform.localScale = new Vector3(1.4f * Screen.width / 1280, 2.1f * Screen.height / 800, 1.0f);
+            gameObject.transform.localScale = new Vector3(1.4f * Screen.width / witdh, 2.1f * Screen.height / height, 1.0f);
         }
         else if (Screen.width == 1280)
         {
