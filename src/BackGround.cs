@@ -65,9 +65,7 @@ public class BackGround : MonoBehaviour
 
     GameObject InstantiateGameObject(string relativePrefabPath)
     {
-        GameObject containerPrefabInstance = null;
         GameObject containerPrefab = Resources.Load(relativePrefabPath) as GameObject;
-        containerPrefabInstance = Instantiate(containerPrefab, Vector3.zero, Quaternion.identity) as GameObject;
-        return containerPrefabInstance;
+        return Instantiate(containerPrefab, Vector3.zero, Quaternion.identity) as GameObject;
     }
 }

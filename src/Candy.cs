@@ -333,8 +333,7 @@ public class Candy : PooledGameObjectScript
 	{
 		physics.linearVelocity.x = -physics.linearVelocity.x / 2;
 		physics.linearVelocity.y = 0;
-		float yCorrection=Random.Range(150f,200f);
-		physics.linearVelocity.y=yCorrection;
+		physics.linearVelocity.y=Random.Range(150f,200f);
 	}
 	
 	public int getCandyType()
@@ -386,10 +385,8 @@ public class Candy : PooledGameObjectScript
 	/// result infinite or NaN.
 	/// </summary>
 	public Vector3 Normalize(Vector3 pPoint){
-		Vector3 result = new Vector3 (0, 0, 0);
 		float length = 1.0f/Mathf.Sqrt(pPoint.x*pPoint.x + pPoint.y*pPoint.y);
-		result = new Vector3(length*pPoint.x, length*pPoint.y, pPoint.z);
-		return result;
+		return new Vector3(length*pPoint.x, length*pPoint.y, pPoint.z);
 	}
 
     protected override void OnGamObjectPutOnPool()

@@ -277,7 +277,7 @@ public class EatCandy : MonoBehaviour {
 				(GameManager.modeGame == GameManager.GAME_MODE_SINGLE && TutorialManager.currentState > 5)) {
 				
 			// coinMode1 is 1, so the loop runs total times: coinMode3 spawns 3 coins.
-			for (int i = 0; i < (int)total / coinMode1; i++) {
+			for (int i = 0; i < total / coinMode1; i++) {
 				AudioManager.Instance.PlayOneShotWithClip(AudioManager.Instance.coin_blast_1);
 				
 				Vector3 coinPosition = new Vector3(HeroPosition.transform.localPosition.x, HeroPosition.transform.localPosition.y+170, -97.1f);  
