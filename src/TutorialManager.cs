@@ -260,24 +260,24 @@ public class TutorialManager : GamePause
 	// param == 4 (BadCandy)
 	void spawnCandyWithType(int candyType)
 	{
-		float t 		= kDefaultInputValue;
-		float bRate 	= kDefaultInputValue;
-		float p1I 		= kDefaultInputValue;
-		float p1R 		= kDefaultInputValue;
-		float p2I 		= kDefaultInputValue;
-		float p2R 		= kDefaultInputValue;
+		float startingY 		= kDefaultInputValue;
+		float startingYRandom 	= kDefaultInputValue;
+		float forceY 		= kDefaultInputValue;
+		float forceYRandom 		= kDefaultInputValue;
+		float forceX 		= kDefaultInputValue;
+		float forceXRandom 		= kDefaultInputValue;
 
 		Vector3 generatePositionOffset = new Vector3 (-287.2983f, 252.7946f, -1f);
-		Candy cl = GameObjectPool.INSTANCE.GenerateGameObjectFromPool<Candy> (generatePositionOffset);
-		cl.candyWithType(
+		Candy candy = GameObjectPool.INSTANCE.GenerateGameObjectFromPool<Candy> (generatePositionOffset);
+		candy.candyWithType(
 			candyType, 
 			speedCandyMove,
-			t,
-			bRate,
-			p1I,
-			p1R,
-			p2I,
-			p2R);
+			startingY,
+			startingYRandom,
+			forceY,
+			forceYRandom,
+			forceX,
+			forceXRandom);
 	}
 
 	IEnumerator spawnCandyAll ()
