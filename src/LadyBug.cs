@@ -44,8 +44,8 @@ public class LadyBug : MonoBehaviour
 	private float targetXLife2_;
 	private float targetXLife1_;
 
-	private float target_X_1;
-	private float target_Y_2;
+	private float targetX;
+	private float targetY;
 	
 	// TakenLife
 	private float takingLifeTime_;
@@ -76,8 +76,8 @@ public class LadyBug : MonoBehaviour
 		// The start position is fixed here, so any position set before Start is overwritten.
 		gameObject.transform.localPosition = new Vector3 (firstPosition, 614.4f, gameObject.transform.localPosition.z);
 
-		target_X_1 = 1331.2f;
-		target_Y_2 = gameObject.transform.localPosition.y;
+		targetX = 1331.2f;
+		targetY = gameObject.transform.localPosition.y;
 
 		// Only this coroutine alternates the vertical target each second; the call in Update below
 		// builds an iterator that is never run.
@@ -106,8 +106,8 @@ public class LadyBug : MonoBehaviour
 
 			flyTargetY (kYDirectionTop);
 
-			float offsetX = target_X_1 - gameObject.transform.localPosition.x;
-			float offsetY = target_Y_2 - gameObject.transform.localPosition.y;
+			float offsetX = targetX - gameObject.transform.localPosition.x;
+			float offsetY = targetY - gameObject.transform.localPosition.y;
 
 			int directionX = 1; 
 			if (offsetX < 0) {
@@ -153,16 +153,16 @@ public class LadyBug : MonoBehaviour
 				if (takingLife_ == 0) {
 					switch (LifeManager.life) {
 					case LIFE_MAX:
-						target_X_1 = targetXLife1_;
+						targetX = targetXLife1_;
 						break;
 					case LIFE_MEDIUM:
-						target_X_1 = targetXLife2_;
+						targetX = targetXLife2_;
 						break;
 					case LIFE_LOW:
-						target_X_1 = targetXLife3_;
+						targetX = targetXLife3_;
 						break;
 					case 0:
-						target_X_1 = kTargetXScreenEdge;
+						targetX = kTargetXScreenEdge;
 						break;
 					default:
 						break;
@@ -170,8 +170,8 @@ public class LadyBug : MonoBehaviour
 					
 					// Exact float equality holds because the clamped step lands the position on
 					// the target.
-					if (gameObject.transform.localPosition.x == target_X_1) {
-						if (gameObject.transform.localPosition.y == target_Y_2 && !attack) {
+					if (gameObject.transform.localPosition.x == targetX) {
+						if (gameObject.transform.localPosition.y == targetY && !attack) {
 							attack = true;
 							// takingLife_ records the alternateLife value at attack time, and the
 							// decrement reserves that life.
@@ -201,10 +201,10 @@ public class LadyBug : MonoBehaviour
 					LifeManager.alternateLife++;
 				}
 				else if (takingLife_ == -1) {
-					target_X_1 = kTargetXScreenEdge;
+					targetX = kTargetXScreenEdge;
 				}
 				
-				target_Y_2 = kTargetYAtHeart;
+				targetY = kTargetYAtHeart;
 			}
 		}
 	}
@@ -216,21 +216,21 @@ public class LadyBug : MonoBehaviour
 	private float randomYToTopOrBottom(int directionY) {
 		float heightRunningZone = 230.40001f;
 		
-		float randomRnew = directionY * Random.Range (0f, 1f) * heightRunningZone;
+		float randomOffset = directionY * Random.Range (0f, 1f) * heightRunningZone;
 
 		if (directionY > 0) {
-			if (target_Y_2 + randomRnew > kTargetYMaxTop) {
-				randomRnew = kTargetYMaxTop - target_Y_2;
+			if (targetY + randomOffset > kTargetYMaxTop) {
+				randomOffset = kTargetYMaxTop - targetY;
 			}
 		} else if (directionY < 0) {
-			if (target_Y_2 + randomRnew < kTargetYMaxBottom) {
-				randomRnew = kTargetYMaxBottom - target_Y_2;
+			if (targetY + randomOffset < kTargetYMaxBottom) {
+				randomOffset = kTargetYMaxBottom - targetY;
 			}
 		} else {
 			return 0;
 		}
 		
-		return randomRnew;
+		return randomOffset;
 	}
 	
 	/// <summary>
@@ -239,13 +239,13 @@ public class LadyBug : MonoBehaviour
 	/// </summary>
 	IEnumerator flyTargetY(int directionY) {
 		while (gameObject.transform.localPosition.y < 1500) {
-			float newY = randomYToTopOrBottom (directionY);
-			target_Y_2 += newY;
+			float offsetY = randomYToTopOrBottom (directionY);
+			targetY += offsetY;
 			
 			yield return new WaitForSeconds (1.0f);
 			
-			newY = randomYToTopOrBottom (-1 * directionY);
-			target_Y_2 += newY;
+			offsetY = randomYToTopOrBottom (-1 * directionY);
+			targetY += offsetY;
 			
 			yield return new WaitForSeconds (1.0f);
 		}
