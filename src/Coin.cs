@@ -88,9 +88,9 @@ public class Coin : MonoBehaviour
     void genCoinColection(int mode)
     {
         Vector3 pos = gameObject.transform.localPosition;
-        GameObject headA = (GameObject) Instantiate(coinColectionObj, pos, Quaternion.identity);
-        CoinColection coin = (CoinColection) headA.GetComponent("CoinColection");
-        coin.loadMode(mode);
+        GameObject popupObj = (GameObject) Instantiate(coinColectionObj, pos, Quaternion.identity);
+        CoinColection popup = (CoinColection) popupObj.GetComponent("CoinColection");
+        popup.loadMode(mode);
     }
 
     private void OnPauseGame()

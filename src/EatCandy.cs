@@ -281,9 +281,9 @@ public class EatCandy : MonoBehaviour {
 				AudioManager.Instance.PlayOneShotWithClip(AudioManager.Instance.coin_blast_1);
 				
 				Vector3 coinPosition = new Vector3(HeroPosition.transform.localPosition.x, HeroPosition.transform.localPosition.y+170, -97.1f);  
-				GameObject obj = (GameObject)Instantiate(GameObjectPool.INSTANCE.CoinPrefab, coinPosition, Quaternion.identity);  
+				GameObject coinObj = (GameObject)Instantiate(GameObjectPool.INSTANCE.CoinPrefab, coinPosition, Quaternion.identity);  
 				
-				Coin coinScript = (Coin)obj.GetComponent("Coin");    
+				Coin coinScript = (Coin)coinObj.GetComponent("Coin");    
 				coinScript.loadMode(mode);
 			}
 		}

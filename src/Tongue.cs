@@ -470,19 +470,19 @@ public class Tongue : MonoBehaviour
     void genMealMode(int mode)
     {
         Vector3 pos = new Vector3(526.7986f, 429.0266f, -0.1f);
-        GameObject headA =
+        GameObject candyModeObj =
             (GameObject) Instantiate(GameObjectPool.INSTANCE.CandyMode, pos, Quaternion.identity);
-        CandyMode candy = (CandyMode) headA.GetComponent("CandyMode");
-        candy.loadMode(mode);
+        CandyMode candyMode = (CandyMode) candyModeObj.GetComponent("CandyMode");
+        candyMode.loadMode(mode);
     }
 
     void genTimeMode(int mode)
     {
         Vector3 pos = new Vector3(515.7427f, 537.2816f, -0.1f);
-        GameObject headA =
+        GameObject timeModeObj =
             (GameObject) Instantiate(GameObjectPool.INSTANCE.TimeMode, pos, Quaternion.identity);
-        TimeMode time = (TimeMode) headA.GetComponent("TimeMode");
-        time.loadMode(mode);
+        TimeMode timeMode = (TimeMode) timeModeObj.GetComponent("TimeMode");
+        timeMode.loadMode(mode);
     }
 
     void decreaseTime(int pTime)
