@@ -44,17 +44,17 @@ public class BigRock : MonoBehaviour
 	{
 
 		if (obj.tag == "HitCoin") {
-			// Random.Range with int arguments excludes the upper bound, so alpha is 0, 1 or 2 and
+			// Random.Range with int arguments excludes the upper bound, so rand is 0, 1 or 2 and
 			// never 3.
-			var alpha = Random.Range (0, 3);
+			var rand = Random.Range (0, 3);
 			// As written, any animation other than "stone" takes the hit; the second clause adds
 			// nothing beyond that.
-			if (Hero.typeAnimation != "stone" || (Hero.typeAnimation == "obstacles" && alpha == 3)) {
+			if (Hero.typeAnimation != "stone" || (Hero.typeAnimation == "obstacles" && rand == 3)) {
 				GameObject hero = GameObject.Find ("Hero");
 				Vector3 posHitRock = new Vector3 (hero.transform.localPosition.x, hero.transform.localPosition.y + 80f, -1);
-				GameObject s_instanceXEffect = Instantiate (xBgSprite, posHitRock, Quaternion.identity) as GameObject;
+				GameObject xEffect = Instantiate (xBgSprite, posHitRock, Quaternion.identity) as GameObject;
 				// Parenting the hit effect to the hero makes it move with the hero.
-				s_instanceXEffect.transform.parent = hero.transform;
+				xEffect.transform.parent = hero.transform;
 			
 				Hero.isHitRock = true;
 

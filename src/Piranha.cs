@@ -104,20 +104,20 @@ public class Piranha : PooledGameObjectScript
 					if (hero.transform.localPosition.x < des_X + LENGHT_KILL) {
 						AudioManager.Instance.PlayOneShotWithClip (AudioManager.Instance.piranha_attack);
 						
-						// alpha is 0 to 2, so the equality with 3 never holds.
-						var alpha = Random.Range (0, 3);
+						// rand is 0 to 2, so the equality with 3 never holds.
+						var rand = Random.Range (0, 3);
 						if(Hero.typeAnimation != "piranha" ||
-							(Hero.typeAnimation == "obstacles" && alpha == 3)) {
+							(Hero.typeAnimation == "obstacles" && rand == 3)) {
 							missionHitPiranha = true;
 						}
 						
 						Vector3 posHitPiranha = new Vector3(hero.transform.localPosition.x, 
 						                                    hero.transform.localPosition.y + 80f, 
 						                                    -1);
-						GameObject s_instanceXEffect = Instantiate(xBgSprite, 
+						GameObject xEffect = Instantiate(xBgSprite, 
 						                                           posHitPiranha, 
 						                                           Quaternion.identity) as GameObject;
-						s_instanceXEffect.transform.parent = hero.transform;
+						xEffect.transform.parent = hero.transform;
 						
 						Hero.isHitPiranha = true;
 						
