@@ -98,10 +98,10 @@ public class Rock : MonoBehaviour
 			                          transform.position.y, 
 			                          transform.position.z);
 			
-			GameObject stonePrefab = Instantiate(mStone, pos, 
+			GameObject stoneObj = Instantiate(mStone, pos, 
 			                                     Quaternion.identity) as GameObject;
 			
-			Stone stoneScript = (Stone) stonePrefab.GetComponent("Stone");
+			Stone stoneScript = (Stone) stoneObj.GetComponent("Stone");
 			stoneScript.loadMode(i);
 			
 			yield return new WaitForSeconds (0.3f);

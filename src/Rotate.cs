@@ -6,14 +6,14 @@ public class Rotate : MonoBehaviour{
 	void OnEnable () {
 		// Needs a TweenRotation on the same object. The tween restarts forward on each enable and
 		// is disabled on disable.
-		TweenRotation item = gameObject.GetComponent<TweenRotation>();
-		item.enabled = true;
-		item.Play(true);
+		TweenRotation tween = gameObject.GetComponent<TweenRotation>();
+		tween.enabled = true;
+		tween.Play(true);
 	}
 
 	void OnDisable()
 	{
-		TweenRotation item = gameObject.GetComponent<TweenRotation>();
-		item.enabled = false;	
+		TweenRotation tween = gameObject.GetComponent<TweenRotation>();
+		tween.enabled = false;	
 	}
 }
