@@ -57,9 +57,9 @@ public class Combo : MonoBehaviour
         }
     }
 
-    public void visibleCombo(bool flag)
+    public void visibleCombo(bool visible)
     {
-        if (flag)
+        if (visible)
         {
             this.comboSprite.renderer.enabled = true;
             this.comboNumber.renderer.enabled = true;
@@ -83,20 +83,20 @@ public class Combo : MonoBehaviour
     {
         EatCandy.addCombo = false;
         // Shrinks from 20 to 18 over 10 steps, then grows back to 20.
-        float maxScale = 20f;
+        float scale = 20f;
         this.bgMultiSprite.renderer.enabled = true;
         for (int i = 0; i < 10; ++i)
         {
             yield return new WaitForSeconds(0.01f);
-            maxScale -= 0.2f;
-            this.multiSprite.transform.localScale = new Vector3(maxScale, maxScale, 1);
+            scale -= 0.2f;
+            this.multiSprite.transform.localScale = new Vector3(scale, scale, 1);
         }
 
         for (int i = 0; i < 10; ++i)
         {
             yield return new WaitForSeconds(0.01f);
-            maxScale += 0.2f;
-            this.multiSprite.transform.localScale = new Vector3(maxScale, maxScale, 1);
+            scale += 0.2f;
+            this.multiSprite.transform.localScale = new Vector3(scale, scale, 1);
         }
 
         this.bgMultiSprite.renderer.enabled = false;
