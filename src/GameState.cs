@@ -193,19 +193,19 @@ public class GameState : MonoBehaviour {
 	IEnumerator showTimeUp() {
 		// The scale grows 40 × 0.1 from 30 to 34, then 5 × 1 to 39 while alpha drops from 1 to
 		// 0.5. Each step waits at least 0.01 s, so the frame rate sets the real duration.
-		float maxScale = MAX_SCALE;
+		float scale = MAX_SCALE;
 		float alpha = ALPHA_MAX;
 		timeUp.renderer.enabled = true;
 		for (int i = 0; i < LOOP_SCALE; i ++) {
 			yield return new WaitForSeconds(COMMON_DELAY);
-			maxScale = maxScale + 0.1f;
-			timeUp.transform.localScale = new Vector3(maxScale, maxScale, 1);
+			scale = scale + 0.1f;
+			timeUp.transform.localScale = new Vector3(scale, scale, 1);
 		}
 		for (int i = 0; i < LOOP_ALPHA; i ++) {
 			yield return new WaitForSeconds(COMMON_DELAY);
 			alpha = alpha - 0.1f;
-			maxScale = maxScale + 1;
-			timeUp.transform.localScale = new Vector3(maxScale, maxScale, 1);
+			scale = scale + 1;
+			timeUp.transform.localScale = new Vector3(scale, scale, 1);
 			timeUp.color = new Color(1, 1, 1, alpha);
 		}
 		timeUp.renderer.enabled = false;
@@ -214,21 +214,21 @@ public class GameState : MonoBehaviour {
 	}
 	
 	IEnumerator showTimeStart() {
-		float maxScale = MAX_SCALE;
+		float scale = MAX_SCALE;
 		float alpha = ALPHA_MAX;
 		timeStart.SetSprite(READY_SPRIRE_NAME);
 		timeStart.renderer.enabled = true;
 		bgTransform.SetActive(true);
 		for (int i = 0; i < LOOP_SCALE; i ++) {
 			yield return new WaitForSeconds(COMMON_DELAY);
-			maxScale = maxScale + 0.1f;
-			timeStart.transform.localScale = new Vector3(maxScale, maxScale, 1);
+			scale = scale + 0.1f;
+			timeStart.transform.localScale = new Vector3(scale, scale, 1);
 		}
 		for (int i = 0; i < LOOP_ALPHA; i ++) {
 			yield return new WaitForSeconds(COMMON_DELAY);
 			alpha = alpha - 0.1f;
-			maxScale = maxScale + 1;
-			timeStart.transform.localScale = new Vector3(maxScale, maxScale, 1);
+			scale = scale + 1;
+			timeStart.transform.localScale = new Vector3(scale, scale, 1);
 			timeStart.color = new Color(1, 1, 1, alpha);
 		}
 		// The "go" sprite follows the "ready" fade after a 1 s gap. Scale and alpha are reset
@@ -237,22 +237,22 @@ public class GameState : MonoBehaviour {
 		bgTransform.SetActive(false);
 		yield return new WaitForSeconds(1);
 		timeStart.SetSprite(GO_SPRIRE_NAME);
-		float maxScale_ = MAX_SCALE;
-		timeStart.transform.localScale = new Vector3(maxScale_, maxScale_, 1);
-		float alpha_ = ALPHA_MAX;
+		float goScale = MAX_SCALE;
+		timeStart.transform.localScale = new Vector3(goScale, goScale, 1);
+		float goAlpha = ALPHA_MAX;
 		timeStart.renderer.enabled = true;
-		timeStart.color = new Color(1, 1, 1, alpha_);
+		timeStart.color = new Color(1, 1, 1, goAlpha);
 		for (int i = 0; i < LOOP_SCALE; i ++) {
 			yield return new WaitForSeconds(COMMON_DELAY);
-			maxScale_ = maxScale_ + 0.1f;
-			timeStart.transform.localScale = new Vector3(maxScale_, maxScale_, 1);
+			goScale = goScale + 0.1f;
+			timeStart.transform.localScale = new Vector3(goScale, goScale, 1);
 		}
 		for (int i = 0; i < LOOP_ALPHA; i ++) {
 			yield return new WaitForSeconds(COMMON_DELAY);
-			alpha_ = alpha_ - 0.1f;
-			maxScale_ = maxScale_ + 1;
-			timeStart.transform.localScale = new Vector3(maxScale_, maxScale_, 1);
-			timeStart.color = new Color(1, 1, 1, alpha_);
+			goAlpha = goAlpha - 0.1f;
+			goScale = goScale + 1;
+			timeStart.transform.localScale = new Vector3(goScale, goScale, 1);
+			timeStart.color = new Color(1, 1, 1, goAlpha);
 		}
 		timeStart.renderer.enabled = false;
 	}

@@ -117,22 +117,22 @@ public class Spider : MonoBehaviour
 	/// </summary>
 	IEnumerator animationSpider()
 	{
-		float alpha = 30;
+		float amplitude = 30;
 		for(int i = 0; i < 6; i++)
 		{
 			bodySpider.transform.localPosition = new Vector3(bodySpider.transform.localPosition.x,
-			                                                 bodySpider.transform.localPosition.y + alpha, 
+			                                                 bodySpider.transform.localPosition.y + amplitude, 
 			                                                 bodySpider.transform.localPosition.z);
 			yield return new WaitForSeconds(0.05f);
 			bodySpider.transform.localPosition = new Vector3(bodySpider.transform.localPosition.x,
-			                                                 bodySpider.transform.localPosition.y - alpha, 
+			                                                 bodySpider.transform.localPosition.y - amplitude, 
 			                                                 bodySpider.transform.localPosition.z);
 			yield return new WaitForSeconds(0.05f);
 			bodySpider.transform.localPosition = new Vector3(bodySpider.transform.localPosition.x,
 			                                                 bodySpider.transform.localPosition.y,
 			                                                 bodySpider.transform.localPosition.z);
 			
-			alpha = alpha - 5;
+			amplitude = amplitude - 5;
 		}
 		
 		webSpider.renderer.enabled = true;

@@ -22,12 +22,12 @@ public class SubScore : MonoBehaviour {
 	IEnumerator lifeCycle() {
 		// Holds full size for 1 s, then shrinks in 20 steps of 0.05, reaching a scale of 0 just
 		// before it is destroyed.
-		float max = 1;
+		float scale = 1;
 		yield return new WaitForSeconds(TIME_CYCLE);
 		for(int i = 0; i < MAX_LOOP; i++) {
 			yield return new WaitForSeconds(timeStep);
-			max -= DECREASE_TIME;
-			this.transform.localScale = new Vector3(max, max, max);			
+			scale -= DECREASE_TIME;
+			this.transform.localScale = new Vector3(scale, scale, scale);			
 		}
 		Destroy(this.gameObject);
 	}
