@@ -102,14 +102,14 @@ public class Level : PooledGameObjectScript {
 	/// Five steps of one unit take the scale from 35 down to 30, which is where
 	/// bigScaleLetterAnimation starts.
 	/// </summary>
-	IEnumerator smallScaleLetterAnimation(tk2dSprite obj) {
-		float maxSizeLetter = 35;
+	IEnumerator smallScaleLetterAnimation(tk2dSprite letter) {
+		float scale = 35;
 		// The grow step left a reused letter at alpha 0.25.
-		obj.color = new Color(1, 1, 1, 1);
-		obj.gameObject.SetActive(true);
+		letter.color = new Color(1, 1, 1, 1);
+		letter.gameObject.SetActive(true);
 		for(int i = 0; i < MAX_LOOP; i++) {
-			maxSizeLetter --;
-			obj.transform.localScale = new Vector3(maxSizeLetter, maxSizeLetter, 1);
+			scale --;
+			letter.transform.localScale = new Vector3(scale, scale, 1);
 			yield return new WaitForSeconds(0.005f);
 		}		
 	}
@@ -118,13 +118,13 @@ public class Level : PooledGameObjectScript {
 	/// Five steps of 3 take the scale from 275 down to 260; the grow step then starts from 250, so
 	/// the number jumps slightly.
 	/// </summary>
-	IEnumerator smallScaleNumberAnimation(tk2dTextMesh obj) {
-		float maxSizeLetter = 275;
-		obj.color = new Color(1, 1, 1, 1);
-		obj.gameObject.SetActive(true);
+	IEnumerator smallScaleNumberAnimation(tk2dTextMesh number) {
+		float scale = 275;
+		number.color = new Color(1, 1, 1, 1);
+		number.gameObject.SetActive(true);
 		for(int i = 0; i < MAX_LOOP; i++) {
-			maxSizeLetter -= 3;
-			obj.transform.localScale = new Vector3(maxSizeLetter, maxSizeLetter, 1);
+			scale -= 3;
+			number.transform.localScale = new Vector3(scale, scale, 1);
 			yield return new WaitForSeconds(0.005f);
 		}		
 	}
@@ -133,33 +133,33 @@ public class Level : PooledGameObjectScript {
 	/// Fifteen steps grow the scale from 30 to 60 while alpha falls by 0.05 each, ending at 0.25
 	/// before the sprite is hidden.
 	/// </summary>
-	IEnumerator bigScaleLetterAnimation(tk2dSprite obj) {
-		float maxSizeLetter = 30;
+	IEnumerator bigScaleLetterAnimation(tk2dSprite letter) {
+		float scale = 30;
 		float alpha = 1;
 		for(int i = 0; i < 15; i++) {
-			maxSizeLetter += 2;
-			obj.transform.localScale = new Vector3(maxSizeLetter, maxSizeLetter, 1);
+			scale += 2;
+			letter.transform.localScale = new Vector3(scale, scale, 1);
 			alpha -= DECREASE_ALPHA;
-			obj.color = new Color(1, 1, 1, alpha);
+			letter.color = new Color(1, 1, 1, alpha);
 			yield return new WaitForSeconds(0.005f);
 		}
-		obj.gameObject.SetActive(false);
+		letter.gameObject.SetActive(false);
 	}
 	
 	/// <summary>
 	/// Fifteen steps of 12 grow the scale from 250 to 430, with alpha ending at 0.25 before hiding.
 	/// </summary>
-	IEnumerator bigScaleNumberAnimation(tk2dTextMesh obj) {
-		float maxSizeLetter = 250;
+	IEnumerator bigScaleNumberAnimation(tk2dTextMesh number) {
+		float scale = 250;
 		float alpha = 1;
 		for(int i = 0; i < 15; i++) {
-			maxSizeLetter += 12;
-			obj.transform.localScale = new Vector3(maxSizeLetter, maxSizeLetter, 1);
+			scale += 12;
+			number.transform.localScale = new Vector3(scale, scale, 1);
 			alpha -= DECREASE_ALPHA;
-			obj.color = new Color(1, 1, 1, alpha);
+			number.color = new Color(1, 1, 1, alpha);
 			yield return new WaitForSeconds(0.005f);
 		}
-		obj.gameObject.SetActive(false);
+		number.gameObject.SetActive(false);
 	}
 	
 	IEnumerator lifeCycle(){
