@@ -385,8 +385,8 @@ public class Candy : PooledGameObjectScript
 	/// result infinite or NaN.
 	/// </summary>
 	public Vector3 Normalize(Vector3 pPoint){
-		float length = 1.0f/Mathf.Sqrt(pPoint.x*pPoint.x + pPoint.y*pPoint.y);
-		return new Vector3(length*pPoint.x, length*pPoint.y, pPoint.z);
+		float inverseLength = 1.0f/Mathf.Sqrt(pPoint.x*pPoint.x + pPoint.y*pPoint.y);
+		return new Vector3(inverseLength*pPoint.x, inverseLength*pPoint.y, pPoint.z);
 	}
 
     protected override void OnGamObjectPutOnPool()

@@ -903,19 +903,19 @@ public class Hero : CacheableGameObject
         StatisticModel.INSTANCE.AddAmount(0.1f, STCountType.COUNT_RUN_DISTANCE);
     }
 
-    public void decreaseLife(int pMode)
+    public void decreaseLife(int pLostLives)
     {
         // Callers must set isDecrease to true just before calling. It is cleared at the end, so
         // each set allows exactly one deduction. Nothing happens once life is already 0 or below.
         if (isDecrease && LifeManager.life > 0)
         {
-            // pMode can be 2, so life can go from 1 to -1. That is why the last branch tests <= 0
+            // pLostLives can be 2, so life can go from 1 to -1. That is why the last branch tests <= 0
             // and not == 0. From 3, losing 2 lands on 1, and that branch drops both Heart1 and
             // Heart2.
-            LifeManager.life -= pMode;
-            GameManager.heartLostPrf += pMode;
+            LifeManager.life -= pLostLives;
+            GameManager.heartLostPrf += pLostLives;
             DataBase.Instance.missionValue.Losing_10_Heart++;
-            StatisticModel.INSTANCE.AddAmount(pMode, STCountType.COUNT_HEARTS_LOST);
+            StatisticModel.INSTANCE.AddAmount(pLostLives, STCountType.COUNT_HEARTS_LOST);
             // Each branch releases every heart above the new count, not just the newest one. A
             // fall that skips a count still drops all the hearts that were lost.
             if (LifeManager.life == 2)

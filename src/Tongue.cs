@@ -314,21 +314,21 @@ public class Tongue : MonoBehaviour
     /// </summary>
     bool checkMeal()
     {
-        bool check = true;
-        int candyAvailable = 0;
+        bool isSameType = true;
+        int candyType = 0;
         for (int j = 0; j < candyList.Count; ++j)
         {
-            candyAvailable = (int)candyList[j];
+            candyType = (int)candyList[j];
             for (int i = j + 1; i < candyList.Count; i++)
             {
-                if (candyAvailable != (int)candyList[i])
+                if (candyType != (int)candyList[i])
                 {
-                    check = false;
+                    isSameType = false;
                 }
             }
         }
 
-        return check;
+        return isSameType;
     }
 
     public void CheckAmountOfCandyAndPlaySound()
