@@ -262,10 +262,10 @@ public class GameObjectPool : MonoBehaviour
 			Type[] keyArray = new Type[mMultiplePoolController.Keys.Count];
 			mMultiplePoolController.Keys.CopyTo(keyArray, 0);
 
-			foreach (Type item in keyArray)
+			foreach (Type poolType in keyArray)
 			{	
-				BaseSinglePoolController pool = mMultiplePoolController[item];
-				mMultiplePoolController.Remove(item);
+				BaseSinglePoolController pool = mMultiplePoolController[poolType];
+				mMultiplePoolController.Remove(poolType);
 			
 				pool.ReduceMemory();
 			}

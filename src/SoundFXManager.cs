@@ -11,8 +11,8 @@ public class SoundFXManager : MonoBehaviour
 		_soundDictionary = new Dictionary<string, AudioSource> ();
 		// Sounds are keyed by clip name. Two children with the same clip make Add throw, and a
 		// source with no clip throws on clip.name.
-		AudioSource[] audioSource = gameObject.GetComponentsInChildren<AudioSource> ();
-		foreach (AudioSource source in audioSource) {
+		AudioSource[] audioSources = gameObject.GetComponentsInChildren<AudioSource> ();
+		foreach (AudioSource source in audioSources) {
 			_soundDictionary.Add (source.clip.name, source);
 		}
 	}

@@ -437,19 +437,19 @@ public class Tongue : MonoBehaviour
     }
 
 
-    void PlaySound(int numStar)
+    void PlaySound(int mealLevel)
     {
-        // Pitch rises with the catch size. For example, 1 star gives 1.1 and 3 stars give 1.3.
-        float pitch = 1.0f + numStar * 0.1f;
+        // Pitch rises with the catch size. For example, level 1 gives 1.1 and level 3 gives 1.3.
+        float pitch = 1.0f + mealLevel * 0.1f;
 
-        if (numStar == 1)
+        if (mealLevel == 1)
         {
             AudioManager.Instance.audioSourceSound.Stop();
             AudioManager.Instance.audioSource2.Stop();
             AudioManager.Instance.audioSource3.Stop();
             AudioManager.Instance.PlayOneShotWithClip1(AudioManager.Instance.hitCandyAudio_candy_success, pitch);
         }
-        else if (numStar == 2)
+        else if (mealLevel == 2)
         {
             AudioManager.Instance.audioSourceSound.Stop();
             AudioManager.Instance.audioSource1.Stop();
