@@ -21,7 +21,7 @@ public class BackGround : MonoBehaviour
 
     void Start()
     {
-        if (GameManager.modeGame == 0)
+        if (GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK)
         {
             Utility.SetActive(TIME_OBJ, true);
             Utility.SetActive(LEVEL_OBJ, false);
@@ -65,9 +65,7 @@ public class BackGround : MonoBehaviour
 
     GameObject InstantiateGameObject(string relativePrefabPath)
     {
-        GameObject containerPrefabInstance = null;
         GameObject containerPrefab = Resources.Load(relativePrefabPath) as GameObject;
-        containerPrefabInstance = Instantiate(containerPrefab, Vector3.zero, Quaternion.identity) as GameObject;
-        return containerPrefabInstance;
+        return Instantiate(containerPrefab, Vector3.zero, Quaternion.identity) as GameObject;
     }
 }

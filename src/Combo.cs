@@ -57,9 +57,9 @@ public class Combo : MonoBehaviour
         }
     }
 
-    public void visibleCombo(bool flag)
+    public void visibleCombo(bool visible)
     {
-        if (flag)
+        if (visible)
         {
             this.comboSprite.renderer.enabled = true;
             this.comboNumber.renderer.enabled = true;
@@ -83,20 +83,20 @@ public class Combo : MonoBehaviour
     {
         EatCandy.addCombo = false;
         // Shrinks from 20 to 18 over 10 steps, then grows back to 20.
-        float maxScale = 20f;
+        float scale = 20f;
         this.bgMultiSprite.renderer.enabled = true;
         for (int i = 0; i < 10; ++i)
         {
             yield return new WaitForSeconds(0.01f);
-            maxScale -= 0.2f;
-            this.multiSprite.transform.localScale = new Vector3(maxScale, maxScale, 1);
+            scale -= 0.2f;
+            this.multiSprite.transform.localScale = new Vector3(scale, scale, 1);
         }
 
         for (int i = 0; i < 10; ++i)
         {
             yield return new WaitForSeconds(0.01f);
-            maxScale += 0.2f;
-            this.multiSprite.transform.localScale = new Vector3(maxScale, maxScale, 1);
+            scale += 0.2f;
+            this.multiSprite.transform.localScale = new Vector3(scale, scale, 1);
         }
 
         this.bgMultiSprite.renderer.enabled = false;
@@ -107,31 +107,31 @@ public class Combo : MonoBehaviour
     /// </summary>
     void getMultiplier(int pCombo)
     {
-        if (pCombo >= 120)
+        if (pCombo >= GameConfig.multiplier8Combo)
         {
             multiSprite.SetSprite("x8");
         }
-        else if (pCombo >= 100)
+        else if (pCombo >= GameConfig.multiplier7Combo)
         {
             multiSprite.SetSprite("x7");
         }
-        else if (pCombo >= 80)
+        else if (pCombo >= GameConfig.multiplier6Combo)
         {
             multiSprite.SetSprite("x6");
         }
-        else if (pCombo >= 60)
+        else if (pCombo >= GameConfig.multiplier5Combo)
         {
             multiSprite.SetSprite("x5");
         }
-        else if (pCombo >= 40)
+        else if (pCombo >= GameConfig.multiplier4Combo)
         {
             multiSprite.SetSprite("x4");
         }
-        else if (pCombo >= 20)
+        else if (pCombo >= GameConfig.multiplier3Combo)
         {
             multiSprite.SetSprite("x3");
         }
-        else if (pCombo >= 6)
+        else if (pCombo >= GameConfig.multiplier2Combo)
         {
             multiSprite.SetSprite("x2");
         }

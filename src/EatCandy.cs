@@ -70,8 +70,8 @@ public class EatCandy : MonoBehaviour {
 			this.candyList.Clear();
 		}
 		
-		if (isLessTime && GameManager.modeGame == 0) {
-			this.genTimeMode(106);
+		if (isLessTime && GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK) {
+			this.genTimeMode(BonusTime.TRAP_ATTACK);
 			this.decreaseTime(decreaseTime2);
 			isLessTime = false;
 			// The flag is set after genTimeMode runs; setting it first would suppress this
@@ -80,26 +80,26 @@ public class EatCandy : MonoBehaviour {
 		}
 
 		// Every 3 counted candies grant 3 seconds; the counter restarts at 0.
-		if (this.candyPlus == candyForCandyPlus && GameManager.modeGame == 0) {
+		if (this.candyPlus == candyForCandyPlus && GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK) {
 			this.candyPlus = 0;
 			
 			this.increaseTime(increaseTime3);
-			this.genTimeMode(105);
+			this.genTimeMode(BonusTime.HAPPY_HOUR);
 			this.isShowTimeModeHud = true;
 		}
 		
 		if (this.candyList.Count == candyForDoubleMeal) {
 			this.candyPlus = 0;
 
-			this.genCoin(109, coinMode1);
+			this.genCoin(GameConfig.bigCoin, coinMode1);
 		}
 		else if (this.candyList.Count == candyForTripleMeal) {
 			this.candyPlus = 0;
 			
-			this.genCoin(109, coinMode1);
+			this.genCoin(GameConfig.bigCoin, coinMode1);
 		}
 		else if (this.candyList.Count > candyForTripleMeal) {
-			this.genCoin(109, coinMode1);
+			this.genCoin(GameConfig.bigCoin, coinMode1);
 		}
 		
 	}
@@ -117,20 +117,20 @@ public class EatCandy : MonoBehaviour {
 			
 			Candy candy = (Candy)obj.gameObject.GetComponent("Candy");
 			// Lives are capped at 3.
-			if (candy.getCandyType() == 5 && LifeManager.life < 3) {
+			if (candy.getCandyType() == GameConfig.kCandyTypeLife1 && LifeManager.life < LifeManager.LIFE_MAX) {
 				LifeManager.life++;
 				LifeManager.isDecreaseHeart = true;
 			}
 			
 			// Types 4 and 10 are bad candies and do not count as eaten candies.
-			if (candy.getCandyType() != 4 && candy.getCandyType() != 10) {
+			if (candy.getCandyType() != GameConfig.kCandyTypeBad1 && candy.getCandyType() != GameConfig.kCandyTypeBad2) {
 				
 				StatisticModel.INSTANCE.AddAmount(1.0f, STCountType.COUNT_CANDIES);
 				
 				beginEat = true;
 				candyPlus++;
 				// Power candies 6, 7 and 8 are counted but do not advance the combo.
-				if (candy.getCandyType() != 6 && candy.getCandyType() != 8 && candy.getCandyType() != 7) {
+				if (candy.getCandyType() != GameConfig.kCandyTypeRedPower && candy.getCandyType() != GameConfig.kCandyTypePurplePower && candy.getCandyType() != GameConfig.kCandyTypeBluePower) {
 					comboNumber++;
 					// Mission is granted once; the flag stops repeated points.
 					if (comboNumber >= 15 && !DataBase.Instance.missionValue.FifteenCombo) {
@@ -139,7 +139,7 @@ public class EatCandy : MonoBehaviour {
 						
 						DataBase.Instance.SaveMissionValues();
 					}
-					if (GameManager.modeGame == 1) {
+					if (GameManager.modeGame == GameManager.GAME_MODE_DOUBLE) {
 						GameManager.currentExperience++;
 					}
 					// Matches the combo where getMultiplier first returns 2.
@@ -148,51 +148,51 @@ public class EatCandy : MonoBehaviour {
 					}
 				}
 				
-				if (candy.getCandyType() == 1) {
+				if (candy.getCandyType() == GameConfig.kCandyTypePoint1) {
 					// Candies taken by the tongue give coins but no score.
 					if (!Tongue.eatByTongue) {
 						this.getScore(candyForNormalMeal * getMultiplier(comboNumber));
 					}
-					this.genCoin(108, coinMode1);
+					this.genCoin(GameConfig.smallCoin, coinMode1);
 				}
-				else if (candy.getCandyType() == 2) {
+				else if (candy.getCandyType() == GameConfig.kCandyTypePoint2) {
 					if (!Tongue.eatByTongue) {
-						this.getScore(2 * getMultiplier(comboNumber));
+						this.getScore(GameConfig.scoreForPoint2 * getMultiplier(comboNumber));
 					}
-					this.genCoin(108, coinMode3);
+					this.genCoin(GameConfig.smallCoin, coinMode3);
 				}
-				else if (candy.getCandyType() == 9) {
+				else if (candy.getCandyType() == GameConfig.kCandyTypePoint5) {
 					if (!Tongue.eatByTongue) {
-						this.getScore(5 * getMultiplier(comboNumber));
+						this.getScore(GameConfig.scoreForPoint5 * getMultiplier(comboNumber));
 					}
-					this.genCoin(108, coinMode5);
+					this.genCoin(GameConfig.smallCoin, coinMode5);
 				}
-				else if (candy.getCandyType() == 11) {
+				else if (candy.getCandyType() == GameConfig.kCandyTypeJelly1) {
 					if (!Tongue.eatByTongue) {
 						this.getScore(candyForNormalMeal * getMultiplier(comboNumber));
 					}
-					this.genCoin(108, coinMode1);
+					this.genCoin(GameConfig.smallCoin, coinMode1);
 				}
-				else if (candy.getCandyType() == 6 && Hero.typeAnimation != "red" && Hero.typeAnimation != "blue" && Hero.typeAnimation != "purple") {
+				else if (candy.getCandyType() == GameConfig.kCandyTypeRedPower && Hero.typeAnimation != "red" && Hero.typeAnimation != "blue" && Hero.typeAnimation != "purple") {
 					StatisticModel.INSTANCE.AddAmount(1.0f, STCountType.COUNT_POWER_CANDIES);
 					GameManager.powerCandyPrf++;
 					
 					GameManager.enterRedCandy = true;
 				}
-				else if (candy.getCandyType() == 7 && Hero.typeAnimation != "red" && Hero.typeAnimation != "blue" && Hero.typeAnimation != "purple") {
+				else if (candy.getCandyType() == GameConfig.kCandyTypeBluePower && Hero.typeAnimation != "red" && Hero.typeAnimation != "blue" && Hero.typeAnimation != "purple") {
 					StatisticModel.INSTANCE.AddAmount(1.0f, STCountType.COUNT_POWER_CANDIES);
 					GameManager.powerCandyPrf++;
 					
 					GameManager.enterBlueCandy = true;
 				}
-				else if (candy.getCandyType() == 8 && Hero.typeAnimation != "red" && Hero.typeAnimation != "blue" && Hero.typeAnimation != "purple") {
+				else if (candy.getCandyType() == GameConfig.kCandyTypePurplePower && Hero.typeAnimation != "red" && Hero.typeAnimation != "blue" && Hero.typeAnimation != "purple") {
 					StatisticModel.INSTANCE.AddAmount(1.0f, STCountType.COUNT_POWER_CANDIES);
 					GameManager.powerCandyPrf++;
 					
 					GameManager.enterPurpleCandy = true;
 				}
 			}
-			else if (candy.getCandyType() == 4) {
+			else if (candy.getCandyType() == GameConfig.kCandyTypeBad1) {
 				GameManager.candyBadPrf++;
 				
 				beginEatBad1 = true;
@@ -200,21 +200,21 @@ public class EatCandy : MonoBehaviour {
 				
 				// Only cuts time when more than 5 seconds remain; subtracting 4 from a value above
 				// 5 leaves it above 1, so a bad candy alone never ends the round.
-				if (GameManager.timeAttack > decreaseTime5 && GameManager.modeGame == 0) {
+				if (GameManager.timeAttack > decreaseTime5 && GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK) {
 					this.decreaseTime(4);
-					this.genTimeMode(107);
+					this.genTimeMode(BonusTime.TRAP_HOUR);
 					this.isShowTimeModeHud = true;
 				}
 			}
-			else if (candy.getCandyType() == 10) {
+			else if (candy.getCandyType() == GameConfig.kCandyTypeBad2) {
 				GameManager.candyBadPrf++;
 				
 				beginEatBad2 = true;
 				comboNumber = 0;
 				
-				if (GameManager.timeAttack > decreaseTime5 && GameManager.modeGame == 0) {
+				if (GameManager.timeAttack > decreaseTime5 && GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK) {
 					this.decreaseTime(4);
-					this.genTimeMode(107);
+					this.genTimeMode(BonusTime.TRAP_HOUR);
 					this.isShowTimeModeHud = true;
 				}
 			}
@@ -273,17 +273,17 @@ public class EatCandy : MonoBehaviour {
 	void genCoin ( int mode, int total  )
 	{
 		// In mode 2, coins appear only after tutorial state 5.
-		if (GameManager.modeGame != 2 || 
-				(GameManager.modeGame == 2 && TutorialManager.currentState > 5)) {
+		if (GameManager.modeGame != GameManager.GAME_MODE_SINGLE || 
+				(GameManager.modeGame == GameManager.GAME_MODE_SINGLE && TutorialManager.currentState > 5)) {
 				
 			// coinMode1 is 1, so the loop runs total times: coinMode3 spawns 3 coins.
-			for (int i = 0; i < (int)total / coinMode1; i++) {
+			for (int i = 0; i < total / coinMode1; i++) {
 				AudioManager.Instance.PlayOneShotWithClip(AudioManager.Instance.coin_blast_1);
 				
 				Vector3 coinPosition = new Vector3(HeroPosition.transform.localPosition.x, HeroPosition.transform.localPosition.y+170, -97.1f);  
-				GameObject obj = (GameObject)Instantiate(GameObjectPool.INSTANCE.CoinPrefab, coinPosition, Quaternion.identity);  
+				GameObject coinObj = (GameObject)Instantiate(GameObjectPool.INSTANCE.CoinPrefab, coinPosition, Quaternion.identity);  
 				
-				Coin coinScript = (Coin)obj.GetComponent("Coin");    
+				Coin coinScript = (Coin)coinObj.GetComponent("Coin");    
 				coinScript.loadMode(mode);
 			}
 		}
@@ -297,25 +297,25 @@ public class EatCandy : MonoBehaviour {
 	{
 		int multiplier = 0;
 
-		if (pCombo >= 120) {
+		if (pCombo >= GameConfig.multiplier8Combo) {
 			multiplier = 8;
 		}
-		else if (pCombo >= 100) {
+		else if (pCombo >= GameConfig.multiplier7Combo) {
 			multiplier = 7;
 		}
-		else if (pCombo >= 80) {
+		else if (pCombo >= GameConfig.multiplier6Combo) {
 			multiplier = 6;
 		}
-		else if (pCombo >= 60) {
+		else if (pCombo >= GameConfig.multiplier5Combo) {
 			multiplier = 5;
 		}
-		else if (pCombo >= 40) {
+		else if (pCombo >= GameConfig.multiplier4Combo) {
 			multiplier = 4;
 		}
-		else if (pCombo >= 20) {
+		else if (pCombo >= GameConfig.multiplier3Combo) {
 			multiplier = 3;
 		}
-		else if (pCombo >= 6) {
+		else if (pCombo >= GameConfig.multiplier2Combo) {
 			multiplier = 2;
 		}
 		else {

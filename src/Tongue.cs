@@ -287,21 +287,21 @@ public class Tongue : MonoBehaviour
         int score = 0;
         for (int i = 0; i < candyList.Count; i++)
         {
-            if ((int)candyList[i] == 1)
+            if ((int)candyList[i] == GameConfig.kCandyTypePoint1)
             {
-                score += 1 * getMultiplier(EatCandy.comboNumber);
+                score += GameConfig.scoreForPoint1 * getMultiplier(EatCandy.comboNumber);
             }
-            else if ((int)candyList[i] == 9)
+            else if ((int)candyList[i] == GameConfig.kCandyTypePoint5)
             {
-                score += 5 * getMultiplier(EatCandy.comboNumber);
+                score += GameConfig.scoreForPoint5 * getMultiplier(EatCandy.comboNumber);
             }
-            else if ((int)candyList[i] == 2)
+            else if ((int)candyList[i] == GameConfig.kCandyTypePoint2)
             {
-                score += 2 * getMultiplier(EatCandy.comboNumber);
+                score += GameConfig.scoreForPoint2 * getMultiplier(EatCandy.comboNumber);
             }
-            else if ((int)candyList[i] == 11)
+            else if ((int)candyList[i] == GameConfig.kCandyTypeJelly1)
             {
-                score += 1 * getMultiplier(EatCandy.comboNumber);
+                score += GameConfig.scoreForJelly * getMultiplier(EatCandy.comboNumber);
             }
         }
 
@@ -314,21 +314,21 @@ public class Tongue : MonoBehaviour
     /// </summary>
     bool checkMeal()
     {
-        bool check = true;
-        int candyAvailable = 0;
+        bool isSameType = true;
+        int candyType = 0;
         for (int j = 0; j < candyList.Count; ++j)
         {
-            candyAvailable = (int)candyList[j];
+            candyType = (int)candyList[j];
             for (int i = j + 1; i < candyList.Count; i++)
             {
-                if (candyAvailable != (int)candyList[i])
+                if (candyType != (int)candyList[i])
                 {
-                    check = false;
+                    isSameType = false;
                 }
             }
         }
 
-        return check;
+        return isSameType;
     }
 
     public void CheckAmountOfCandyAndPlaySound()
@@ -369,11 +369,11 @@ public class Tongue : MonoBehaviour
             GameManager.doubleMealPrf++;
             DataBase.Instance.missionValue.DoubleMealFiveTime++;
             StatisticModel.INSTANCE.AddAmount(1.0f, STCountType.COUNT_MEAL_DOUBLE);
-            genMealMode(101);
+            genMealMode(GameConfig.doubleMeal);
             // Mode 0 is the timed mode: meals add 3 seconds and show the time popup.
-            if (GameManager.modeGame == 0)
+            if (GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK)
             {
-                genTimeMode(105);
+                genTimeMode(BonusTime.HAPPY_HOUR);
                 increaseTime(3);
             }
 
@@ -398,10 +398,10 @@ public class Tongue : MonoBehaviour
 
             GameManager.tripleMealPrf++;
             StatisticModel.INSTANCE.AddAmount(1f, STCountType.COUNT_MEAL_TRIPLE);
-            genMealMode(102);
-            if (GameManager.modeGame == 0)
+            genMealMode(GameConfig.tripleMeal);
+            if (GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK)
             {
-                genTimeMode(105);
+                genTimeMode(BonusTime.HAPPY_HOUR);
                 increaseTime(3);
             }
 
@@ -418,10 +418,10 @@ public class Tongue : MonoBehaviour
         {
             GameManager.superMealPrf++;
             StatisticModel.INSTANCE.AddAmount(1f, STCountType.COUNT_MEAL_SUPER);
-            genMealMode(103);
-            if (GameManager.modeGame == 0)
+            genMealMode(GameConfig.superMeal);
+            if (GameManager.modeGame == GameManager.GAME_MODE_TIME_ATTACK)
             {
-                genTimeMode(105);
+                genTimeMode(BonusTime.HAPPY_HOUR);
                 increaseTime(3);
             }
 
@@ -437,19 +437,19 @@ public class Tongue : MonoBehaviour
     }
 
 
-    void PlaySound(int numStar)
+    void PlaySound(int mealLevel)
     {
-        // Pitch rises with the catch size. For example, 1 star gives 1.1 and 3 stars give 1.3.
-        float pitch = 1.0f + numStar * 0.1f;
+        // Pitch rises with the catch size. For example, level 1 gives 1.1 and level 3 gives 1.3.
+        float pitch = 1.0f + mealLevel * 0.1f;
 
-        if (numStar == 1)
+        if (mealLevel == 1)
         {
             AudioManager.Instance.audioSourceSound.Stop();
             AudioManager.Instance.audioSource2.Stop();
             AudioManager.Instance.audioSource3.Stop();
             AudioManager.Instance.PlayOneShotWithClip1(AudioManager.Instance.hitCandyAudio_candy_success, pitch);
         }
-        else if (numStar == 2)
+        else if (mealLevel == 2)
         {
             AudioManager.Instance.audioSourceSound.Stop();
             AudioManager.Instance.audioSource1.Stop();
@@ -470,19 +470,19 @@ public class Tongue : MonoBehaviour
     void genMealMode(int mode)
     {
         Vector3 pos = new Vector3(526.7986f, 429.0266f, -0.1f);
-        GameObject headA =
+        GameObject candyModeObj =
             (GameObject) Instantiate(GameObjectPool.INSTANCE.CandyMode, pos, Quaternion.identity);
-        CandyMode candy = (CandyMode) headA.GetComponent("CandyMode");
-        candy.loadMode(mode);
+        CandyMode candyMode = (CandyMode) candyModeObj.GetComponent("CandyMode");
+        candyMode.loadMode(mode);
     }
 
     void genTimeMode(int mode)
     {
         Vector3 pos = new Vector3(515.7427f, 537.2816f, -0.1f);
-        GameObject headA =
+        GameObject timeModeObj =
             (GameObject) Instantiate(GameObjectPool.INSTANCE.TimeMode, pos, Quaternion.identity);
-        TimeMode time = (TimeMode) headA.GetComponent("TimeMode");
-        time.loadMode(mode);
+        TimeMode timeMode = (TimeMode) timeModeObj.GetComponent("TimeMode");
+        timeMode.loadMode(mode);
     }
 
     void decreaseTime(int pTime)
@@ -519,31 +519,31 @@ public class Tongue : MonoBehaviour
     int getMultiplier(int pCombo)
     {
         int multi = 0;
-        if (pCombo >= 120)
+        if (pCombo >= GameConfig.multiplier8Combo)
         {
             multi = 8;
         }
-        else if (pCombo >= 100)
+        else if (pCombo >= GameConfig.multiplier7Combo)
         {
             multi = 7;
         }
-        else if (pCombo >= 80)
+        else if (pCombo >= GameConfig.multiplier6Combo)
         {
             multi = 6;
         }
-        else if (pCombo >= 60)
+        else if (pCombo >= GameConfig.multiplier5Combo)
         {
             multi = 5;
         }
-        else if (pCombo >= 40)
+        else if (pCombo >= GameConfig.multiplier4Combo)
         {
             multi = 4;
         }
-        else if (pCombo >= 20)
+        else if (pCombo >= GameConfig.multiplier3Combo)
         {
             multi = 3;
         }
-        else if (pCombo >= 6)
+        else if (pCombo >= GameConfig.multiplier2Combo)
         {
             multi = 2;
         }

@@ -38,9 +38,9 @@ public class TutorialManager : GamePause
 	{
 		// Only mode 2 runs the tutorial; in the other modes its object goes inactive, so its
 		// popup flag blocks no pause and no OnRestartGame or OnUpdate runs its steps.
-		isShowPopUp = GameManager.modeGame == 2;
+		isShowPopUp = GameManager.modeGame == GameManager.GAME_MODE_SINGLE;
 		gameObject.SetActive(isShowPopUp);
-		if(GameManager.modeGame == 2)
+		if(GameManager.modeGame == GameManager.GAME_MODE_SINGLE)
 		{
 			currentState = 0;
 			checkState();
@@ -260,24 +260,24 @@ public class TutorialManager : GamePause
 	// param == 4 (BadCandy)
 	void spawnCandyWithType(int candyType)
 	{
-		float t 		= kDefaultInputValue;
-		float bRate 	= kDefaultInputValue;
-		float p1I 		= kDefaultInputValue;
-		float p1R 		= kDefaultInputValue;
-		float p2I 		= kDefaultInputValue;
-		float p2R 		= kDefaultInputValue;
+		float startingY 		= kDefaultInputValue;
+		float startingYRandom 	= kDefaultInputValue;
+		float forceY 		= kDefaultInputValue;
+		float forceYRandom 		= kDefaultInputValue;
+		float forceX 		= kDefaultInputValue;
+		float forceXRandom 		= kDefaultInputValue;
 
 		Vector3 generatePositionOffset = new Vector3 (-287.2983f, 252.7946f, -1f);
-		Candy cl = GameObjectPool.INSTANCE.GenerateGameObjectFromPool<Candy> (generatePositionOffset);
-		cl.candyWithType(
+		Candy candy = GameObjectPool.INSTANCE.GenerateGameObjectFromPool<Candy> (generatePositionOffset);
+		candy.candyWithType(
 			candyType, 
 			speedCandyMove,
-			t,
-			bRate,
-			p1I,
-			p1R,
-			p2I,
-			p2R);
+			startingY,
+			startingYRandom,
+			forceY,
+			forceYRandom,
+			forceX,
+			forceXRandom);
 	}
 
 	IEnumerator spawnCandyAll ()
@@ -287,7 +287,7 @@ public class TutorialManager : GamePause
 		{
 			yield return new WaitForSeconds(2.5f);
 			yield return SyncWithGamePause();
-			spawnCandyWithType(1);
+			spawnCandyWithType(GameConfig.kCandyTypePoint1);
 		}
 
 		currentState++;
@@ -300,10 +300,10 @@ public class TutorialManager : GamePause
 		for (int i = 1; i < 3; i++) {
 			yield return new WaitForSeconds (1f);
 			yield return SyncWithGamePause();
-			spawnCandyWithType (1);
+			spawnCandyWithType (GameConfig.kCandyTypePoint1);
 			yield return new WaitForSeconds (1f);
 			yield return SyncWithGamePause();
-			spawnCandyWithType (4);
+			spawnCandyWithType (GameConfig.kCandyTypeBad1);
 		}
 
 		yield return new WaitForSeconds(2f);
@@ -311,10 +311,10 @@ public class TutorialManager : GamePause
 		for (int i = 1; i < 3; i++) {
 			yield return new WaitForSeconds (1f);
 			yield return SyncWithGamePause();
-			spawnCandyWithType (1);
+			spawnCandyWithType (GameConfig.kCandyTypePoint1);
 			yield return new WaitForSeconds (1f);
 			yield return SyncWithGamePause();
-			spawnCandyWithType (4);
+			spawnCandyWithType (GameConfig.kCandyTypeBad1);
 		}
 		currentState++;
 		checkState();
