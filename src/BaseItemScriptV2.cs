@@ -104,8 +104,7 @@ public abstract class BaseItemScriptV2<T_ROOT, T_SPR_NAME, T_INFO, T_SAVED_DATA>
         PlayerInfo.InfoType type =
             mSavedData.ItemInfo.GetCurrency().Equals("coin") ? PlayerInfo.InfoType.COIN : PlayerInfo.InfoType.DIAMOND;
 
-        // This tests whether the player can afford the item, not which state it is in; a price
-        // equal to the balance counts as affordable.
+        // A price equal to the balance counts as affordable.
         return PlayerInfo.INSTANCE.GetInfo(type) >= mSavedData.ItemInfo.GetPrice();
     }
     #endregion
