@@ -83,7 +83,7 @@ public class Candy : PooledGameObjectScript
                 EatCandy.isLessTime = true;
                 EatCandy.comboNumber = 0;
 				
-				if(GameManager.modeGame==GameManager.GAME_MODE_DOUBLE){
+				if(GameManager.modeGame==1){
                     Hero.IsCandyMissed = true;
                     BackGround.isEartQuake = true;
 					if (Hero.typeAnimation!="purple")//no point deduct for purple

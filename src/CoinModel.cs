@@ -30,7 +30,7 @@ public class CoinModel
 	{
 		// The bonus applies only when modeGame is 1 and the gold skin is selected; it is a random
 		// fraction from 0.4 to 1.2, for example 0.4 + 0.5 * 0.8 = 0.8.
-		if (GameManager.modeGame == GameManager.GAME_MODE_DOUBLE && LevelExpCalculator.INSTANCE.SelectedSkin().Equals("gold")) {
+		if (GameManager.modeGame == 1 && LevelExpCalculator.INSTANCE.SelectedSkin().Equals("gold")) {
 			return 0.4f + Random.Range (0, 1.0f) * 0.8f;
 		} else {
 			return 0;

@@ -139,7 +139,7 @@ public class EatCandy : MonoBehaviour {
 						
 						DataBase.Instance.SaveMissionValues();
 					}
-					if (GameManager.modeGame == GameManager.GAME_MODE_DOUBLE) {
+					if (GameManager.modeGame == 1) {
 						GameManager.currentExperience++;
 					}
 					// Matches the combo where getMultiplier first returns 2.
@@ -273,8 +273,8 @@ public class EatCandy : MonoBehaviour {
 	void genCoin ( int mode, int total  )
 	{
 		// In mode 2, coins appear only after tutorial state 5.
-		if (GameManager.modeGame != GameManager.GAME_MODE_SINGLE || 
-				(GameManager.modeGame == GameManager.GAME_MODE_SINGLE && TutorialManager.currentState > 5)) {
+		if (GameManager.modeGame != 2 || 
+				(GameManager.modeGame == 2 && TutorialManager.currentState > 5)) {
 				
 			// coinMode1 is 1, so the loop runs total times: coinMode3 spawns 3 coins.
 			for (int i = 0; i < total / coinMode1; i++) {

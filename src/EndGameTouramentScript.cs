@@ -517,7 +517,7 @@ public class EndGameTouramentScript : BaseEndGameScript
 
 	private float GetLevelScoreBonusPercent()
 	{
-		if (GameManager.modeGame == GameManager.GAME_MODE_DOUBLE) {
+		if (GameManager.modeGame == 1) {
 			return ((float)PlayerInfo.INSTANCE.GetInfo(PlayerInfo.InfoType.LEVEL))/100;
 		}
 		return 0;
@@ -525,7 +525,7 @@ public class EndGameTouramentScript : BaseEndGameScript
 	
 	private float GetSkinScoreBonusPercent()
 	{
-		if (GameManager.modeGame == GameManager.GAME_MODE_DOUBLE && LevelExpCalculator.INSTANCE.SelectedSkin().Equals("fast")) {
+		if (GameManager.modeGame == 1 && LevelExpCalculator.INSTANCE.SelectedSkin().Equals("fast")) {
 			// The "fast" skin adds a random bonus between 0.4 and 1.2 each round.
 			return 0.4f + Random.Range(0f, 1f) * 0.8f;
 		}

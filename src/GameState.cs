@@ -43,7 +43,7 @@ public class GameState : MonoBehaviour {
 		timeUp.renderer.enabled = false;
 		bgTransform.SetActive(false);
 		timeStart.renderer.enabled = false;
-		if (GameManager.modeGame != GameManager.GAME_MODE_SINGLE) {
+		if (GameManager.modeGame != 2) {
 			StartCoroutine(showTimeStart());
 		}
 		UniversalBarManager.INSTANCE.gameObject.SetActive(false);
@@ -84,7 +84,7 @@ public class GameState : MonoBehaviour {
 		PlayerInfo.INSTANCE.RefreshStatusBar();
 		Utility.SetActive(pauseObj, true);
 		setOption();
-		if (GameManager.modeGame != GameManager.GAME_MODE_SINGLE) {
+		if (GameManager.modeGame != 2) {
 			setControl();
 		}
 		// Every active GameObject is told to pause by SendMessage, so any script with an
@@ -259,7 +259,7 @@ public class GameState : MonoBehaviour {
 	
 	private void setOption(){
 		// Enless Mode
-		if (GameManager.modeGame == GameManager.GAME_MODE_DOUBLE) {
+		if (GameManager.modeGame == 1) {
 			Utility.SetActive(timeAttackMenuObj, false);
 			Utility.SetActive(toturialMenuObj, false);
 			Utility.SetActive(enlessModeMenuObj, true);
@@ -267,7 +267,7 @@ public class GameState : MonoBehaviour {
 			Utility.SetActive(timeAttackMenuObj, true);
 			Utility.SetActive(toturialMenuObj, false);
 			Utility.SetActive(enlessModeMenuObj, false);
-		} else if (GameManager.modeGame == GameManager.GAME_MODE_SINGLE) {//TutorialManager Mode
+		} else if (GameManager.modeGame == 2) {//TutorialManager Mode
 			Utility.SetActive(timeAttackMenuObj, false);
 			Utility.SetActive(enlessModeMenuObj, false);
 			Utility.SetActive(toturialMenuObj, true);

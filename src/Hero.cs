@@ -442,7 +442,7 @@ public class Hero : CacheableGameObject
 
             // Scared reactions to a missed candy only happen when modeGame is 1. In other modes
             // the flag is left set until OnRestartGame or OnMoreStart clears it.
-            if (IsCandyMissed && GameManager.modeGame == GameManager.GAME_MODE_DOUBLE)
+            if (IsCandyMissed && GameManager.modeGame == 1)
             {
                 IsCandyMissed = false;
 				StartCoroutine(runHeadScareAnimation());

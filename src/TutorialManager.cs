@@ -38,9 +38,9 @@ public class TutorialManager : GamePause
 	{
 		// Only mode 2 runs the tutorial; in the other modes its object goes inactive, so its
 		// popup flag blocks no pause and no OnRestartGame or OnUpdate runs its steps.
-		isShowPopUp = GameManager.modeGame == GameManager.GAME_MODE_SINGLE;
+		isShowPopUp = GameManager.modeGame == 2;
 		gameObject.SetActive(isShowPopUp);
-		if(GameManager.modeGame == GameManager.GAME_MODE_SINGLE)
+		if(GameManager.modeGame == 2)
 		{
 			currentState = 0;
 			checkState();
