@@ -262,9 +262,9 @@ public class TutorialManager : GamePause
 	{
 		float startingY 		= kDefaultInputValue;
 		float startingYRandom 	= kDefaultInputValue;
-		float forceY 		= kDefaultInputValue;
+		float forceY 			= kDefaultInputValue;
 		float forceYRandom 		= kDefaultInputValue;
-		float forceX 		= kDefaultInputValue;
+		float forceX 			= kDefaultInputValue;
 		float forceXRandom 		= kDefaultInputValue;
 
 		Vector3 generatePositionOffset = new Vector3 (-287.2983f, 252.7946f, -1f);

@@ -13,8 +13,8 @@ public class mScript : MonoBehaviour
 	public GameObject mMagicalClockBtn;           //要購買的神奇時鐘物件(未選取)
 	public GameObject mContinueBtn;               //開始遊戲按鈕物件
 	
-	private string diamondAddPressedSprite                     = "unibar-diamond-add-button-pressed"; //Sprite's Name
-	private string coinAddPressedSprite                     = "unibar-coin-add-button-pressed";    //Sprite's Name
+	private string diamondAddPressedSprite = "unibar-diamond-add-button-pressed"; //Sprite's Name
+	private string coinAddPressedSprite = "unibar-coin-add-button-pressed";    //Sprite's Name
 	public GameObject SpecialItemContainer   = null;	//集合道具物件	
 	public GameObject ACheck                 = null;  //莫名時鐘的Check V
 	public GameObject BCheck                 = null;  //神奇時鐘的Check V
